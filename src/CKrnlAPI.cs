@@ -21,6 +21,12 @@ namespace Calleno.OpenCNC
         public const int ParamErr = 87;
 
         /// <summary>
+        /// Buffer lengths, in characters, of the short and long kernel strings.
+        /// </summary>
+        public const int OC_STRING_20 = 20;
+        public const int OC_STRING_80 = 80;
+
+        /// <summary>
         /// Only SOK (0) counts as success. MemoryErr, ParamErr and every other value, including
         /// negatives, count as failure: FAILED(0) is false, while FAILED(87) and FAILED(-1) are
         /// true. The two named cases give the same answer as default.

@@ -1,5 +1,6 @@
 // 來源檔：CS2001.Lang.cs
 using System;
+using Calleno.Condition;
 using System.Windows.Forms;
 namespace Calleno.OpenCNC{
 	/// <summary>

@@ -1,0 +1,19 @@
+using Calleno.OpenCNC;
+using Xunit;
+
+namespace Calleno.OpenCNC.Tests
+{
+	public class Job01StartTests
+	{
+		[Fact]
+		public void Job01_LibraryStartsAndRestarts()
+		{
+			CncSetting.StartUp = true;
+			Assert.Equal(OcApiTCP.TInitialErrorCode.OK, OcApiTCP.InitOcFormLibrary());
+
+			Cnc.NcStartControlSystem();
+			Assert.True(Cnc.Restart());
+			Assert.True(Cnc.Restart(0, 1000, false, false));
+		}
+	}
+}

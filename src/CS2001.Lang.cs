@@ -1099,8 +1099,8 @@ namespace Calleno.OpenCNC{
 				// Inside a record, the attributes are at +0, the two time words at +4 and +8, the
 				// size high at +12, the size low at +16, and the name at +20.
 				lpRet[i].dwFileAttributes = (UInt32)System.Runtime.InteropServices.Marshal.ReadInt32(source,nInteger*2+Myoffset*i);
-				lpRet[i].ftLastWriteTime.dwHighDateTime = System.Runtime.InteropServices.Marshal.ReadInt32(source,nUInt+nInteger*2+Myoffset*i);
-				lpRet[i].ftLastWriteTime.dwLowDateTime = System.Runtime.InteropServices.Marshal.ReadInt32(source,nUInt+nInteger*3+Myoffset*i);
+				lpRet[i].ftLastWriteTime.dwLowDateTime = System.Runtime.InteropServices.Marshal.ReadInt32(source,nUInt+nInteger*2+Myoffset*i);
+				lpRet[i].ftLastWriteTime.dwHighDateTime = System.Runtime.InteropServices.Marshal.ReadInt32(source,nUInt+nInteger*3+Myoffset*i);
 				lpRet[i].nFileSizeHigh = (UInt32)System.Runtime.InteropServices.Marshal.ReadInt32(source,nUInt+nInteger*4+Myoffset*i);
 				lpRet[i].nFileSizeLow = (UInt32)System.Runtime.InteropServices.Marshal.ReadInt32(source,nUInt*2+nInteger*4+Myoffset*i);
 				lpRet[i].cFileName = System.Runtime.InteropServices.Marshal.PtrToStringUni(new IntPtr(source.ToInt32()+nUInt*3+nInteger*4+Myoffset*i));

@@ -136,8 +136,8 @@ namespace Calleno.OpenCNC
         /// <summary>
         /// Writes lpszVal as UTF-8 into consecutive slots starting at nNo, four bytes per slot, low
         /// byte first. nDest picks the target: 0 for registry values, 1 for Cnc.GlobalVar, 2 for R
-        /// registers. Any other nDest writes nothing. An empty string writes nothing at all, not
-        /// even a terminating zero, so whatever the slots held before stays there.
+        /// registers. Any other nDest writes nothing. An empty string writes one zero slot at nNo,
+        /// its terminator.
         /// </summary>
         static public void CncSaveStringExt(int nDest, int nNo, string lpszVal)
         {
@@ -146,6 +146,8 @@ namespace Calleno.OpenCNC
             // character outside ASCII takes two to four bytes, so the number of slots used depends
             // on the byte count, not on the string length.
             byte[] buf = System.Text.Encoding.Convert(System.Text.Encoding.Unicode, System.Text.Encoding.UTF8, unicodeArray);
+            if (buf.Length == 0)
+                buf = new byte[1];
             for (int s = 0; s < buf.Length; s += 4)
             {
                 // Each slot holds four bytes, so byte offset s maps to slot nNo + s/4. For

@@ -1542,8 +1542,8 @@ typedef struct {
  *
  * OCK_NcGetDirFilesInfo out (PtrToOut_OCK_NcGetDirFilesInfo): array out of n records, stride
  *     20 + 260*CH (280 under Mono, 540 on Windows): +0 uint dwFileAttributes, +4 int
- *     ftLastWriteTime.dwHighDateTime, +8 int dwLowDateTime (high word FIRST, unlike a Win32
- *     FILETIME), +12 uint nFileSizeHigh, +16 uint nFileSizeLow, +20 UTF-16 cFileName
+ *     ftLastWriteTime.dwLowDateTime, +8 int dwHighDateTime (a Win32 FILETIME, low word first),
+ *     +12 uint nFileSizeHigh, +16 uint nFileSizeLow, +20 UTF-16 cFileName
  *     NUL-terminated (260*CH bytes: 130 units under Mono). sizeOut = 8 + In.nLength*stride.
  */
 

@@ -69,3 +69,12 @@ void sim_set_rreg(ctrl_t *c, int no, int32_t value)
     if (old != value && sim_on_rreg_changed)
         sim_on_rreg_changed(c, no);
 }
+
+int sim_dump_count(int first, int len, int cap, int size, void *out, int sizeOut)
+{
+    int n = len < cap - first ? len : cap - first;
+    if (first < 0 || first >= cap || len <= 0 || sizeOut < 8 + n * size)
+        return 0;
+    ((int32_t *)out)[1] = n;
+    return n;
+}

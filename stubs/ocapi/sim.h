@@ -58,6 +58,8 @@ typedef struct {
     plc_tc_t timer[PLC_TIMER_CAP];
     plc_tc_t counter[PLC_COUNTER_CAP];
     int quickLv[2];
+    uint16_t mainProgram[257]; /* the selected main program, a file in ctrl_dir (program.c) */
+    uint16_t exeProgram[257];  /* the main program the cycle runs, set at cycle start */
 } sim_t;
 
 sim_t *sim(ctrl_t *c);
@@ -73,5 +75,10 @@ extern void (*sim_on_rreg_changed)(ctrl_t *c, int no);
 extern void (*sim_on_bit_changed)(ctrl_t *c, char kind, int no, int value);
 void sim_set_bit(ctrl_t *c, char kind, int no, int value);
 uint8_t *sim_bits(ctrl_t *c, char kind, int *cap);
+
+/* For a dump of items [first, first + len) of a table of cap items, size bytes each, into an
+ * "array out" block (ock_params.h): writes the count at out+4 and returns it, the items going at
+ * out+8; 0 (write nothing, fail the call) for a range outside the table or a block too small. */
+int sim_dump_count(int first, int len, int cap, int size, void *out, int sizeOut);
 
 #endif

@@ -134,6 +134,13 @@ void *link_new(ctrl_t *c)
     return l;
 }
 
+void link_set(void *h, ctrl_t *c)
+{
+    link_t *l = h;
+    l->ctrl = c;
+    l->removed = !c;
+}
+
 /* ---- kernel call dispatch ---- */
 
 #define MAX_CODE 16384
@@ -163,15 +170,22 @@ static int dispatch(ctrl_t *c, int code, void *in, int sizeIn, void *out, int si
     return hr;
 }
 
+int ctrl_call(ctrl_t *c, int code, void *in, int sizeIn, void *out, int sizeOut)
+{
+    return dispatch(c, code, in, sizeIn, out, sizeOut);
+}
+
 int KrnlAPI_impl(int code, void *in, int sizeIn, void *out, int sizeOut)
 {
-    return dispatch(ctrl_default(), code, in, sizeIn, out, sizeOut);
+    int hr = link_retry(NULL, (const uint16_t *)u"KrnlAPI");
+    return hr ? hr : dispatch(ctrl_default(), code, in, sizeIn, out, sizeOut);
 }
 EXPORT_ORDINAL(91, KrnlAPI_impl)
 
 int MultiTCPKrnlAPI_impl(void *link, int code, void *in, int sizeIn, void *out, int sizeOut)
 {
-    return dispatch(ctrl_for_link(link), code, in, sizeIn, out, sizeOut);
+    int hr = link_retry(link, (const uint16_t *)u"MultiTCPKrnlAPI");
+    return hr ? hr : dispatch(ctrl_for_link(link), code, in, sizeIn, out, sizeOut);
 }
 EXPORT_ORDINAL(92, MultiTCPKrnlAPI_impl)
 

@@ -43,6 +43,14 @@ void ock_register(int code, ock_handler fn);
 
 /* The controller a link handle reaches (NULL: the default link), NULL for a removed link. */
 ctrl_t *ctrl_for_link(void *link);
+/* Links (tcp.c hands them out): link_new gives a handle that reaches c; link_set points it at
+ * another controller, or removes it (NULL). link_retry (tcp.c) comes before a call on a link
+ * (NULL: the default link) and retries one that is not connected; nonzero cancels the call. */
+void *link_new(ctrl_t *c);
+void link_set(void *link, ctrl_t *c);
+int link_retry(void *link, const uint16_t *func);
+/* Runs a kernel code on controller c, as a call through a link to it does. */
+int ctrl_call(ctrl_t *c, int code, void *in, int sizeIn, void *out, int sizeOut);
 /* The controller at an address; created on first use. "" is the local controller. */
 ctrl_t *ctrl_at(const char *addr);
 ctrl_t *ctrl_local(void);

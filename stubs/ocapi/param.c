@@ -5,8 +5,6 @@
  */
 #include "ock_params.h"
 #include "sim.h"
-#include <stdio.h>
-#include <stdlib.h>
 
 OCK_HANDLER(OCK_CncParamGetCapacity, param_capacity)
 {
@@ -61,30 +59,14 @@ OCK_HANDLER(OCK_CncParamGetValue, param_get_value)
 
 OCK_HANDLER(OCK_ParamExport, param_export)
 {
-    char *name = u16_to_utf8(((In_OCK_ParamExportParams *)in)->lpszFilename);
-    FILE *f = fopen(name, "w");
-    int i;
-    free(name);
-    if (!f)
-        return OCK_E_FAIL;
-    for (i = 0; i < PARAM_CAP; i++)
-        fprintf(f, "%d=%d\n", i, sim(c)->param[i]);
-    return fclose(f) == 0 ? OCK_OK : OCK_E_FAIL;
+    return sim_table_export(((In_OCK_ParamExportParams *)in)->lpszFilename, sim(c)->param, PARAM_CAP);
 }
 
 OCK_HANDLER(OCK_ParamImport, param_import)
 {
-    char *name = u16_to_utf8(((In_OCK_ParamImportParams *)in)->lpszFilename);
-    FILE *f = fopen(name, "r");
-    int no, value, hr = OCK_OK;
-    free(name);
-    if (!f)
-        return OCK_E_FAIL;
-    while (fscanf(f, "%d=%d\n", &no, &value) == 2)
-        if (param_put(c, no, value) != OCK_OK)
-            hr = OCK_E_PARAM;
-    fclose(f);
-    ctrl_advise(c, NCEVENT_PARAM, -1);
+    int hr = sim_table_import(c, ((In_OCK_ParamImportParams *)in)->lpszFilename, param_put);
+    if (hr != OCK_E_FAIL)
+        ctrl_advise(c, NCEVENT_PARAM, -1);
     return hr;
 }
 

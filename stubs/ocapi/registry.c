@@ -5,8 +5,6 @@
  */
 #include "ock_params.h"
 #include "sim.h"
-#include <stdio.h>
-#include <stdlib.h>
 
 typedef struct {
     int32_t version;
@@ -46,28 +44,10 @@ OCK_HANDLER(OCK_RegistryGetVersion, registry_get_version)
 
 OCK_HANDLER(OCK_RegistryExport, registry_export)
 {
-    char *name = u16_to_utf8(((In_OCK_RegistryExportParams *)in)->lpszFilename);
-    FILE *f = fopen(name, "w");
-    int i;
-    free(name);
-    if (!f)
-        return OCK_E_FAIL;
-    for (i = 0; i < REGISTRY_CAP; i++)
-        fprintf(f, "%d=%d\n", i, sim(c)->registry[i]);
-    return fclose(f) == 0 ? OCK_OK : OCK_E_FAIL;
+    return sim_table_export(((In_OCK_RegistryExportParams *)in)->lpszFilename, sim(c)->registry, REGISTRY_CAP);
 }
 
 OCK_HANDLER(OCK_RegistryImport, registry_import)
 {
-    char *name = u16_to_utf8(((In_OCK_RegistryImportParams *)in)->lpszFilename);
-    FILE *f = fopen(name, "r");
-    int no, value, hr = OCK_OK;
-    free(name);
-    if (!f)
-        return OCK_E_FAIL;
-    while (fscanf(f, "%d=%d\n", &no, &value) == 2)
-        if (registry_put(c, no, value) != OCK_OK)
-            hr = OCK_E_PARAM;
-    fclose(f);
-    return hr;
+    return sim_table_import(c, ((In_OCK_RegistryImportParams *)in)->lpszFilename, registry_put);
 }

@@ -3,6 +3,7 @@
  */
 #include "sim.h"
 #include <stdio.h>
+#include <stdlib.h>
 
 void (*sim_on_rreg_changed)(ctrl_t *c, int no);
 void (*sim_on_bit_changed)(ctrl_t *c, char kind, int no, int value);
@@ -77,4 +78,32 @@ int sim_dump_count(int first, int len, int cap, int size, void *out, int sizeOut
         return 0;
     ((int32_t *)out)[1] = n;
     return n;
+}
+
+int sim_table_export(const uint16_t *file, const int32_t *table, int cap)
+{
+    char *name = u16_to_utf8(file);
+    FILE *f = fopen(name, "w");
+    int i;
+    free(name);
+    if (!f)
+        return OCK_E_FAIL;
+    for (i = 0; i < cap; i++)
+        fprintf(f, "%d=%d\n", i, table[i]);
+    return fclose(f) == 0 ? OCK_OK : OCK_E_FAIL;
+}
+
+int sim_table_import(ctrl_t *c, const uint16_t *file, int (*put)(ctrl_t *c, int no, int value))
+{
+    char *name = u16_to_utf8(file);
+    FILE *f = fopen(name, "r");
+    int no, value, hr = OCK_OK;
+    free(name);
+    if (!f)
+        return OCK_E_FAIL;
+    while (fscanf(f, "%d=%d\n", &no, &value) == 2)
+        if (put(c, no, value) != OCK_OK)
+            hr = OCK_E_PARAM;
+    fclose(f);
+    return hr;
 }

@@ -36,7 +36,7 @@ namespace Calleno.OpenCNC{
             int nBytesBeforeConvert = s == null?0:s.Length;
 			// One extra character slot is reserved for the terminator, which the zero-filled block
 			// supplies. For example, "AB" with 2-byte characters takes (2+1)*2 = 6 bytes.
-			IntPtr hLocal = JMarshal.AllocHGlobal((nBytesBeforeConvert + 1) * System.Runtime.InteropServices.Marshal.SystemDefaultCharSize);
+			IntPtr hLocal = JMarshal.AllocHGlobal((nBytesBeforeConvert + 1) * sizeof(char));
 			if (hLocal.Equals(IntPtr.Zero))
 				throw new OutOfMemoryException();
 

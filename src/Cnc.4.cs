@@ -43,6 +43,14 @@ namespace Calleno.OpenCNC
 		}
 
 		#endregion
+
+		/// <summary>
+		/// State indexes read as integers: index 10 holds the line number.
+		/// </summary>
+		public static class ECncStateInteger
+		{
+			public const int CNCSTATEINT_L_CURLINE_NO = 10;
+		}
 	}
 	#endregion // TStreamState_Device
 }

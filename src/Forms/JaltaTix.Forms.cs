@@ -686,7 +686,7 @@ namespace Calleno.OpenCNC.Forms
 					int UserLevel = m_Host.Msg_GetNamedInt32(OCFBM_GETBUTTONUSERLEVEL, m_ButtonName, 0);
 					return UserLevel;
 				}
-				set { m_Host.Msg_GetNamedInt32(OCFBM_PUTBUTTONUSERLEVEL, m_ButtonName, value); }
+				set { m_Host.Msg_PutNamedInt32(OCFBM_PUTBUTTONUSERLEVEL, m_ButtonName, value); }
 			}
 
 			/// <summary>

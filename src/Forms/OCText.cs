@@ -403,7 +403,7 @@ namespace Calleno.OpenCNC.Forms
                 // One extra character leaves room for the terminator the selection-text message
                 // writes. An empty selection still gets a one-character buffer.
                 int Length = this.SelectionLength + 1;
-                IntPtr allocHGlobal = JMarshal.AllocHGlobal((int)(Length * Marshal.SystemDefaultCharSize));
+                IntPtr allocHGlobal = JMarshal.AllocHGlobal((int)(Length * sizeof(char)));
                 WinApi.SendMessage(this.Handle, 0x43e, IntPtr.Zero, allocHGlobal);
                 string stringUni = Marshal.PtrToStringUni(allocHGlobal);
                 JMarshal.FreeHGlobal(allocHGlobal);

@@ -325,81 +325,31 @@ int NcShutdown_impl(int ms)
 }
 EXPORT_ORDINAL(66, NcShutdown_impl)
 
-/* ---- strings ---- */
+/* ---- strings: the widget stand-in's (libWinApi.so) ---- */
+
+size_t wstr_len(const uint16_t *s);
+size_t wstr_copy(uint16_t *dst, const uint16_t *s, size_t cap);
+uint16_t *wstr_from_utf8(const char *s, size_t len, size_t *n);
+char *wstr_to_utf8(const uint16_t *s, size_t n);
 
 size_t u16len(const uint16_t *s)
 {
-    size_t n = 0;
-    if (s)
-        while (s[n])
-            n++;
-    return n;
+    return wstr_len(s);
 }
 
 void u16cpy(uint16_t *dst, const uint16_t *src, size_t cap)
 {
-    size_t i = 0;
-    if (!cap)
-        return;
-    if (src)
-        for (; i + 1 < cap && src[i]; i++)
-            dst[i] = src[i];
-    dst[i] = 0;
+    wstr_copy(dst, src, cap);
 }
 
 char *u16_to_utf8(const uint16_t *s)
 {
-    size_t n = u16len(s), i, o = 0;
-    char *r = malloc(n * 3 + 1);
-    for (i = 0; i < n; i++) {
-        uint32_t ch = s[i];
-        if (ch >= 0xD800 && ch < 0xDC00 && i + 1 < n) {
-            ch = 0x10000 + ((ch - 0xD800) << 10) + (s[i + 1] - 0xDC00);
-            i++;
-            r = realloc(r, n * 3 + 2 + o);
-        }
-        if (ch < 0x80)
-            r[o++] = (char)ch;
-        else if (ch < 0x800) {
-            r[o++] = (char)(0xC0 | ch >> 6);
-            r[o++] = (char)(0x80 | (ch & 0x3F));
-        } else if (ch < 0x10000) {
-            r[o++] = (char)(0xE0 | ch >> 12);
-            r[o++] = (char)(0x80 | ((ch >> 6) & 0x3F));
-            r[o++] = (char)(0x80 | (ch & 0x3F));
-        } else {
-            r[o++] = (char)(0xF0 | ch >> 18);
-            r[o++] = (char)(0x80 | ((ch >> 12) & 0x3F));
-            r[o++] = (char)(0x80 | ((ch >> 6) & 0x3F));
-            r[o++] = (char)(0x80 | (ch & 0x3F));
-        }
-    }
-    r[o] = 0;
-    return r;
+    return wstr_to_utf8(s, wstr_len(s));
 }
 
 void utf8_to_u16(uint16_t *dst, const char *src, size_t cap)
 {
-    const unsigned char *p = (const unsigned char *)(src ? src : "");
-    size_t o = 0;
-    if (!cap)
-        return;
-    while (*p && o + 1 < cap) {
-        uint32_t ch = *p++;
-        int more = 0;
-        if (ch >= 0xF0) { ch &= 0x07; more = 3; }
-        else if (ch >= 0xE0) { ch &= 0x0F; more = 2; }
-        else if (ch >= 0xC0) { ch &= 0x1F; more = 1; }
-        while (more-- && (*p & 0xC0) == 0x80)
-            ch = (ch << 6) | (*p++ & 0x3F);
-        if (ch >= 0x10000) {
-            if (o + 2 >= cap)
-                break;
-            ch -= 0x10000;
-            dst[o++] = (uint16_t)(0xD800 + (ch >> 10));
-            dst[o++] = (uint16_t)(0xDC00 + (ch & 0x3FF));
-        } else
-            dst[o++] = (uint16_t)ch;
-    }
-    dst[o] = 0;
+    uint16_t *w = wstr_from_utf8(src ? src : "", src ? strlen(src) : 0, NULL);
+    wstr_copy(dst, w, cap);
+    free(w);
 }

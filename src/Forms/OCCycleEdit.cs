@@ -17,35 +17,35 @@ namespace Calleno.OpenCNC.Forms
         /// Message ids sent to the native editor window; each must match the value the window
         /// handles, so they cannot be renumbered.
         /// </summary>
-        private const int OCBRM_LOADPAGE = 0x0000051C;
-        private const int OCBRM_GETOPMODE = 0x0000051D;
-        private const int OCBRM_PUTOPMODE = 0x0000051E;
-        private const int OCBRM_GETHINTTEXTBLOCK = 0x0000051F;
-        private const int OCBRM_GETHINTPICTURE = 0x00000520;
-        private const int OCBRM_GETHINTLINE = 0x00000521;
-        private const int OCBRM_GETPAGEURL = 0x00000524;
-        private const int OCBRM_SETFOCUSTO = 0x00000525;
-        private const int OCBRM_SETFOCUSTOFIRST = 0x00000526;
-        private const int OCBRM_SETFOCUSTOLAST = 0x00000527;
-        private const int OCBRM_FORWARDFOCUS = 0x00000528;
-        private const int OCBRM_CLEARLOCAL = 0x00000529;
-        private const int OCBRM_GETPAGENAME = 0x0000052A;
-        private const int OCBRM_PUTSELXML = 0x0000052B;
-        private const int OCBRM_GETSELXML = 0x0000052C;
-        private const int OCBRM_PUTNAMESPACE = 0x0000052D;
-        private const int OCBRM_GETNAMESPACE = 0x0000052E;
-        private const int OCBRM_EXECUTEACTION = 0x0000052F;
-        private const int OCBRM_GETCARETCOLOR = 0x00000530;
-        private const int OCBRM_PUTCARETCOLOR = 0x00000531;
-        private const int OCBRM_DELETESELECTION = 0x00000533;
-        private const int OCBRM_SAVEPAGE = 0x00000534;
-        private const int OCBRM_GETREGISTERED = 0x00000535;
-        private const int OCBRM_LOADXML = 0x00000536;
-        private const int OCBRM_GETHSTRETCH = 0x00000537;
-        private const int OCBRM_PUTHSTRETCH = 0x00000538;
-        private const int OCBRM_GETVSTRETCH = 0x00000539;
-        private const int OCBRM_PUTVSTRETCH = 0x0000053A;
-        private const int OCBRM_PUTREFRESHENABLED = 0x0000053E;
+        private const int OCBRM_LOADPAGE = 0x0000052C;
+        private const int OCBRM_GETOPMODE = 0x0000052D;
+        private const int OCBRM_PUTOPMODE = 0x0000052E;
+        private const int OCBRM_GETHINTTEXTBLOCK = 0x0000052F;
+        private const int OCBRM_GETHINTPICTURE = 0x00000530;
+        private const int OCBRM_GETHINTLINE = 0x00000531;
+        private const int OCBRM_GETPAGEURL = 0x00000534;
+        private const int OCBRM_SETFOCUSTO = 0x00000535;
+        private const int OCBRM_SETFOCUSTOFIRST = 0x00000536;
+        private const int OCBRM_SETFOCUSTOLAST = 0x00000537;
+        private const int OCBRM_FORWARDFOCUS = 0x00000538;
+        private const int OCBRM_CLEARLOCAL = 0x00000539;
+        private const int OCBRM_GETPAGENAME = 0x0000053A;
+        private const int OCBRM_PUTSELXML = 0x0000053B;
+        private const int OCBRM_GETSELXML = 0x0000053C;
+        private const int OCBRM_PUTNAMESPACE = 0x0000053D;
+        private const int OCBRM_GETNAMESPACE = 0x0000053E;
+        private const int OCBRM_EXECUTEACTION = 0x0000053F;
+        private const int OCBRM_GETCARETCOLOR = 0x00000540;
+        private const int OCBRM_PUTCARETCOLOR = 0x00000541;
+        private const int OCBRM_DELETESELECTION = 0x00000543;
+        private const int OCBRM_SAVEPAGE = 0x00000544;
+        private const int OCBRM_GETREGISTERED = 0x00000545;
+        private const int OCBRM_LOADXML = 0x00000546;
+        private const int OCBRM_GETHSTRETCH = 0x00000547;
+        private const int OCBRM_PUTHSTRETCH = 0x00000548;
+        private const int OCBRM_GETVSTRETCH = 0x00000549;
+        private const int OCBRM_PUTVSTRETCH = 0x0000054A;
+        private const int OCBRM_PUTREFRESHENABLED = 0x0000054E;
 
 
         /// <summary>

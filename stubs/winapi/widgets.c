@@ -32,7 +32,7 @@ struct wval {
 };
 
 /* The widget kinds (widgets.h), told apart by their message ranges; a new kind is listed here. */
-static const widget_kind_t *const g_kinds[] = { &text_kind, &fenu_kind, &ladder_kind };
+static const widget_kind_t *const g_kinds[] = { &text_kind, &fenu_kind, &ladder_kind, &browser_kind, &simu_kind, &canvas_kind };
 
 static pthread_mutex_t g_widgetLock = PTHREAD_MUTEX_INITIALIZER;
 static widget_t *g_widgets;

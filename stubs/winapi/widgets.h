@@ -25,7 +25,7 @@ typedef struct widget_kind {
     int (*person)(widget_t *w, const char *action, int a, int b, const uint16_t *text);
 } widget_kind_t;
 
-extern const widget_kind_t text_kind, ladder_kind, fenu_kind;
+extern const widget_kind_t text_kind, ladder_kind, fenu_kind, browser_kind, simu_kind, canvas_kind;
 
 /* The stand-in widget of one window handle. */
 struct widget {

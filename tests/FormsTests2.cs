@@ -1,0 +1,183 @@
+using System;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Threading;
+using System.Windows.Forms;
+using Calleno.OpenCNC.Forms;
+using Xunit;
+
+namespace Calleno.OpenCNC.Tests
+{
+	/// <summary>
+	/// Jobs 33 to 36: the browser, cycle editor, path simulation and canvas on a shown form (under
+	/// Xvfb), with the widget stand-in behind them; StubWidget acts as the person at the widget.
+	/// </summary>
+	public class FormsTests2
+	{
+		[DllImport("libWinApi.so", CharSet = CharSet.Unicode)]
+		static extern int StubWidget(IntPtr hwnd, string action, int a, int b, string text);
+
+		static Form ShowOnForm(System.Windows.Forms.Control c)
+		{
+			Form f = new Form();
+			f.Controls.Add(c);
+			f.Show();
+			Application.DoEvents();
+			return f;
+		}
+
+		static string TempFile(string text)
+		{
+			string file = Path.Combine(Path.GetTempPath(), "forms-" + Guid.NewGuid().ToString("N"));
+			if (text != null)
+				File.WriteAllText(file, text);
+			return file;
+		}
+
+		static string RepoDir([CallerFilePath] string here = "")
+		{
+			return Path.GetDirectoryName(Path.GetDirectoryName(here));
+		}
+
+		/// <summary>True once done holds, pumping the form's messages for at most five seconds.</summary>
+		static bool WaitFor(Func<bool> done)
+		{
+			DateTime deadline = DateTime.UtcNow.AddSeconds(5);
+			while (!done() && DateTime.UtcNow < deadline)
+			{
+				Application.DoEvents();
+				Thread.Sleep(10);
+			}
+			return done();
+		}
+
+		[Fact]
+		public void Job33_OCBrowser_LoadPagePropertiesValues()
+		{
+			OCBrowser browser = new OCBrowser();
+			using (ShowOnForm(browser))
+			{
+				bool? firstLoad = null;
+				string notFound = null;
+				browser.OnPageLoad += (s, e) => firstLoad = e.bFirstLoad;
+				browser.OnPageNotFound += (s, e) => notFound = e.PageName;
+
+				browser.LoadPage(Path.Combine(RepoDir(), "stubs", "winapi", "sample.page.xml"), true);
+				Assert.True(WaitFor(() => firstLoad == true));
+				Assert.Equal("Sample", browser.PageName);
+				Assert.Equal("Feed rate", browser.ComponentProperty["Feed.Caption"]);
+				browser.ComponentProperty["Feed.Caption"] = "Feed";
+				Assert.Equal("Feed", browser.ComponentProperty["Feed.Caption"]);
+
+				Assert.Equal(100, browser.ComponentValue["Feed"]);
+				Assert.Equal(1200.5, browser.ComponentValue["Speed"]);
+				browser.ComponentValue["Operator"] = "Jones";
+				Assert.Equal("Jones", browser.ComponentValue["Operator"]);
+				browser.ComponentValue["Feed"] = 250;
+				Assert.Equal(250, browser.ComponentValue["Feed"]);
+
+				string missing = TempFile(null);
+				browser.LoadPage(missing, true);
+				Assert.True(WaitFor(() => notFound != null));
+				Assert.Equal(missing, notFound);
+			}
+		}
+
+		[Fact]
+		public void Job34_OCCycleEdit_InsertUndoSaveLoad()
+		{
+			string file = TempFile(null);
+			OCCycleEdit edit = new OCCycleEdit();
+			using (ShowOnForm(edit))
+			{
+				edit.NewCycleFile(file);
+				Assert.Equal(0, edit.Length);
+				edit.InsertCycle(0, "Drill");
+				edit.InsertCycle(1, "Pocket");
+				Assert.Equal(2, edit.Length);
+				Assert.Equal(1, edit.LineNo);
+				Assert.True(edit.Modify);
+
+				edit.Undo();
+				Assert.Equal(1, edit.Length);
+				Assert.Equal("<Cycle Name=\"Drill\"/>", edit.LineXml[0]);
+				edit.SaveCycleFile(file);
+				Assert.False(edit.Modify);
+
+				edit.NewCycleFile("Other");
+				Assert.Equal(0, edit.Length);
+				edit.LoadCycleFile(file);
+				Assert.Equal(1, edit.Length);
+				Assert.Equal("<Cycle Name=\"Drill\"/>", edit.LineXml[0]);
+			}
+			File.Delete(file);
+		}
+
+		[Fact]
+		public void Job35_OCSimuView_PlayTwoLines()
+		{
+			string file = TempFile("N10 G00 X10 Y20\nN20 G01 X30.5 Z-5 F100\n");
+			OCSimuView view = new OCSimuView();
+			using (ShowOnForm(view))
+			{
+				int complete = 0;
+				view.OnComplete += (s, e) => complete++;
+				view.MainProgram = file;
+				view.Play();
+				Assert.True(WaitFor(() => complete == 1));
+				Assert.Equal(new[] { 30500, 20000, -5000 }, new[] { view.Position[0], view.Position[1], view.Position[2] });
+				Assert.Equal(2, view.LineNo);
+				Assert.Equal(20, view.SequenceNo);
+			}
+			File.Delete(file);
+		}
+
+		[Fact]
+		public void Job35_OCSimuView_BlockItCannotRunRaisesAlarm()
+		{
+			OCSimuView view = new OCSimuView();
+			using (ShowOnForm(view))
+			{
+				int alarm = 0, complete = 0;
+				view.OnAlarm += (s, e) => alarm++;
+				view.OnComplete += (s, e) => complete++;
+				view.MDIBlocks = "G01 X5\nG02 X10 R5\nG01 X20";
+				view.Play();
+				Assert.True(WaitFor(() => alarm == 1));
+				Assert.Equal(0, complete);
+				Assert.Equal(5000, view.Position[0]);
+				TAlarmInfo[] alarms = view.Alarm.Dump();
+				Assert.Single(alarms);
+				Assert.Equal(2, alarms[0].ObjectID);
+				Assert.Equal("G02 X10 R5", alarms[0].HintText);
+			}
+		}
+
+		[Fact]
+		public void Job36_OCCanvas_DrawAndZoomAccept()
+		{
+			const int VK_RETURN = 0x0D;
+			OCCanvas canvas = new OCCanvas();
+			using (ShowOnForm(canvas))
+			{
+				int accepted = 0;
+				canvas.OnZoomAccept += (s, e) => accepted++;
+				canvas.BeginDraw();
+				canvas.FillCircle(10, 20, 0, 5);
+				canvas.FillCircle(40, 60, 2, 10);
+				canvas.DrawGrid();
+				canvas.DrawFrame();
+				canvas.EndDraw();
+				Assert.Equal(new OCCanvas.TObjectMargin(5, 50, 15, 70, 0, 2), canvas.ObjectMargin);
+
+				canvas.ToggleZoomFrame();
+				Assert.Equal(1, StubWidget(canvas.Handle, "key", VK_RETURN, 0, null));
+				Assert.True(WaitFor(() => accepted == 1));
+				Assert.Equal(new OCCanvas.TObjectMargin(16.25, 38.75, 28.75, 56.25, 0, 2), canvas.ObjectMargin);
+				canvas.ZoomBack();
+				Assert.Equal(new OCCanvas.TObjectMargin(5, 50, 15, 70, 0, 2), canvas.ObjectMargin);
+			}
+		}
+	}
+}

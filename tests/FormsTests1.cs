@@ -16,12 +16,12 @@ namespace Calleno.OpenCNC.Tests
 	public class FormsTests1
 	{
 		[DllImport("libWinApi.so", CharSet = CharSet.Unicode)]
-		static extern int StubWidget(IntPtr hwnd, string action, int a, int b, string text);
+		internal static extern int StubWidget(IntPtr hwnd, string action, int a, int b, string text);
 
 		[DllImport("libWinApi.so")]
 		static extern int GetWindowLong(IntPtr hWnd, int nIndex);
 
-		static Form ShowOnForm(System.Windows.Forms.Control c)
+		internal static Form ShowOnForm(System.Windows.Forms.Control c)
 		{
 			Form f = new Form();
 			f.Controls.Add(c);
@@ -30,14 +30,16 @@ namespace Calleno.OpenCNC.Tests
 			return f;
 		}
 
-		static string TempFile(string text)
+		/// <summary>A new file name in the temp folder, holding text unless it is null.</summary>
+		internal static string TempFile(string text)
 		{
 			string file = Path.Combine(Path.GetTempPath(), "forms-" + Guid.NewGuid().ToString("N"));
-			File.WriteAllText(file, text);
+			if (text != null)
+				File.WriteAllText(file, text);
 			return file;
 		}
 
-		static string RepoDir([CallerFilePath] string here = "")
+		internal static string RepoDir([CallerFilePath] string here = "")
 		{
 			return Path.GetDirectoryName(Path.GetDirectoryName(here));
 		}

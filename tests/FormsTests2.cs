@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using System.Runtime.CompilerServices;
-using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using Calleno.OpenCNC.Forms;
@@ -15,31 +13,6 @@ namespace Calleno.OpenCNC.Tests
 	/// </summary>
 	public class FormsTests2
 	{
-		[DllImport("libWinApi.so", CharSet = CharSet.Unicode)]
-		static extern int StubWidget(IntPtr hwnd, string action, int a, int b, string text);
-
-		static Form ShowOnForm(System.Windows.Forms.Control c)
-		{
-			Form f = new Form();
-			f.Controls.Add(c);
-			f.Show();
-			Application.DoEvents();
-			return f;
-		}
-
-		static string TempFile(string text)
-		{
-			string file = Path.Combine(Path.GetTempPath(), "forms-" + Guid.NewGuid().ToString("N"));
-			if (text != null)
-				File.WriteAllText(file, text);
-			return file;
-		}
-
-		static string RepoDir([CallerFilePath] string here = "")
-		{
-			return Path.GetDirectoryName(Path.GetDirectoryName(here));
-		}
-
 		/// <summary>True once done holds, pumping the form's messages for at most five seconds.</summary>
 		static bool WaitFor(Func<bool> done)
 		{
@@ -56,14 +29,14 @@ namespace Calleno.OpenCNC.Tests
 		public void Job33_OCBrowser_LoadPagePropertiesValues()
 		{
 			OCBrowser browser = new OCBrowser();
-			using (ShowOnForm(browser))
+			using (FormsTests1.ShowOnForm(browser))
 			{
 				bool? firstLoad = null;
 				string notFound = null;
 				browser.OnPageLoad += (s, e) => firstLoad = e.bFirstLoad;
 				browser.OnPageNotFound += (s, e) => notFound = e.PageName;
 
-				browser.LoadPage(Path.Combine(RepoDir(), "stubs", "winapi", "sample.page.xml"), true);
+				browser.LoadPage(Path.Combine(FormsTests1.RepoDir(), "stubs", "winapi", "sample.page.xml"), true);
 				Assert.True(WaitFor(() => firstLoad == true));
 				Assert.Equal("Sample", browser.PageName);
 				Assert.Equal("Feed rate", browser.ComponentProperty["Feed.Caption"]);
@@ -77,7 +50,7 @@ namespace Calleno.OpenCNC.Tests
 				browser.ComponentValue["Feed"] = 250;
 				Assert.Equal(250, browser.ComponentValue["Feed"]);
 
-				string missing = TempFile(null);
+				string missing = FormsTests1.TempFile(null);
 				browser.LoadPage(missing, true);
 				Assert.True(WaitFor(() => notFound != null));
 				Assert.Equal(missing, notFound);
@@ -87,9 +60,9 @@ namespace Calleno.OpenCNC.Tests
 		[Fact]
 		public void Job34_OCCycleEdit_InsertUndoSaveLoad()
 		{
-			string file = TempFile(null);
+			string file = FormsTests1.TempFile(null);
 			OCCycleEdit edit = new OCCycleEdit();
-			using (ShowOnForm(edit))
+			using (FormsTests1.ShowOnForm(edit))
 			{
 				edit.NewCycleFile(file);
 				Assert.Equal(0, edit.Length);
@@ -117,9 +90,9 @@ namespace Calleno.OpenCNC.Tests
 		[Fact]
 		public void Job35_OCSimuView_PlayTwoLines()
 		{
-			string file = TempFile("N10 G00 X10 Y20\nN20 G01 X30.5 Z-5 F100\n");
+			string file = FormsTests1.TempFile("N10 G00 X10 Y20\nN20 G01 X30.5 Z-5 F100\n");
 			OCSimuView view = new OCSimuView();
-			using (ShowOnForm(view))
+			using (FormsTests1.ShowOnForm(view))
 			{
 				int complete = 0;
 				view.OnComplete += (s, e) => complete++;
@@ -137,7 +110,7 @@ namespace Calleno.OpenCNC.Tests
 		public void Job35_OCSimuView_BlockItCannotRunRaisesAlarm()
 		{
 			OCSimuView view = new OCSimuView();
-			using (ShowOnForm(view))
+			using (FormsTests1.ShowOnForm(view))
 			{
 				int alarm = 0, complete = 0;
 				view.OnAlarm += (s, e) => alarm++;
@@ -159,7 +132,7 @@ namespace Calleno.OpenCNC.Tests
 		{
 			const int VK_RETURN = 0x0D;
 			OCCanvas canvas = new OCCanvas();
-			using (ShowOnForm(canvas))
+			using (FormsTests1.ShowOnForm(canvas))
 			{
 				int accepted = 0;
 				canvas.OnZoomAccept += (s, e) => accepted++;
@@ -172,7 +145,7 @@ namespace Calleno.OpenCNC.Tests
 				Assert.Equal(new OCCanvas.TObjectMargin(5, 50, 15, 70, 0, 2), canvas.ObjectMargin);
 
 				canvas.ToggleZoomFrame();
-				Assert.Equal(1, StubWidget(canvas.Handle, "key", VK_RETURN, 0, null));
+				Assert.Equal(1, FormsTests1.StubWidget(canvas.Handle, "key", VK_RETURN, 0, null));
 				Assert.True(WaitFor(() => accepted == 1));
 				Assert.Equal(new OCCanvas.TObjectMargin(16.25, 38.75, 28.75, 56.25, 0, 2), canvas.ObjectMargin);
 				canvas.ZoomBack();

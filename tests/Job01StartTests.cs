@@ -14,6 +14,12 @@ namespace Calleno.OpenCNC.Tests
 			Cnc.NcStartControlSystem();
 			Assert.True(Cnc.Restart());
 			Assert.True(Cnc.Restart(0, 1000, false, false));
+
+			// After the library is shut down, a restart fails until the library starts again.
+			OcApiTCP.Disconnect();
+			Assert.False(Cnc.Restart(0, 1000, false));
+			OcApiTCP.OCAPIInit(true);
+			Assert.True(Cnc.Restart(0, 1000, false));
 		}
 	}
 }

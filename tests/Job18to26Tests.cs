@@ -169,15 +169,15 @@ namespace Calleno.OpenCNC.Tests
 		}
 
 		[Fact]
-		public void Job22_AcquisitionSamplesRRegisters()
+		public void Job22_AcquisitionSamplesTheNamedValues()
 		{
 			Cnc.PLC.RRegister[2201] = 2222;
-			Cnc.PLC.RRegister[2202] = -22;
+			Cnc.NcSetMachinePosition(7, -22);
 			OCAcquisition dq = new OCAcquisition();
 			Assert.True(dq.Timebase > 0);
 			dq.SampleTime = 2 * dq.Timebase;
-			int[] ids = { (int)OCAcquisition.DQID.RRegister, (int)OCAcquisition.DQID.RRegister };
-			dq.Init(ids, new[] { 2201, 2202 }, 20);
+			int[] ids = { (int)OCAcquisition.DQID.RRegister, (int)OCAcquisition.DQID.MachinePosition };
+			dq.Init(ids, new[] { 2201, 7 }, 20);
 			dq.Start();
 			WaitFor(() => !dq.Busy);
 			Assert.Equal(100, dq.Percentage);
@@ -188,7 +188,7 @@ namespace Calleno.OpenCNC.Tests
 			Assert.Equal(-22.0, dq.GetDataDouble()[1]);
 
 			// An abort stops the sampling before the end.
-			dq.Init(ids, new[] { 2201, 2202 }, 5000);
+			dq.Init(ids, new[] { 2201, 7 }, 5000);
 			dq.Start();
 			Assert.True(dq.Busy);
 			dq.Abort();

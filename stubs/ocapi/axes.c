@@ -8,7 +8,6 @@
 #include "sim.h"
 #include <string.h>
 
-#define AXIS_CAP 16
 #define SERVO_CAP 256
 #define FRAME_CAP 100
 #define FRAME_SIZE 328
@@ -37,6 +36,11 @@ OCK_HANDLER(OCK_NcSetMachinePosition, axes_set_machine_position)
         return OCK_E_PARAM;
     axes(c)->machinePos[p->nAxisID] = p->nPosition;
     return OCK_OK;
+}
+
+int64_t axes_machine_position(ctrl_t *c, int axis)
+{
+    return axis >= 0 && axis < AXIS_CAP ? axes(c)->machinePos[axis] : 0;
 }
 
 OCK_HANDLER(OCK_NcGetAxisLoad, axes_get_load)

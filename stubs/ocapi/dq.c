@@ -1,9 +1,9 @@
 /*
  * Stand-in for the controller's data acquisition (DQ_*; part of the OCAPI.dll stand-in, see
  * ctrl.h): Init names up to DQ_CH_CAP channels, each a value of the simulated controller
- * (OCAcquisition.DQID; the shared tables hold RRegister: R register number argument), and the
- * number of samples; Start samples every channel every sample time (microseconds, a multiple of
- * the fixed time base) on a thread that takes the stand-in's lock, until the samples are taken or
+ * (OCAcquisition.DQID; the simulation holds MachinePosition: axis argument, and RRegister: R
+ * register number argument), and the number of samples; Start samples every channel every sample
+ * time (microseconds, a multiple of the fixed time base) on a thread that takes the stand-in's lock, until the samples are taken or
  * Abort. The data come back sample by sample, the channels in Init's order.
  */
 #define _GNU_SOURCE
@@ -16,11 +16,12 @@
 
 #define DQ_TIMEBASE_US 1000
 #define DQ_CH_CAP 16
+#define DQID_MACHINEPOSITION 3
 #define DQID_RREGISTER 7
 
 typedef struct {
     ctrl_t *c;
-    int nCh, arg[DQ_CH_CAP];
+    int nCh, func[DQ_CH_CAP], arg[DQ_CH_CAP];
     int nLength, sampleUs;
     int samples, busy, gen;
     int32_t *data; /* nLength * nCh */
@@ -46,7 +47,8 @@ static void *dq_thread(void *arg)
             return NULL;
         }
         for (i = 0; i < q->nCh; i++)
-            q->data[q->samples * q->nCh + i] = sim(q->c)->rreg[q->arg[i]];
+            q->data[q->samples * q->nCh + i] = q->func[i] == DQID_RREGISTER ? sim(q->c)->rreg[q->arg[i]]
+                : (int32_t)axes_machine_position(q->c, q->arg[i]);
         q->samples++;
         ock_unlock();
         next.tv_nsec += (long)q->sampleUs * 1000;
@@ -71,7 +73,8 @@ OCK_HANDLER(OCK_DQ_Init, dq_init)
     if (q->busy || n < 1 || n > DQ_CH_CAP || sizeIn < 4 * (2 * n + 4) || p[1] < 1 || p[2] < DQ_TIMEBASE_US)
         return OCK_E_PARAM;
     for (i = 0; i < n; i++)
-        if (p[4 + i] != DQID_RREGISTER || p[4 + n + i] < 0 || p[4 + n + i] >= PLC_R_CAP)
+        if (p[4 + n + i] < 0 || (p[4 + i] == DQID_RREGISTER ? p[4 + n + i] >= PLC_R_CAP
+                : p[4 + i] != DQID_MACHINEPOSITION || p[4 + n + i] >= AXIS_CAP))
             return OCK_E_NOTIMPL;
     free(q->data);
     q->c = c;
@@ -80,8 +83,10 @@ OCK_HANDLER(OCK_DQ_Init, dq_init)
     q->sampleUs = p[2];
     q->samples = 0;
     q->data = calloc((size_t)p[1] * n, 4);
-    for (i = 0; i < n; i++)
+    for (i = 0; i < n; i++) {
+        q->func[i] = p[4 + i];
         q->arg[i] = p[4 + n + i];
+    }
     return OCK_OK;
 }
 

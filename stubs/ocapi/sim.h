@@ -81,6 +81,10 @@ uint8_t *sim_bits(ctrl_t *c, char kind, int *cap);
  * out+8; 0 (write nothing, fail the call) for a range outside the table or a block too small. */
 int sim_dump_count(int first, int len, int cap, int size, void *out, int sizeOut);
 
+/* The machine position of an axis (axes.c), 0 for an axis the controller does not have. */
+#define AXIS_CAP 16
+int64_t axes_machine_position(ctrl_t *c, int axis);
+
 /* Writes table[0..cap) to a text file of "number=value" lines; reads such a file back through put,
  * which may refuse an entry (the import then fails after the rest). */
 int sim_table_export(const uint16_t *file, const int32_t *table, int cap);

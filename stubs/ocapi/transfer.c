@@ -290,21 +290,31 @@ EXPORT_ORDINAL(1438, MultiTCPFileWait_impl)
 
 /* ---- files and folders ---- */
 
-static int cnc_exists(const uint16_t *name, int *exists, uint16_t *err, int dir, const uint16_t *func)
+/* The path on this machine of a file of the controller the link reaches; NULL, with err set, for
+ * a link that reaches none. */
+static char *link_path(void *link, const uint16_t *name, uint16_t *err, const uint16_t *func)
 {
-    ctrl_t *c = link_ctrl(NULL, func);
-    struct stat st;
+    ctrl_t *c = link_ctrl(link, func);
     char *p;
-    *exists = 0;
     if (!c) {
         *err = TERR_NOT_CONNECTED;
-        return TERR_NOT_CONNECTED;
+        return NULL;
     }
     ock_lock();
     p = cnc_path(c, name);
     ock_unlock();
-    *exists = stat(p, &st) == 0 && (dir ? S_ISDIR(st.st_mode) : S_ISREG(st.st_mode));
     *err = TERR_OK;
+    return p;
+}
+
+static int cnc_exists(const uint16_t *name, int *exists, uint16_t *err, int dir, const uint16_t *func)
+{
+    char *p = link_path(NULL, name, err, func);
+    struct stat st;
+    *exists = 0;
+    if (!p)
+        return TERR_NOT_CONNECTED;
+    *exists = stat(p, &st) == 0 && (dir ? S_ISDIR(st.st_mode) : S_ISREG(st.st_mode));
     free(p);
     return OCK_OK;
 }
@@ -323,16 +333,10 @@ EXPORT_ORDINAL(441, OCAPIDirExists_impl)
 
 int MultiTCPFileDelete_impl(void *link, const uint16_t *name, int *success, uint16_t *err)
 {
-    ctrl_t *c = link_ctrl(link, (const uint16_t *)u"MultiTCPFileDelete");
-    char *p;
+    char *p = link_path(link, name, err, (const uint16_t *)u"MultiTCPFileDelete");
     *success = 0;
-    if (!c) {
-        *err = TERR_NOT_CONNECTED;
+    if (!p)
         return TERR_NOT_CONNECTED;
-    }
-    ock_lock();
-    p = cnc_path(c, name);
-    ock_unlock();
     *success = unlink(p) == 0;
     *err = *success ? TERR_OK : TERR_FILE_IO;
     free(p);

@@ -3565,7 +3565,7 @@ namespace Calleno.OpenCNC
         public static TVersionInfo[] MultiTCPNcGetVersionInfo(IntPtr lpLinkHandle, int nCapacity)
         {
             IntPtr MyIntPtr;
-            MyIntPtr = JMarshal.AllocHGlobal(JMarshal.SizeOfOCK_CncVersion());
+            MyIntPtr = JMarshal.AllocHGlobal(JMarshal.SizeOfOCK_CncVersion(nCapacity));
 
             if (MyIntPtr == IntPtr.Zero)
             {
@@ -3579,7 +3579,7 @@ namespace Calleno.OpenCNC
 
             Int32 hr = OcApi.MultiTCPKrnlAPI(lpLinkHandle, OCK_CODE.NcGetVersionInfo,
                                     ref _In_OCK_NcGetVersionInfo, Marshal.SizeOf(_In_OCK_NcGetVersionInfo),
-                                    MyIntPtr, JMarshal.SizeOfOCK_CncVersion());
+                                    MyIntPtr, JMarshal.SizeOfOCK_CncVersion(nCapacity));
 
             if (FAILED(hr))
             {

@@ -995,11 +995,10 @@ namespace Calleno.OpenCNC{
 		}
 
 		//-------------------------------------
-		public static int SizeOfOCK_CncVersion()
+		public static int SizeOfOCK_CncVersion(int nLength)
 		{
-			// Two header ints then one version record; the nLength passed to the reader should be
-			// 1 to match this size.
-			return System.Runtime.InteropServices.Marshal.SizeOf(typeof(Int32))*2 + SizeOfCncVersion;
+			// Two header ints then nLength version records, the nLength passed to the reader.
+			return System.Runtime.InteropServices.Marshal.SizeOf(typeof(Int32))*2 + SizeOfCncVersion*nLength;
 		}
 		public static int PtrToOCK_CncVersion(IntPtr source,ref TVersionInfo[] lpRet,int nLength)
 		{

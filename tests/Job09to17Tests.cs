@@ -89,7 +89,24 @@ namespace Calleno.OpenCNC.Tests
 		{
 			Cnc.MDIBlocks = "G00 X0 Y0";
 			Assert.Equal("G00 X0 Y0", Cnc.MDIBlocks);
-			Cnc.ExecuteBlocks("G01 X1.");
+			Cnc.ResetCNC();
+			int nStatus = 0;
+			EventHandler onStatus = delegate { nStatus++; };
+			Cnc.OnCncStatusChanged += onStatus;
+			try
+			{
+				// The blocks run as a program does after a cycle start, until a reset.
+				Cnc.ExecuteBlocks("G01 X1.\nG01 Y2.");
+				Assert.Equal(Cnc.ECncStatus.CNCSTATUS_C_START, Cnc.State.CncStatus);
+				Assert.Equal("G01 X1.", Cnc.GetCncCurBlock());
+				Cnc.ResetCNC();
+				Assert.Equal(2, nStatus);
+				Assert.Equal("", Cnc.GetCncCurBlock());
+			}
+			finally
+			{
+				Cnc.OnCncStatusChanged -= onStatus;
+			}
 
 			Cnc.GlobalVar[1] = 12.5;
 			Assert.Equal("G01 X12.5", Cnc.ParseMacro("G01 X#1", 0));
@@ -217,11 +234,12 @@ namespace Calleno.OpenCNC.Tests
 		{
 			StubMachine(IntPtr.Zero, "module", (3 << 16) | 2, (1 << 16) | 9, "NCKernel");
 			StubMachine(IntPtr.Zero, "module", 1 << 16, 0, "PLC");
-			// The block the library hands over has room for one record only.
 			TVersionInfo[] v = Cnc.Version;
-			Assert.Single(v);
+			Assert.Equal(2, v.Length);
 			Assert.Equal("NCKernel", v[0].strModuleName);
 			Assert.Equal(new short[] { 3, 2, 1, 9 }, new[] { v[0].nFileMajorPart, v[0].nFileMinorPart, v[0].nFileBuildPart, v[0].nFilePrivatePart });
+			Assert.Equal("PLC", v[1].strModuleName);
+			Assert.Equal(1, v[1].nFileMajorPart);
 
 			StubMachine(IntPtr.Zero, "temperature", 48, 35, null);
 			Assert.Equal(48, Cnc.Hardware.CPUTemperature);

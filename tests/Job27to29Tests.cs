@@ -104,6 +104,9 @@ namespace Calleno.OpenCNC.Tests
 				Assert.Equal(0, RemoteOcApi.MultiTCPConnect(a2, "job28-cnc"));
 				Assert.Equal(22, RemoteCnc.Param.GetValue(a2, 2801));
 				Assert.NotNull(RemoteCnc.RemoteLookup(b, "Reset"));
+				Assert.Equal(1, RemoteCnc.OptionProtect.getModeGroupCoordNumber(b));
+				StubMachine(b, "modegroup", 1, 3, null);
+				Assert.Equal(3, RemoteCnc.OptionProtect.getModeGroupCoordNumber(a2));
 				Assert.Equal(ResMap.RemoteLookup("Reset"), RemoteCnc.RemoteLookup(b, "Reset"));
 			}
 			finally

@@ -29,7 +29,7 @@ static identity_t *identity(ctrl_t *c)
     return ctrl_ext(c, "identity", sizeof(identity_t), NULL);
 }
 
-/* As many records as the block has room for (callers ask for 16 into room for one). */
+/* As many records as asked for and the block has room for. */
 OCK_HANDLER(OCK_NcGetVersionInfo, identity_version)
 {
     identity_t *s = identity(c);

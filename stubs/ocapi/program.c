@@ -2,8 +2,9 @@
  * Stand-in for the controller's program run (part of the OCAPI.dll stand-in, see ctrl.h): the main
  * program (a file in the controller's folder), its start sequence and line numbers, cycle start,
  * feedhold and reset in the state table (Cnc.ECncStatus), the block at the current line
- * (OCUser.dll's MultiTCPGetCncCurBlock), MDI and executed blocks, macro parsing and the DNC
- * stream; the machine's mode switch and shutdown.
+ * (OCUser.dll's MultiTCPGetCncCurBlock), MDI blocks, executed blocks (run as a program is, until a
+ * reset), macro parsing and the DNC stream; the machine's mode switch and shutdown, and its mode
+ * groups and their coordinates.
  */
 #include "ock_params.h"
 #include "sim.h"
@@ -13,6 +14,7 @@
 #include <unistd.h>
 
 #define COORD_CAP 16
+#define GROUP_CAP 4
 #define DNC_BUF_CAP 16384
 #define DNC_MAX_CMD 1024 /* the In block holds 1025 UTF-16 units with the NUL */
 
@@ -22,13 +24,20 @@ typedef struct {
     int startSeq[COORD_CAP + 1], startLine[COORD_CAP + 1]; /* by coordinate, from 1 */
     uint16_t mdi[1025];
     uint16_t exec[257];
+    int execRun; /* the executed blocks run in place of the main program */
     uint16_t dnc[DNC_BUF_CAP];
     int dncLen;
+    int groupCoords[GROUP_CAP + 1]; /* coordinates in each mode group, from 1; 0: no such group */
 } prog_t;
+
+static void prog_init(ctrl_t *c, void *state)
+{
+    ((prog_t *)state)->groupCoords[1] = 1; /* mode group 1 with one coordinate at first */
+}
 
 static prog_t *prog(ctrl_t *c)
 {
-    return ctrl_ext(c, "program", sizeof(prog_t), NULL);
+    return ctrl_ext(c, "program", sizeof(prog_t), prog_init);
 }
 
 /* A program name is a file in the controller's folder; a full path is taken as it is. */
@@ -105,6 +114,7 @@ OCK_HANDLER(OCK_NcCycleStart, prog_cycle_start)
     case NOT_READY:
         return OCK_E_FAIL;
     case M_READY:
+        prog(c)->execRun = 0;
         u16cpy(s->exeProgram, s->mainProgram, 257);
         s->state[STATE_SEQUENCE] = prog(c)->startSeq[1];
         s->state[STATE_LINE] = prog(c)->startLine[1];
@@ -125,17 +135,18 @@ OCK_HANDLER(OCK_NcReset, prog_reset)
 {
     if (sim(c)->state[STATE_STATUS] != NOT_READY)
         set_status(c, M_READY);
+    prog(c)->execRun = 0;
     ctrl_advise(c, NCEVENT_RESET, 0);
     return OCK_OK;
 }
 
 /* The running program's name, the current line number and the block on that line (lines count
- * from 1). */
+ * from 1); while executed blocks run, the line of those blocks and no program name. */
 int MultiTCPGetCncCurBlock(void *link, uint16_t *procIP, int nProcIPLength, int *nLineNo,
                            uint16_t *block, int nBlockLength)
 {
     ctrl_t *c = ctrl_for_link(link);
-    char *path, *line = NULL;
+    char *path, *line = NULL, *text = NULL;
     size_t cap = 0;
     ssize_t n = -1;
     int i, no;
@@ -145,7 +156,11 @@ int MultiTCPGetCncCurBlock(void *link, uint16_t *procIP, int nProcIPLength, int 
     ock_lock();
     no = sim(c)->state[STATE_LINE];
     path = prog_path(c, sim(c)->exeProgram);
-    f = sim(c)->exeProgram[0] ? fopen(path, "r") : NULL;
+    if (prog(c)->execRun) {
+        text = u16_to_utf8(prog(c)->exec);
+        f = fmemopen(text, strlen(text), "r");
+    } else
+        f = sim(c)->exeProgram[0] ? fopen(path, "r") : NULL;
     for (i = 0; f && i < no && (n = getline(&line, &cap, f)) >= 0; i++)
         ;
     if (f)
@@ -160,6 +175,7 @@ int MultiTCPGetCncCurBlock(void *link, uint16_t *procIP, int nProcIPLength, int 
     ock_unlock();
     free(line);
     free(path);
+    free(text);
     return i == no && n >= 0 ? OCK_OK : OCK_E_FAIL;
 }
 
@@ -179,9 +195,17 @@ OCK_HANDLER(OCK_NcGetMDIBlocks, prog_get_mdi)
     return OCK_OK;
 }
 
+/* The blocks run from their first line as a program does after a cycle start. */
 OCK_HANDLER(OCK_NcExecuteBlocks, prog_execute_blocks)
 {
+    sim_t *s = sim(c);
+    if (s->state[STATE_STATUS] == NOT_READY)
+        return OCK_E_FAIL;
     u16cpy(prog(c)->exec, ((In_OCK_NcExecuteBlocksParams *)in)->lpszBlocks, 257);
+    prog(c)->execRun = 1;
+    s->exeProgram[0] = 0;
+    s->state[STATE_LINE] = 1;
+    set_status(c, C_START);
     return OCK_OK;
 }
 
@@ -266,7 +290,17 @@ OCK_HANDLER(OCK_DNC_Reset, dnc_reset)
     return OCK_OK;
 }
 
-/* ---- the machine's mode switch (a = Cnc.ECncMode) and shutdown ---- */
+/* A mode group the controller does not have fails. */
+OCK_HANDLER(OCK_NcGetModeGroupCoordNumber, prog_group_coords)
+{
+    int id = ((In_OCK_NcGetModeGroupCoordNum *)in)->nID;
+    if (id < 1 || id > GROUP_CAP || !prog(c)->groupCoords[id])
+        return OCK_E_PARAM;
+    ((Out_OCK_NcGetModeGroupCoordNum *)out)->nNumber = prog(c)->groupCoords[id];
+    return OCK_OK;
+}
+
+/* ---- the machine's mode switch (a = Cnc.ECncMode), shutdown and mode groups ---- */
 
 MACHINE_ACTION(mode)
 {
@@ -281,5 +315,14 @@ MACHINE_ACTION(mode)
 MACHINE_ACTION(shutdown)
 {
     ctrl_advise(c, NCEVENT_SHUTDOWN, 0);
+    return OCK_OK;
+}
+
+/* Mode group a gets b coordinates (0: the group goes; group 1 keeps at least one). */
+MACHINE_ACTION(modegroup)
+{
+    if (a < 1 || a > GROUP_CAP || b < (a == 1) || b > COORD_CAP)
+        return OCK_E_PARAM;
+    prog(c)->groupCoords[a] = b;
     return OCK_OK;
 }

@@ -23,8 +23,10 @@ namespace Calleno.OpenCNC {
 
 		public static void Export(string strSource, string strDestination) {
 			// Passes the handler list as it stands now. Handlers added during an export get
-			// nothing, and with no subscribers null is passed.
-			OcUser.HugeFile_Export(strSource, strDestination, m_ProgressEvent);
+			// nothing, and with no subscribers null is passed. Native code takes a delegate with
+			// one target only, so one that calls every handler of the list is passed.
+			ProgressFn handlers = m_ProgressEvent;
+			OcUser.HugeFile_Export(strSource, strDestination, handlers == null ? null : (ProgressFn)((s, d) => handlers(s, d)));
 		}
 	}
 

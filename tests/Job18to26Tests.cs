@@ -43,20 +43,28 @@ namespace Calleno.OpenCNC.Tests
 			string file = Path.Combine(Path.GetTempPath(), "job19-" + Guid.NewGuid().ToString("N") + ".des");
 			using (DESCryptoServiceProvider des = new DESCryptoServiceProvider())
 			{
-				des.Key = Encoding.ASCII.GetBytes("K19ey8ab");
+				// The controller's key takes part: each character XORed into byte i % 8, one bit up.
+				byte[] key = Encoding.ASCII.GetBytes("K19ey8ab");
+				for (int i = 0; i < "Cnc19".Length; i++)
+					key[i % 8] ^= (byte)("Cnc19"[i] << 1);
+				des.Key = key;
 				des.Mode = CipherMode.ECB;
 				des.Padding = PaddingMode.PKCS7;
 				File.WriteAllBytes(file, des.CreateEncryptor().TransformFinalBlock(plain, 0, plain.Length));
 			}
 			try
 			{
-				Cnc.CryptologyKey = "K19ey8ab";
+				Cnc.CryptologyKey = "Cnc19";
 				UInt64 len = 0;
 				byte[] buff = Cnc.DesFileToBuff(file, "K19ey8ab", ref len);
 				Assert.Equal(plain, buff.Take((int)len).ToArray());
 
-				// Another key does not decrypt it: nothing is given back.
+				// Another key, or another controller key, does not decrypt it: nothing is given back.
 				Cnc.DesFileToBuff(file, "Other19k", ref len);
+				Assert.Equal(0UL, len);
+				len = 1;
+				Cnc.CryptologyKey = "Cnc18";
+				Cnc.DesFileToBuff(file, "K19ey8ab", ref len);
 				Assert.Equal(0UL, len);
 			}
 			finally
@@ -137,6 +145,8 @@ namespace Calleno.OpenCNC.Tests
 		{
 			Cnc.PLC.IBit[2102] = 0;
 			Cnc.GlobalVar[2102] = 7;
+			Func<int> threads = () => Directory.GetDirectories("/proc/self/task").Length;
+			int nThreads = threads();
 			int dev = Cnc.ETMgr_CreateDeviceEx(64);
 			int nHappened = 0;
 			EventHandler handler = delegate { Interlocked.Increment(ref nHappened); };
@@ -166,6 +176,9 @@ namespace Calleno.OpenCNC.Tests
 				Cnc.ETMgr_FreeDevice(dev);
 				Cnc.PLC.IBit[2102] = 0;
 			}
+			// With no periodic event left, the controller's event thread ends and lets the program exit.
+			WaitFor(() => threads() <= nThreads);
+			Assert.True(threads() <= nThreads);
 		}
 
 		[Fact]
@@ -219,6 +232,8 @@ namespace Calleno.OpenCNC.Tests
 			XMLDB.deleteTable("T23");
 			Assert.Equal("T24", XMLDB.getTableList(""));
 			Assert.Equal("", XMLDB.loadCycleData("T23"));
+			// A name that is not a table file (here the database folder itself) is refused too.
+			Assert.Equal("", XMLDB.loadCycleData(""));
 
 			XMLDB.XLDevice[23] = "X23=1";
 			Assert.Equal("X23=1", XMLDB.XLDevice[23]);
@@ -271,9 +286,11 @@ namespace Calleno.OpenCNC.Tests
 			new Random(25).NextBytes(data);
 			File.WriteAllBytes(src, data);
 			long size = 0, done = 0;
-			int calls = 0;
+			int calls = 0, calls2 = 0;
 			HugeFile.ProgressFn progress = (s, d) => { size = s; done = d; calls++; };
+			HugeFile.ProgressFn progress2 = (s, d) => calls2++;
 			HugeFile.ProgressEvent += progress;
+			HugeFile.ProgressEvent += progress2;
 			try
 			{
 				HugeFile.Export(src, dst);
@@ -281,10 +298,12 @@ namespace Calleno.OpenCNC.Tests
 				Assert.Equal(200000L, size);
 				Assert.Equal(200000L, done);
 				Assert.True(calls > 1);
+				Assert.Equal(calls, calls2);
 			}
 			finally
 			{
 				HugeFile.ProgressEvent -= progress;
+				HugeFile.ProgressEvent -= progress2;
 				File.Delete(src);
 				File.Delete(dst);
 			}

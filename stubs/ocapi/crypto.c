@@ -2,7 +2,9 @@
  * Stand-in for the controller's cryptology key (NcSetCryptologyKey, NcGetDesKey) and OCUser.dll's
  * OCUser_DesFileToBuff (part of the OCAPI.dll stand-in, see ctrl.h). Files are decrypted with
  * plain single DES in ECB mode and PKCS#5 padding, by Debian's libcrypto (OpenSSL's DES_*
- * functions); the key is the caller's key text, its first 8 characters as bytes, zero-padded.
+ * functions); the key is the caller's key text, its first 8 characters as bytes, zero-padded,
+ * with each character i of the controller's key (NcGetDesKey) XORed into byte i % 8 one bit up
+ * (DES skips each byte's lowest bit), so a file decrypts only with both keys it was made for.
  */
 #define OPENSSL_SUPPRESS_DEPRECATED
 #include "ock_params.h"
@@ -32,8 +34,7 @@ OCK_HANDLER(OCK_NcGetDesKey, crypto_get_des_key)
     return OCK_OK;
 }
 
-/* Decrypts FileName into buff (room for *len bytes) and sets *len to the plain text's length.
- * transKey (the controller's key, NcGetDesKey) plays no part in this plain mode. */
+/* Decrypts FileName into buff (room for *len bytes) and sets *len to the plain text's length. */
 int OCUser_DesFileToBuff(const uint16_t *fileName, uint8_t *buff, uint64_t *len, const uint16_t *key, const uint16_t *transKey)
 {
     char *name = u16_to_utf8(fileName);
@@ -43,7 +44,6 @@ int OCUser_DesFileToBuff(const uint16_t *fileName, uint8_t *buff, uint64_t *len,
     long size, i;
     uint8_t *data, pad;
     int hr = OCK_E_FAIL;
-    (void)transKey;
     free(name);
     if (!f)
         return OCK_E_FAIL;
@@ -54,6 +54,8 @@ int OCUser_DesFileToBuff(const uint16_t *fileName, uint8_t *buff, uint64_t *len,
     if (size > 0 && size % 8 == 0 && (uint64_t)size <= *len && fread(data, 1, (size_t)size, f) == (size_t)size) {
         for (i = 0; i < 8 && key && key[i]; i++)
             k[i] = (uint8_t)key[i];
+        for (i = 0; transKey && transKey[i]; i++)
+            k[i % 8] ^= (uint8_t)(transKey[i] << 1);
         DES_set_key_unchecked(&k, &ks);
         for (i = 0; i < size; i += 8)
             DES_ecb_encrypt((const_DES_cblock *)(data + i), (DES_cblock *)(data + i), &ks, DES_DECRYPT);

@@ -169,13 +169,13 @@ static void on_bit_changed(ctrl_t *c, char kind, int no, int value)
 
 __attribute__((constructor)) static void trigger_hook(void) { sim_on_bit_changed = on_bit_changed; }
 
-/* The periodic events of one controller, every millisecond. */
+/* The periodic events of one controller, every millisecond, until none is left. */
 static void *et_thread(void *arg)
 {
     et_t *t = arg;
     int i, any = 1;
-    for (;;) {
-        usleep(any ? 1000 : 20000);
+    while (any) {
+        usleep(1000);
         ock_lock();
         for (i = 0, any = 0; i < ET_EVENT_CAP; i++) {
             et_event_t *e = &t->ev[i];
@@ -188,6 +188,8 @@ static void *et_thread(void *arg)
                 }
             }
         }
+        if (!any)
+            t->thread = 0;
         ock_unlock();
     }
     return NULL;

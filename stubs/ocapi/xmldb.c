@@ -33,16 +33,20 @@ static void xmldb_init(ctrl_t *c, void *state)
 
 static xmldb_t *xmldb(ctrl_t *c) { return ctrl_ext(c, "xmldb", sizeof(xmldb_t), xmldb_init); }
 
+/* A file's text, NULL for a missing file or one that is not a plain file (a folder...). */
 static char *read_file(const char *path)
 {
     FILE *f = fopen(path, "rb");
+    struct stat st;
     char *s;
     long n;
     if (!f)
         return NULL;
-    fseek(f, 0, SEEK_END);
-    n = ftell(f);
-    rewind(f);
+    if (fstat(fileno(f), &st) != 0 || !S_ISREG(st.st_mode)) {
+        fclose(f);
+        return NULL;
+    }
+    n = (long)st.st_size;
     s = malloc((size_t)n + 1);
     s[fread(s, 1, (size_t)n, f)] = 0;
     fclose(f);

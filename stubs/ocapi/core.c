@@ -281,10 +281,14 @@ int NcStartControlSystem_impl(void)
 }
 EXPORT_ORDINAL(355, NcStartControlSystem_impl)
 
+/* The start sets up the controller the default link reaches; it fails when that controller's
+ * folder cannot be made. */
 int OCAPIInitEx_impl(uint32_t retriedTime, int bStartNc)
 {
+    struct stat st;
     (void)retriedTime;
-    ctrl_default();
+    if (stat(ctrl_dir(ctrl_default()), &st) != 0 || !S_ISDIR(st.st_mode))
+        return OCK_E_FAIL;
     if (bStartNc)
         NcStartControlSystem_impl();
     return OCK_OK;

@@ -116,6 +116,8 @@ namespace Calleno.OpenCNC.Tests
 				Assert.Equal(2, bar.Button["Run"].UserLevel);
 				bar.Button["Run"].UserLevel = 5;
 				Assert.Equal(5, bar.Button["Run"].UserLevel);
+				bar.Button["Run"].BackColor = Color.Red;
+				Assert.Equal(Color.Red.ToArgb(), bar.Button["Run"].BackColor.ToArgb());
 
 				string action = null;
 				bar.DoAction += (s, e) => action = e.Action;

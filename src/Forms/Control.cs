@@ -378,9 +378,7 @@ namespace Calleno.OpenCNC.Forms
 			IntPtr uRet = WinApi.SendMessage(Handle, Msg, IntPtr.Zero, lptstrName);
 			JMarshal.FreeHGlobal( lptstrName );
 
-			// The widget's return value is passed to Color.FromArgb unchanged, with no COLORREF
-			// conversion.
-			return Color.FromArgb( uRet.ToInt32() );
+			return ColorTranslator.FromWin32( uRet.ToInt32() );
 		}
 
 		protected void Msg_PutNamedColor( int Msg, string Name, Color NewColor )

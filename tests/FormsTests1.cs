@@ -47,7 +47,8 @@ namespace Calleno.OpenCNC.Tests
 		[Fact]
 		public void Job30_OCText_LoadFindChangeSave()
 		{
-			string file = TempFile("O1000\nN10 G00 X10 Y20\nN20 G01 X30 F100\nM30");
+			string end = "M30 (" + new string('-', 150) + ")";
+			string file = TempFile("O1000\nN10 G00 X10 Y20\nN20 G01 X30 F100\n" + end);
 			OCText text = new OCText();
 			using (ShowOnForm(text))
 			{
@@ -56,6 +57,7 @@ namespace Calleno.OpenCNC.Tests
 				text.LoadFile(file);
 				Assert.Equal(4, text.LineCount);
 				Assert.Equal("N20 G01 X30 F100", text.LineText[2]);
+				Assert.Equal(end, text.LineText[3]);
 
 				Assert.Equal(30, text.Find("x30", 0, -1));
 				Assert.Equal("X30", text.SelectionText);
@@ -65,7 +67,7 @@ namespace Calleno.OpenCNC.Tests
 				text.SelectionText = "X35";
 				Assert.True(text.Modified);
 				text.SaveFile(null);
-				Assert.Equal("O1000\nN10 G00 X10 Y20\nN20 G01 X35 F100\nM30", File.ReadAllText(file));
+				Assert.Equal("O1000\nN10 G00 X10 Y20\nN20 G01 X35 F100\n" + end, File.ReadAllText(file));
 			}
 			File.Delete(file);
 		}

@@ -94,7 +94,7 @@ namespace Calleno.OpenCNC.Forms
                     // Buffer for 161 characters. The first 16-bit word holds the capacity of 160,
                     // which the line-copy message reads before it writes into the buffer. Lines
                     // longer than 160 characters come back cut short.
-                    IntPtr Buffer = JMarshal.AllocHGlobal((int)Marshal.SystemDefaultCharSize * 161);
+                    IntPtr Buffer = JMarshal.AllocHGlobal(sizeof(char) * 161);
                     Marshal.WriteInt16(Buffer, 160);
                     WinApi.SendMessage(m_Host.Handle, 0x00C4, new IntPtr(LineNo), Buffer);
                     string RetString = Marshal.PtrToStringUni(Buffer);

@@ -210,8 +210,6 @@ static intptr_t text_message(widget_t *w, int msg, intptr_t wp, intptr_t lp)
     case EM_GETLINE:
         /* The first word gives the room in characters; the buffer is one character more (OCText). */
         cap = *(uint16_t *)lp;
-        if (cap > WCHARS(cap + 1) - 1)
-            cap = WCHARS(cap + 1) - 1;
         if ((start = line_start(t, (int)wp)) < 0)
             return 0;
         end = line_end(t, start);

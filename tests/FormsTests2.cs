@@ -83,6 +83,15 @@ namespace Calleno.OpenCNC.Tests
 				edit.LoadCycleFile(file);
 				Assert.Equal(1, edit.Length);
 				Assert.Equal("<Cycle Name=\"Drill\"/>", edit.LineXml[0]);
+
+				for (int i = 1; i < 12; i++)
+					edit.InsertCycle(i, "Pocket");
+				edit.LineNo = 0;
+				int page = 0, top = 0;
+				edit.OnPageChanged += (s, e) => page = e.nDirection;
+				edit.OnVScrollChanged += (s, e) => top = e.nScroll;
+				Assert.Equal(1, FormsTests1.StubWidget(edit.Handle, "key", 0x22, 0, null)); // Page Down
+				Assert.Equal(new[] { 1, 2, 10 }, new[] { page, top, edit.LineNo });
 			}
 			File.Delete(file);
 		}

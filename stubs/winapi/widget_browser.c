@@ -9,7 +9,10 @@
  * when it wraps); an action naming a component presses it (DoAction with its Action), any other goes
  * out as OnExternalAction. The cycle editor's file is a list of lines, each the XML of one cycle
  * (<CycleFile><Cycle Name="Drill"/>...</CycleFile>), run by its ExecuteAction commands and read through
- * the CE_ properties; a cycle is inserted at the line number given.
+ * the CE_ properties; a cycle is inserted at the line number given. A page shows PAGE_LINES lines from
+ * the top line: the person's Page Down and Up keys move the current line and the top line a page
+ * (OnPageChanged, 1 down and -1 up), the person's scrolling moves the top line, and a top line that
+ * moves raises OnVScrollChanged with the new top line.
  */
 #include "widgets.h"
 #include <stdio.h>
@@ -63,6 +66,8 @@
 #define OCBRNM_PAGENOTFOUND OCBRNM(2108)
 #define OCBRNM_ERRORMESSAGE OCBRNM(2109)
 #define OCBRNM_DOACTION OCBRNM(2110)
+#define OCBRNM_VSCROLLCHANGED OCBRNM(2111)
+#define OCBRNM_PAGECHANGED OCBRNM(2113)
 #define OCBRNM_BUTTONDOWN OCBRNM(2114)
 #define OCBRNM_BUTTONUP OCBRNM(2115)
 #define OCBRNM_MOUSEMOVE OCBRNM(2116)
@@ -71,6 +76,8 @@
 #define VT_R8 5
 #define VT_BSTR 8
 #define VK_TAB 0x09
+#define VK_PRIOR 0x21
+#define VK_NEXT 0x22
 #define VK_UP 0x26
 #define VK_DOWN 0x28
 #define PAGE_LINES 10 /* cycle lines a page shows (CE_PageLineCount) */
@@ -679,6 +686,33 @@ static int cycle_save(browser_t *b, const uint16_t *path)
     return ok;
 }
 
+/* Moves the top line to top, kept within the lines (OnVScrollChanged); 0 if it did not move. */
+static int cycle_scroll(widget_t *w, browser_t *b, int top)
+{
+    int last = b->nlines > PAGE_LINES ? b->nlines - PAGE_LINES : 0;
+    top = top < 0 ? 0 : top > last ? last : top;
+    if (top == b->topLine)
+        return 0;
+    b->topLine = top;
+    widget_notify(w, OCBRNM_VSCROLLCHANGED, top);
+    return 1;
+}
+
+/* Page Down (dir 1) or Up (-1): the current line and the top line move a page (OnPageChanged). */
+static int cycle_page(widget_t *w, browser_t *b, int dir)
+{
+    int cur = b->curLine + dir * PAGE_LINES, moved;
+    cur = cur >= b->nlines ? b->nlines - 1 : cur < 0 ? 0 : cur;
+    if (!b->nlines)
+        return 0;
+    moved = cur != b->curLine;
+    b->curLine = cur;
+    moved |= cycle_scroll(w, b, b->topLine + dir * PAGE_LINES);
+    if (moved)
+        widget_notify(w, OCBRNM_PAGECHANGED, dir);
+    return moved;
+}
+
 /* The cycle editor's commands ("InsertCycle 2,Drill"); -1 for an action that is none of them. */
 static int cycle_command(browser_t *b, const uint16_t *action)
 {
@@ -875,7 +909,8 @@ static int request_edit(widget_t *w, browser_t *b, int c)
     return 1;
 }
 
-/* "click" at a, b (on the component named text, if any); "key" a (Tab or Down: focus on, Up: back);
+/* "click" at a, b (on the component named text, if any); "key" a (Tab or Down: focus on, Up: back,
+ * Page Down/Up: the cycle lines a page on/back); "scroll" the cycle lines a lines on (back if negative);
  * "edit" the component named text (its edit request, then the widget's own editor unless handled);
  * "close" the editor, accepting (a nonzero) text as the component's new value. */
 static int browser_person(widget_t *w, const char *action, int a, int bb, const uint16_t *text)
@@ -887,6 +922,10 @@ static int browser_person(widget_t *w, const char *action, int a, int bb, const 
         widget_notify(w, OCBRNM_BUTTONUP, (intptr_t)a * 10000 + (intptr_t)bb * 10 + 1);
         return c >= 0 ? press(w, b, c) : 1;
     }
+    if (strcmp(action, "key") == 0 && (a == VK_NEXT || a == VK_PRIOR))
+        return cycle_page(w, b, a == VK_NEXT ? 1 : -1);
+    if (strcmp(action, "scroll") == 0)
+        return cycle_scroll(w, b, b->topLine + a);
     if (strcmp(action, "key") == 0)
         return a == VK_TAB || a == VK_DOWN ? move_focus(w, b, 1) : a == VK_UP ? move_focus(w, b, -1) : 0;
     if (strcmp(action, "edit") == 0)

@@ -74,7 +74,7 @@ namespace Calleno.OpenCNC.Tests
 
 				edit.Undo();
 				Assert.Equal(1, edit.Length);
-				Assert.Equal("<Cycle Name=\"Drill\"/>", edit.LineXml[0]);
+				Assert.Equal("<Drill/>", edit.LineXml[0]);
 				edit.SaveCycleFile(file);
 				Assert.False(edit.Modify);
 
@@ -82,8 +82,10 @@ namespace Calleno.OpenCNC.Tests
 				Assert.Equal(0, edit.Length);
 				edit.LoadCycleFile(file);
 				Assert.Equal(1, edit.Length);
-				Assert.Equal("<Cycle Name=\"Drill\"/>", edit.LineXml[0]);
+				Assert.Equal("<Drill/>", edit.LineXml[0]);
 
+				edit.LoadXML("<Page Name=\"Drill\"><Component Name=\"Depth\" Type=\"Edit\"/></Page>");
+				edit.ComponentProperty["CE_ExtendInputs"] = "1";
 				for (int i = 1; i < 12; i++)
 					edit.InsertCycle(i, "Pocket");
 				edit.LineNo = 0;
@@ -92,6 +94,9 @@ namespace Calleno.OpenCNC.Tests
 				edit.OnVScrollChanged += (s, e) => top = e.nScroll;
 				Assert.Equal(1, FormsTests1.StubWidget(edit.Handle, "key", 0x22, 0, null)); // Page Down
 				Assert.Equal(new[] { 1, 2, 10 }, new[] { page, top, edit.LineNo });
+				FormsTests1.StubWidget(edit.Handle, "edit", 0, 0, "Depth");
+				FormsTests1.StubWidget(edit.Handle, "close", 1, 0, "20");
+				Assert.Equal("<Pocket Depth=\"20\"/>", edit.LineXml[10]);
 			}
 			File.Delete(file);
 		}

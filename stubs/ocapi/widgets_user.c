@@ -1,9 +1,12 @@
 /*
  * Stand-in for OCUser.dll's widget functions (OcUser.OCFenubar_CopyBtn, OCBrowser_*, OCPathSimu_*,
  * OCCanvas_*): each reaches the stand-in widget of its window handle in libWinApi.so
- * (stubs/winapi/widgets.c, widget_fenu.c, widget_browser.c, widget_simu.c, widget_canvas.c).
+ * (stubs/winapi/widgets.c, widget_fenu.c, widget_browser.c, widget_simu.c, widget_canvas.c). The
+ * cycle editor reaches the controller's cycle data store (xmldb.c) through the calls set here.
  */
 #include "../winapi/widgets.h"
+#include "ctrl.h"
+#include "ock_params.h"
 
 int OCFenubar_CopyBtn(void *hwnd, const uint16_t *srcBtnName, const uint16_t *desFenuName, int nDesPos)
 {
@@ -27,6 +30,33 @@ int canvas_end_draw(void *hwnd);
 int canvas_fill_circle(void *hwnd, double cx, double cy, double cz, double r);
 int canvas_draw_grid(void *hwnd);
 int canvas_draw_frame(void *hwnd);
+
+/* The cycle data store of the controller the default link reaches, as XMLDB_GetCycleData and
+ * XMLDB_PutCycleData reach it. */
+static uint16_t *cycle_get(const uint16_t *name)
+{
+    In_OCK_XMLDB_GetCycleDataParams in;
+    Out_OCK_XMLDB_GetCycleDataParams out;
+    u16cpy(in.lpszCycleName, name, 257);
+    in.nLength = 8192;
+    return ctrl_call(ctrl_default(), OCK_XMLDB_GetCycleData, &in, sizeof in, &out, sizeof out) == OCK_OK
+        ? wstr_dup(out.lpBuffer) : NULL;
+}
+
+static int cycle_put(const uint16_t *xml)
+{
+    In_OCK_XMLDB_PutCycleDataParams in;
+    Out_OCK_XMLDB_PutCycleDataParams out;
+    u16cpy(in.lpszCycleXml, xml, 8193);
+    in.nLength = 128;
+    return ctrl_call(ctrl_default(), OCK_XMLDB_PutCycleData, &in, sizeof in, &out, sizeof out) == OCK_OK;
+}
+
+__attribute__((constructor)) static void cycle_store_hook(void)
+{
+    browser_cycle_get = cycle_get;
+    browser_cycle_put = cycle_put;
+}
 
 int OCBrowser_PutProperty(void *hWnd, const uint16_t *PropertyName, const uint16_t *Value)
 {

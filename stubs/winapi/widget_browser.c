@@ -7,9 +7,12 @@
  * Value (with ValueType I4, R8, else a string) is the component's value, the variant OCUser.dll's
  * OCBrowser_GetValue/PutValue hand over. Focus moves over the components in page order (OnFocusRecycle
  * when it wraps); an action naming a component presses it (DoAction with its Action), any other goes
- * out as OnExternalAction. The cycle editor's file is a list of lines, each the XML of one cycle
- * (<CycleFile><Cycle Name="Drill"/>...</CycleFile>), run by its ExecuteAction commands and read through
- * the CE_ properties; a cycle is inserted at the line number given. A page shows PAGE_LINES lines from
+ * out as OnExternalAction. The cycle editor's file is a list of lines, each the XML of one cycle named
+ * by its root element, as the controller's cycle data store (XMLDB) names it
+ * (<CycleFile><Drill/>...</CycleFile>), run by its ExecuteAction commands and read through the CE_
+ * properties; a cycle is inserted at the line number given. With extended inputs on
+ * (CE_ExtendInputs "1"), an accepted edit of a component sets the attribute of that name in the
+ * current line's cycle in the store, from which OCCycleEdit reads the line back. A page shows PAGE_LINES lines from
  * the top line: the person's Page Down and Up keys move the current line and the top line a page
  * (OnPageChanged, 1 down and -1 up), the person's scrolling moves the top line, and a top line that
  * moves raises OnVScrollChanged with the new top line.
@@ -83,6 +86,9 @@
 #define PAGE_LINES 10 /* cycle lines a page shows (CE_PageLineCount) */
 
 uint16_t *SysAllocString(const uint16_t *s);
+
+uint16_t *(*browser_cycle_get)(const uint16_t *name);
+int (*browser_cycle_put)(const uint16_t *xml);
 
 typedef struct {
     uint16_t *name, *val;
@@ -735,8 +741,8 @@ static int cycle_command(browser_t *b, const uint16_t *action)
         wbuf_t x = { 0 };
         while (*arg && *arg != ',')
             arg++;
-        wb_a(&x, "<Cycle");
-        wb_attr(&x, (const uint16_t *)u"Name", *arg ? arg + 1 : arg);
+        wb_a(&x, "<");
+        wb_n(&x, *arg ? arg + 1 : arg, wstr_len(*arg ? arg + 1 : arg));
         wb_a(&x, "/>");
         no = no < 0 ? 0 : no > b->nlines ? b->nlines : no;
         line_insert(b, no, x.p);
@@ -754,6 +760,50 @@ static int cycle_command(browser_t *b, const uint16_t *action)
     } else
         return -1;
     return ok;
+}
+
+/* The first element's tag of s in t; 0 without one. */
+static int root_tag(const uint16_t *s, xtok_t *t)
+{
+    const uint16_t *p = s;
+    int found;
+    while ((found = xml_tok(&p, s + wstr_len(s), t)) && t->kind == XT_OTHER)
+        ;
+    return found && (t->kind == XT_OPEN || t->kind == XT_EMPTY);
+}
+
+/* With extended inputs on, the accepted value of component attr goes into the current line's cycle
+ * in the store (its data there, or the line's XML if the store has none) as the attribute attr. */
+static void cycle_edit(browser_t *b, const uint16_t *attr, const uint16_t *val)
+{
+    nv_t *ext = prop_at(b, (const uint16_t *)u"CE_ExtendInputs");
+    uint16_t *name, *xml, *n, *v;
+    const uint16_t *a;
+    wbuf_t x = { 0 };
+    xtok_t t;
+    int found = 0;
+    if (!ext || wstr_cmp(ext->val, (const uint16_t *)u"1") != 0 || b->curLine >= b->nlines
+        || !browser_cycle_get || !root_tag(b->lines[b->curLine], &t))
+        return;
+    name = wstr_ndup(t.name, t.nameLen);
+    if (!(xml = browser_cycle_get(name)))
+        xml = wstr_dup(b->lines[b->curLine]);
+    if (root_tag(xml, &t)) {
+        wb_n(&x, xml, (size_t)(t.name - xml));
+        wb_n(&x, t.name, t.nameLen);
+        for (a = t.attrs; xml_attr(&a, t.attrsEnd, &n, &v); free(n), free(v)) {
+            found |= wstr_cmp(n, attr) == 0;
+            wb_attr(&x, n, wstr_cmp(n, attr) == 0 ? val : v);
+        }
+        if (!found)
+            wb_attr(&x, attr, val);
+        wb_a(&x, t.kind == XT_EMPTY ? "/>" : ">");
+        wb_n(&x, t.end, wstr_len(t.end));
+        browser_cycle_put(x.p);
+    }
+    free(x.p);
+    free(xml);
+    free(name);
 }
 
 /* CE_ properties the cycle file answers; NULL for another name. */
@@ -945,6 +995,7 @@ static int browser_person(widget_t *w, const char *action, int a, int bb, const 
             m->i = (int32_t)strtol(v, NULL, 10);
             m->d = strtod(v, NULL);
             free(v);
+            cycle_edit(b, name, text);
             widget_notify_str(w, OCBRNM_VALUECHANGED, name);
         }
         widget_notify(w, OCBRNM_EDITORCLOSE, accept);

@@ -71,6 +71,12 @@ intptr_t widget_table(widget_t *w, const widget_msg_t *t, int msg, intptr_t wp, 
 /* Copies src's button into the fenu at pos (OCUser.dll's OCFenubar_CopyBtn, see widget_fenu.c). */
 int fenu_copy_btn(void *hwnd, const uint16_t *src, const uint16_t *fenu, int pos);
 
+/* The controller's cycle data store (XMLDB) as the cycle editor reaches it, set by libOCAPI.so
+ * (stubs/ocapi/widgets_user.c) when it loads: get gives a cycle's XML by its name (malloc'ed, NULL
+ * for none), put stores a cycle's XML under the name its root element gives (0: refused). */
+extern uint16_t *(*browser_cycle_get)(const uint16_t *name);
+extern int (*browser_cycle_put)(const uint16_t *xml);
+
 /* Memory below 2 GB (winapi.c): every buffer handed back to the caller comes from it. */
 void *low_alloc(size_t size);
 void low_free(void *p);

@@ -108,14 +108,17 @@ namespace Calleno.OpenCNC.Tests
 			OCSimuView view = new OCSimuView();
 			using (FormsTests1.ShowOnForm(view))
 			{
-				int complete = 0;
+				int complete = 0, autoMargin = 0;
 				view.OnComplete += (s, e) => complete++;
+				view.OnSelectAutoMargin += (s, e) => autoMargin++;
 				view.MainProgram = file;
 				view.Play();
 				Assert.True(WaitFor(() => complete == 1));
 				Assert.Equal(new[] { 30500, 20000, -5000 }, new[] { view.Position[0], view.Position[1], view.Position[2] });
 				Assert.Equal(2, view.LineNo);
 				Assert.Equal(20, view.SequenceNo);
+				Assert.Equal(1, autoMargin);
+				Assert.Equal(new OCSimuView.TObjectMargin(0, 30.5, 0, 20, -5, 0), view.ObjectMargin);
 			}
 			File.Delete(file);
 		}

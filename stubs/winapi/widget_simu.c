@@ -6,7 +6,9 @@
  * (axes 0 to 2, kept in thousandths of the program's unit), F, S, T and M words, or "#n=value"
  * (a simulated global variable); M02/M30 or the last line end the program. Play runs to the end,
  * Step one block, Abort stops, Replay starts again; a run starts with the axes at 0. OnComplete at
- * the end; a block it cannot run stops the run with an alarm (the alarm list) and OnAlarm.
+ * the end; a block it cannot run stops the run with an alarm (the alarm list) and OnAlarm. With auto
+ * margin on, a run that ends fits the margin to the X, Y and Z its path spanned (from the start at 0)
+ * and raises OnSelectAutoMargin before OnComplete, unless the play gave the margin itself.
  */
 #include "widgets.h"
 #include <stdio.h>
@@ -64,6 +66,7 @@
 #define OCPSM_PLAYWITHMARGIN 0x04A1
 #define OCPSEV_COMPLETE 1
 #define OCPSEV_ALARM 2
+#define OCPSEV_SELECTAUTOMARGIN 5
 #define OCPSEV_MOUSEMOVE 7
 
 #define AXIS_CAP 16
@@ -90,6 +93,8 @@ typedef struct {
     simu_alarm_t alarms[ALARM_CAP];
     int nalarms;
     double margin[6];
+    double path[6]; /* the run's path so far: Xmin, Xmax, Ymin, Ymax, Zmin, Zmax */
+    int marginGiven;
     int drawRange[4];
 } simu_t;
 
@@ -195,6 +200,7 @@ static int run_start(widget_t *w, simu_t *s)
     s->progName = wstr_dup(s->useMdi ? NULL : s->mainProgram);
     s->next = s->line = s->seq = s->motion = s->nalarms = 0;
     memset(s->pos, 0, sizeof s->pos);
+    memset(s->path, 0, sizeof s->path);
     if (!text) {
         blocks_clear(s);
         raise_alarm(w, s, ALARM_PROGRAM, s->progName);
@@ -277,7 +283,7 @@ static int run(widget_t *w, simu_t *s, int all)
         return 0;
     while (s->running && s->next < s->nblocks) {
         const uint16_t *b = s->blocks[s->next];
-        int r;
+        int r, i;
         s->line = ++s->next;
         if ((r = run_block(s, b)) < 0) {
             raise_alarm(w, s, ALARM_BLOCK, b);
@@ -285,6 +291,12 @@ static int run(widget_t *w, simu_t *s, int all)
         }
         if (r > 0)
             s->next = s->nblocks;
+        for (i = 0; i < 3; i++) {
+            if (s->pos[i] / 1000.0 < s->path[2 * i])
+                s->path[2 * i] = s->pos[i] / 1000.0;
+            if (s->pos[i] / 1000.0 > s->path[2 * i + 1])
+                s->path[2 * i + 1] = s->pos[i] / 1000.0;
+        }
         while (*b == ' ' || *b == '\t' || *b == '%')
             b++;
         if (!all && *b && s->next < s->nblocks)
@@ -292,6 +304,10 @@ static int run(widget_t *w, simu_t *s, int all)
     }
     if (s->running) {
         s->running = 0;
+        if (widget_get_int(w, OCPSM_PUTAUTOMARGIN, NULL, 0) && !s->marginGiven) {
+            memcpy(s->margin, s->path, sizeof s->margin);
+            widget_notify(w, OCPSEV_SELECTAUTOMARGIN, 0);
+        }
         widget_notify(w, OCPSEV_COMPLETE, 0);
     }
     return 1;
@@ -398,7 +414,10 @@ static intptr_t simu_message(widget_t *w, int msg, intptr_t wp, intptr_t lp)
         return 1;
     case OCPSM_PLAYWITHMARGIN:
         memcpy(s->margin, (const void *)lp, sizeof s->margin);
-        return run(w, s, 1);
+        s->marginGiven = 1;
+        i = run(w, s, 1);
+        s->marginGiven = 0;
+        return i;
     case OCPSM_PLAY:
         return run(w, s, 1);
     case OCPSM_STEP:

@@ -12,10 +12,10 @@
  * (<CycleFile><Drill/>...</CycleFile>), run by its ExecuteAction commands and read through the CE_
  * properties; a cycle is inserted at the line number given. With extended inputs on
  * (CE_ExtendInputs "1"), an accepted edit of a component sets the attribute of that name in the
- * current line's cycle in the store, from which OCCycleEdit reads the line back. A page shows PAGE_LINES lines from
- * the top line: the person's Page Down and Up keys move the current line and the top line a page
- * (OnPageChanged, 1 down and -1 up), the person's scrolling moves the top line, and a top line that
- * moves raises OnVScrollChanged with the new top line.
+ * current line's cycle in the store, from which OCCycleEdit reads the line back. A page shows
+ * PAGE_LINES lines from the top line: the person's Page Down and Up keys move the current line and
+ * the top line a page (OnPageChanged, 1 down and -1 up), the person's scrolling moves the top line,
+ * and a top line that moves raises OnVScrollChanged with the new top line.
  */
 #include "widgets.h"
 #include <stdio.h>

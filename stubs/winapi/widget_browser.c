@@ -469,16 +469,22 @@ static void comps_parse(browser_t *b, const uint16_t *s, const uint16_t *e, int 
     }
 }
 
+/* The first element's tag of the text from *pp to e in t, *pp moved past it; 0 without one. */
+static int root_tag(const uint16_t **pp, const uint16_t *e, xtok_t *t)
+{
+    int found;
+    while ((found = xml_tok(pp, e, t)) && t->kind == XT_OTHER)
+        ;
+    return found && (t->kind == XT_OPEN || t->kind == XT_EMPTY);
+}
+
 /* The page from XML text: the first element must be Page, whose attributes are the page's. */
 static int page_parse(browser_t *b, const uint16_t *s, size_t n)
 {
     const uint16_t *p = s, *a;
     xtok_t t;
     uint16_t *name, *val;
-    int found;
-    while ((found = xml_tok(&p, s + n, &t)) && t.kind == XT_OTHER)
-        ;
-    if (!found || (t.kind != XT_OPEN && t.kind != XT_EMPTY) || !weq(t.name, t.nameLen, "Page"))
+    if (!root_tag(&p, s + n, &t) || !weq(t.name, t.nameLen, "Page"))
         return 0;
     page_clear(b);
     for (a = t.attrs; xml_attr(&a, t.attrsEnd, &name, &val); free(name), free(val))
@@ -762,33 +768,27 @@ static int cycle_command(browser_t *b, const uint16_t *action)
     return ok;
 }
 
-/* The first element's tag of s in t; 0 without one. */
-static int root_tag(const uint16_t *s, xtok_t *t)
-{
-    const uint16_t *p = s;
-    int found;
-    while ((found = xml_tok(&p, s + wstr_len(s), t)) && t->kind == XT_OTHER)
-        ;
-    return found && (t->kind == XT_OPEN || t->kind == XT_EMPTY);
-}
-
 /* With extended inputs on, the accepted value of component attr goes into the current line's cycle
  * in the store (its data there, or the line's XML if the store has none) as the attribute attr. */
 static void cycle_edit(browser_t *b, const uint16_t *attr, const uint16_t *val)
 {
     nv_t *ext = prop_at(b, (const uint16_t *)u"CE_ExtendInputs");
     uint16_t *name, *xml, *n, *v;
-    const uint16_t *a;
+    const uint16_t *a, *p;
     wbuf_t x = { 0 };
     xtok_t t;
     int found = 0;
     if (!ext || wstr_cmp(ext->val, (const uint16_t *)u"1") != 0 || b->curLine >= b->nlines
-        || !browser_cycle_get || !root_tag(b->lines[b->curLine], &t))
+        || !browser_cycle_get)
+        return;
+    p = b->lines[b->curLine];
+    if (!root_tag(&p, p + wstr_len(p), &t))
         return;
     name = wstr_ndup(t.name, t.nameLen);
     if (!(xml = browser_cycle_get(name)))
         xml = wstr_dup(b->lines[b->curLine]);
-    if (root_tag(xml, &t)) {
+    p = xml;
+    if (root_tag(&p, xml + wstr_len(xml), &t)) {
         wb_n(&x, xml, (size_t)(t.name - xml));
         wb_n(&x, t.name, t.nameLen);
         for (a = t.attrs; xml_attr(&a, t.attrsEnd, &n, &v); free(n), free(v)) {

@@ -33,20 +33,30 @@ namespace Calleno.OpenCNC.Tests
 		{
 			// The start runs once a process, so a program of its own starts the library, with the
 			// controller's folder under a plain file, where it cannot be made.
+			Assert.Equal("FAIL True", RunProgram("job01-start", Path.Combine(typeof(Job01StartTests).Assembly.Location, "cnc"),
+				"bool f = false; OcApiTCP.KernelInitFalse += () => f = true; System.Console.Write(OcApiTCP.InitOcFormLibrary() + \" \" + f);"));
+		}
+
+		// Compiles a program of its own beside the tests, runs it with the controller's folder at
+		// cncDir and returns what it wrote; fails when it has not ended within 20 s.
+		internal static string RunProgram(string name, string cncDir, string main)
+		{
 			string dir = Path.GetDirectoryName(typeof(Job01StartTests).Assembly.Location);
-			string exe = Path.Combine(dir, "job01-start.exe");
+			string exe = Path.Combine(dir, name + ".exe");
 			CompilerResults built = new CSharpCodeProvider().CompileAssemblyFromSource(
 				new CompilerParameters(new[] { "System.dll", Path.Combine(dir, "Calleno.OpenCNC.dll") }, exe) { GenerateExecutable = true },
-				"class P { static void Main() { bool f = false; Calleno.OpenCNC.OcApiTCP.KernelInitFalse += () => f = true;" +
-				" System.Console.Write(Calleno.OpenCNC.OcApiTCP.InitOcFormLibrary() + \" \" + f); } }");
+				"using Calleno.OpenCNC; class P { static void Main() { " + main + " } }");
 			Assert.False(built.Errors.HasErrors, string.Join("\n", built.Output.Cast<string>()));
 
 			ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + exe + "\"") { UseShellExecute = false, RedirectStandardOutput = true };
-			start.EnvironmentVariables["OCAPI_CNC_DIR"] = Path.Combine(exe, "cnc");
+			start.EnvironmentVariables["OCAPI_CNC_DIR"] = cncDir;
 			using (Process p = Process.Start(start))
 			{
-				Assert.Equal("FAIL True", p.StandardOutput.ReadToEnd());
-				p.WaitForExit();
+				bool ended = p.WaitForExit(20000);
+				if (!ended)
+					p.Kill();
+				Assert.True(ended, name + " has not ended");
+				return p.StandardOutput.ReadToEnd();
 			}
 		}
 	}

@@ -4,7 +4,8 @@
  * to them. An event happens on a PLC bit edge (Tgr_I_Rise..Tgr_A_Fall, through sim.h's
  * sim_on_bit_changed) or every period (Tgr_1ms..Tgr_1000ms, Tgr_Polling1ms..Tgr_Polling1000ms, on
  * a thread that takes the stand-in's lock). When its rule holds it appends a record to its
- * device's buffer and calls NcAdvise with NCEVENT_TRIGGER and 1 << device id.
+ * device's buffer and calls NcAdvise with NCEVENT_TRIGGER and 1 << device id (a periodic round
+ * advises once, with the bits of all its devices).
  *
  * Rules (ECatchRule): CR_NONE; CR_LINENO (the line number equals the rule's param); CR_I_ON..
  * CR_R_OFF (PLC bit or R register number param, on = nonzero): a polled event checks the edge
@@ -58,7 +59,7 @@ typedef struct {
 
 typedef struct {
     ctrl_t *c;
-    int thread;
+    int thread, bits;
     uint32_t nextHandle;
     et_dev_t dev[ET_DEV_CAP + 1];
     et_event_t ev[ET_EVENT_CAP];
@@ -133,16 +134,17 @@ static int catch_ok(int type, int arg)
     return 0;
 }
 
-/* The trigger happened: check the rules, record what the event catches and advise. */
-static void happen(et_t *t, et_event_t *e)
+/* The trigger happened: check the rules and record what the event catches; returns the bit to
+ * advise, or 0. */
+static int happen(et_t *t, et_event_t *e)
 {
     et_dev_t *d = device(t, e->dev);
     int start = rule_holds(t->c, e, 0), end = rule_holds(t->c, e, 1), size = 8 + 8 * e->nCatch, i;
     if (!e->armed && !start)
-        return;
+        return 0;
     e->armed = !end;
     if (++e->hits < e->num)
-        return;
+        return 0;
     e->hits = 0;
     if (d->len + size <= d->size) {
         uint8_t *p = d->buf + d->len;
@@ -154,43 +156,57 @@ static void happen(et_t *t, et_event_t *e)
         }
         d->len += size;
     }
-    ctrl_advise(t->c, NCEVENT_TRIGGER, 1 << e->dev);
+    return 1 << e->dev;
 }
 
 static void on_bit_changed(ctrl_t *c, char kind, int no, int value)
 {
     et_t *t = et(c);
-    int i;
+    int i, bit;
     (void)no;
     for (i = 0; i < ET_EVENT_CAP; i++)
-        if (t->ev[i].h && t->ev[i].edgeKind == kind && t->ev[i].edgeOn == value)
-            happen(t, &t->ev[i]);
+        if (t->ev[i].h && t->ev[i].edgeKind == kind && t->ev[i].edgeOn == value &&
+            (bit = happen(t, &t->ev[i])))
+            ctrl_advise(c, NCEVENT_TRIGGER, bit);
 }
 
 __attribute__((constructor)) static void trigger_hook(void) { sim_on_bit_changed = on_bit_changed; }
 
-/* The periodic events of one controller, every millisecond, until none is left. */
+static void *et_advise(void *arg)
+{
+    et_t *t = arg;
+    ctrl_advise(t->c, NCEVENT_TRIGGER, t->bits);
+    return NULL;
+}
+
+/* The periodic events of one controller, every millisecond, until none is left. A round advises
+ * after the lock is let go, on a thread of its own that ends with the callback: a runtime that the
+ * callback enters waits at its exit for every thread it has seen to end, and this one never would
+ * while an event is left. */
 static void *et_thread(void *arg)
 {
     et_t *t = arg;
     int i, any = 1;
+    pthread_t th;
     while (any) {
         usleep(1000);
         ock_lock();
-        for (i = 0, any = 0; i < ET_EVENT_CAP; i++) {
+        for (i = 0, any = 0, t->bits = 0; i < ET_EVENT_CAP; i++) {
             et_event_t *e = &t->ev[i];
             int64_t now = now_ms();
             if (e->h && e->period) {
                 any = 1;
                 if (now >= e->due) {
                     e->due = e->due + e->period > now ? e->due + e->period : now + e->period;
-                    happen(t, e);
+                    t->bits |= happen(t, e);
                 }
             }
         }
         if (!any)
             t->thread = 0;
         ock_unlock();
+        if (t->bits && pthread_create(&th, NULL, et_advise, t) == 0)
+            pthread_join(th, NULL);
     }
     return NULL;
 }

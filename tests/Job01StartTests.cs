@@ -38,7 +38,7 @@ namespace Calleno.OpenCNC.Tests
 		}
 
 		// Compiles a program of its own beside the tests, runs it with the controller's folder at
-		// cncDir and returns what it wrote; fails when it has not ended within 20 s.
+		// cncDir and returns what it wrote; fails when it has not ended well within 20 s.
 		internal static string RunProgram(string name, string cncDir, string main)
 		{
 			string dir = Path.GetDirectoryName(typeof(Job01StartTests).Assembly.Location);
@@ -56,6 +56,7 @@ namespace Calleno.OpenCNC.Tests
 				if (!ended)
 					p.Kill();
 				Assert.True(ended, name + " has not ended");
+				Assert.Equal(0, p.ExitCode);
 				return p.StandardOutput.ReadToEnd();
 			}
 		}

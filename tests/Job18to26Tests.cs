@@ -184,15 +184,19 @@ namespace Calleno.OpenCNC.Tests
 		[Fact]
 		public void Job21_ProgramEndsWithAPollingEventLeft()
 		{
-			// Main returns with its event registered and its device not freed; the program still ends.
-			string cncDir = Path.Combine(Path.GetTempPath(), "ocapi-job21-" + Guid.NewGuid().ToString("N"));
-			Assert.Equal("1", Job01StartTests.RunProgram("job21-end", cncDir,
-				"int n = 0; Cnc.OnEventTriggerHappen += delegate { n++; }; OcApiTCP.InitOcFormLibrary();" +
-				" TCatchRule rule = new TCatchRule { nRuleVaue = (int)Cnc.ECatchRule.CR_R_ON, nRuleParam = 44 };" +
-				" uint[] table = { ((uint)Cnc.EDataType.DT_GLOBALVAR << 16) | 40 };" +
-				" Cnc.ETMgr_RegisterPollingEvent(Cnc.ETMgr_CreateDevice(), (int)Cnc.ETriggerType.Tgr_Polling5ms, 1, table, 1, ref rule);" +
-				" Cnc.PLC.RRegister[44] = 9; while (n == 0) System.Threading.Thread.Sleep(5); System.Console.Write(n);"));
-			Directory.Delete(cncDir, true);
+			// Main returns with its event registered and its device not freed, disconnected or not;
+			// the program still ends, and ends well.
+			foreach (string end in new[] { "", " OcApiTCP.Disconnect();" })
+			{
+				string cncDir = Path.Combine(Path.GetTempPath(), "ocapi-job21-" + Guid.NewGuid().ToString("N"));
+				Assert.Equal("1", Job01StartTests.RunProgram("job21-end", cncDir,
+					"int n = 0; Cnc.OnEventTriggerHappen += delegate { n++; }; OcApiTCP.InitOcFormLibrary();" +
+					" TCatchRule rule = new TCatchRule { nRuleVaue = (int)Cnc.ECatchRule.CR_R_ON, nRuleParam = 44 };" +
+					" uint[] table = { ((uint)Cnc.EDataType.DT_GLOBALVAR << 16) | 40 };" +
+					" Cnc.ETMgr_RegisterPollingEvent(Cnc.ETMgr_CreateDevice(), (int)Cnc.ETriggerType.Tgr_Polling5ms, 1, table, 1, ref rule);" +
+					" Cnc.PLC.RRegister[44] = 9; while (n == 0) System.Threading.Thread.Sleep(5); System.Console.Write(n);" + end));
+				Directory.Delete(cncDir, true);
+			}
 		}
 
 		[Fact]

@@ -2162,7 +2162,7 @@ namespace Calleno.OpenCNC
             Int32 hr = OcApi.KrnlAPI(OCK_CODE.NcGetAxisLoad, ref _In_OCK_NcGetAxisLoad
                     , Marshal.SizeOf(_In_OCK_NcGetAxisLoad), ref _Out_OCK_NcGetAxisLoad
                     , Marshal.SizeOf(_Out_OCK_NcGetAxisLoad));
-            if (FAILED(hr))
+            if (FAILED(hr) || FAILED(_Out_OCK_NcGetAxisLoad.hr))
             {
                 return 0;
             }

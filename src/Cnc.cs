@@ -322,7 +322,7 @@ namespace Calleno.OpenCNC
 					return (OcApi.NcRestartCNC(0, 5000, false, false) >= 0);//dwDelayTimeMilliseconds = 0; dwTimeOutMilliseconds = 5s
 
 				//8055i TCP/IP運作
-				return (OcApi.NcRestartCNC(60000, 5000, true, false) >= 0);//bForceRestartClient=true
+				return (OcApi.NcRestartCNC(60000, 5000, true, true) >= 0);//bForceRestartClient=true
 			}
 			catch
 			{

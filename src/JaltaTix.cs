@@ -82,8 +82,8 @@ namespace Calleno.OpenCNC
 		}
 
 		/// <summary>
-		/// Moves the on-screen keyboard by reading the current SIP info first, so only the top-left
-		/// corner changes and the other fields keep their current values.
+		/// Moves the on-screen keyboard by reading the current SIP info first, so the panel keeps its
+		/// size and the other fields keep their current values.
 		/// </summary>
 		public static void SetIMPos(int left, int top)
 		{			
@@ -91,8 +91,9 @@ namespace Calleno.OpenCNC
 			// being passed.
 			CallenoSI.cbSize = Marshal.SizeOf(typeof(SIPINFO));
 			SipGetInfo(ref CallenoSI);
-			// Only top and left are written; right and bottom keep the values just read, so the
-			// rectangle's stored size is not recomputed here.
+			// Right and bottom move with top and left, so the panel keeps its size.
+			CallenoSI.rcSipRect.right += left - CallenoSI.rcSipRect.left;
+			CallenoSI.rcSipRect.bottom += top - CallenoSI.rcSipRect.top;
 			CallenoSI.rcSipRect.top = top;
 			CallenoSI.rcSipRect.left = left;						
 			SipSetInfo(ref CallenoSI);

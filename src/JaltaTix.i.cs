@@ -41,9 +41,7 @@ namespace Calleno.OpenCNC
 
 		DateTime IConvertible.ToDateTime(IFormatProvider provider) 
 		{
-			// This is the one conversion with no fixed result; it returns the current time on each
-			// call.
-			return DateTime.Now;
+			return DateTime.MinValue;
 		} 
 
 		decimal IConvertible.ToDecimal(IFormatProvider provider) 

@@ -618,17 +618,20 @@ namespace Calleno.OpenCNC
 			{
 				int ret;
 				bool bReturn = false;
+				// The mutex is let go before the wait: the stop callback takes it before the
+				// transfer thread ends.
 				CloseMutex.WaitOne();
-				if(FilePointer != IntPtr.Zero)
+				IntPtr Pointer = FilePointer;
+				CloseMutex.ReleaseMutex();
+				if(Pointer != IntPtr.Zero)
 				{
 					if( m_isMultiTCPmode )
-						ret = MultiTCPFileSendWait( m_lpLinkHandle, FilePointer );
+						ret = MultiTCPFileSendWait( m_lpLinkHandle, Pointer );
 					else
-						ret = MultiTCPFileSendWait( IntPtr.Zero, FilePointer );
+						ret = MultiTCPFileSendWait( IntPtr.Zero, Pointer );
 
 					if( ret == 0 ) bReturn = true;
 				}
-				CloseMutex.ReleaseMutex();
 				return bReturn;
 			}
 
@@ -673,11 +676,13 @@ namespace Calleno.OpenCNC
 			}
 
 			/// <summary>
-			/// Ends an open transfer without taking the mutex. It is called both from Dispose and
-			/// from the finalizer, and disposing does not change what it does.
+			/// Ends an open transfer. Dispose takes the mutex, so a stop callback running meanwhile
+			/// does not end it a second time; the finalizer does not take it.
 			/// </summary>
 			protected virtual void Dispose(bool disposing)
 			{
+				if (disposing)
+					CloseMutex.WaitOne();
 				if (FilePointer != IntPtr.Zero)
 				{
 					if( m_isMultiTCPmode )
@@ -687,6 +692,8 @@ namespace Calleno.OpenCNC
 
 					FilePointer = IntPtr.Zero;
 				}
+				if (disposing)
+					CloseMutex.ReleaseMutex();
 			}
 
 			///<summary>
@@ -855,17 +862,20 @@ namespace Calleno.OpenCNC
 			{
 				int ret;
 				bool bReturn = false;
+				// The mutex is let go before the wait: the stop callback takes it before the
+				// transfer thread ends.
 				CloseMutex.WaitOne();
-				if(FilePointer != IntPtr.Zero)
+				IntPtr Pointer = FilePointer;
+				CloseMutex.ReleaseMutex();
+				if(Pointer != IntPtr.Zero)
 				{
 					if( m_isMultiTCPmode )
-						ret = MultiTCPFileDownloadWait( m_lpLinkHandle, FilePointer );
+						ret = MultiTCPFileDownloadWait( m_lpLinkHandle, Pointer );
 					else
-						ret = MultiTCPFileDownloadWait( IntPtr.Zero, FilePointer );
+						ret = MultiTCPFileDownloadWait( IntPtr.Zero, Pointer );
 
 					if( ret == 0 ) bReturn = true;
 				}
-				CloseMutex.ReleaseMutex();
 				return bReturn;
 			}
 
@@ -910,11 +920,13 @@ namespace Calleno.OpenCNC
 			}
 
 			/// <summary>
-			/// Ends an open download outside the mutex. It is reached from Dispose and from the
-			/// finalizer.
+			/// Ends an open download. Dispose takes the mutex, as the stop callback does; the
+			/// finalizer does not.
 			/// </summary>
 			protected virtual void Dispose(bool disposing)
 			{
+				if (disposing)
+					CloseMutex.WaitOne();
 				if (FilePointer != IntPtr.Zero)
 				{
 					if( m_isMultiTCPmode )
@@ -924,6 +936,8 @@ namespace Calleno.OpenCNC
 
 					FilePointer = IntPtr.Zero;
 				}
+				if (disposing)
+					CloseMutex.ReleaseMutex();
 			}
 
 			///<summary>

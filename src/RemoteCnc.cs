@@ -593,11 +593,10 @@ namespace Calleno.OpenCNC
 
             public Cnc.TMillTool GetMillTool(IntPtr lpLinkHandle, int index)
             {
-                // Reads exactly one slot. A returned empty array leads to null here, but this line
-                // does not check whether the call itself returns null.
+                // Reads exactly one slot. A failed read or an empty array leads to null here.
                 TToolOffset[] ToolOffset = CKrnlAPI.MultiTCPNcGetToolCompensation(lpLinkHandle, index, 1);
 
-                if (ToolOffset.Length > 0)
+                if ((null != ToolOffset) && (ToolOffset.Length > 0))
                 {
                     Cnc.TMillTool MillTool = new Cnc.TMillTool();
 

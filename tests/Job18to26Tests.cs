@@ -18,6 +18,9 @@ namespace Calleno.OpenCNC.Tests
 		[DllImport("libWinApi.so")]
 		static extern int SipGetInfo(int[] info);
 
+		[DllImport("libWinApi.so")]
+		static extern int SipSetInfo(int[] info);
+
 		static void WaitFor(Func<bool> done)
 		{
 			Stopwatch sw = Stopwatch.StartNew();
@@ -332,6 +335,10 @@ namespace Calleno.OpenCNC.Tests
 		{
 			int[] info = new int[12];
 			info[0] = 48;
+			// The panel is 200 by 100 at first; a move keeps its size.
+			info[8] = 200;
+			info[9] = 100;
+			SipSetInfo(info);
 			CallenoSIP.ShowIM(true);
 			CallenoSIP.SetCurrentIMToCalleno();
 			CallenoSIP.SetIMPos(26, 260);
@@ -339,6 +346,7 @@ namespace Calleno.OpenCNC.Tests
 			Assert.Equal(1, info[1] & 1);
 			Assert.Equal(26, info[6]);
 			Assert.Equal(260, info[7]);
+			Assert.Equal(new[] { 226, 360 }, new[] { info[8], info[9] });
 
 			CallenoSIP.SetIMPos(62, 620);
 			CallenoSIP.ShowIM(false);

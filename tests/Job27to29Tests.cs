@@ -121,15 +121,18 @@ namespace Calleno.OpenCNC.Tests
 			Assert.False(connected);
 			Assert.Equal(0, RemoteCnc.Param.GetValue(a, 2801));
 			Assert.Null(RemoteCnc.RemoteLookup(a, "Reset"));
+			Assert.Null(RemoteCnc.ToolTable.Mill.GetMillTool(a, 1));
 		}
 
 		static OcApiTCP.TErrorCode Send(OcApiTCP.FileSend send, string local, string cncFile)
 		{
 			OcApiTCP.TErrorCode result = OcApiTCP.TErrorCode.UnknownError;
-			ManualResetEvent stopped = new ManualResetEvent(false);
+			ManualResetEvent stopped = new ManualResetEvent(false), waited = new ManualResetEvent(false);
 			send.Stopped += (s, e) => { result = e; stopped.Set(); };
 			Assert.True(send.Start(local, cncFile));
-			send.Wait();
+			// Wait returns once the transfer's thread has ended, its stopped callback included.
+			Assert.True(ThreadPool.QueueUserWorkItem(o => { send.Wait(); waited.Set(); }));
+			Assert.True(waited.WaitOne(10000), "Wait has not returned");
 			Assert.True(stopped.WaitOne(10000));
 			GC.KeepAlive(send);
 			return result;
@@ -138,10 +141,11 @@ namespace Calleno.OpenCNC.Tests
 		static OcApiTCP.TErrorCode Download(OcApiTCP.FileDownload download, string local, string cncFile)
 		{
 			OcApiTCP.TErrorCode result = OcApiTCP.TErrorCode.UnknownError;
-			ManualResetEvent stopped = new ManualResetEvent(false);
+			ManualResetEvent stopped = new ManualResetEvent(false), waited = new ManualResetEvent(false);
 			download.Stopped += (s, e) => { result = e; stopped.Set(); };
 			Assert.True(download.Start(local, cncFile));
-			download.Wait();
+			Assert.True(ThreadPool.QueueUserWorkItem(o => { download.Wait(); waited.Set(); }));
+			Assert.True(waited.WaitOne(10000), "Wait has not returned");
 			Assert.True(stopped.WaitOne(10000));
 			GC.KeepAlive(download);
 			return result;

@@ -75,21 +75,39 @@ static ctrl_t *link_ctrl(void *link, const uint16_t *func)
 
 typedef void (*stopped_fn)(void *fp, uint16_t err);
 
-typedef struct {
-    pthread_mutex_t mu;
-    pthread_cond_t cv;
+typedef struct xfer {
+    struct xfer *next;
     char *src, *dst;
     char *mem; /* the source held in memory (the backup list), or NULL */
     size_t memLen;
     stopped_fn stopped;
     uint32_t cur, total;
-    int done, ended, finished;
+    int ended, finished;
 } xfer_t;
 
-static void xfer_free(xfer_t *t)
+/* The transfers not yet freed; g_xferMu guards them and their fields, g_xferCv tells of a thread's
+ * end. A call with a transfer no longer here fails, so a late call on an ended one is harmless. */
+static xfer_t *g_xfers;
+static pthread_mutex_t g_xferMu = PTHREAD_MUTEX_INITIALIZER;
+static pthread_cond_t g_xferCv = PTHREAD_COND_INITIALIZER;
+
+static int xfer_live(xfer_t *t)
 {
-    pthread_mutex_destroy(&t->mu);
-    pthread_cond_destroy(&t->cv);
+    xfer_t *x = g_xfers;
+    while (x && x != t)
+        x = x->next;
+    return t && x == t;
+}
+
+/* Frees the transfer once it is both ended and its thread finished; under g_xferMu. */
+static void xfer_release(xfer_t *t)
+{
+    xfer_t **p = &g_xfers;
+    if (!t->ended || !t->finished)
+        return;
+    while (*p != t)
+        p = &(*p)->next;
+    *p = t->next;
     free(t->src);
     free(t->dst);
     free(t->mem);
@@ -115,9 +133,9 @@ static uint16_t xfer_copy(xfer_t *t)
             fclose(in);
         return TERR_FILE_IO;
     }
-    pthread_mutex_lock(&t->mu);
+    pthread_mutex_lock(&g_xferMu);
     t->total = (uint32_t)(in ? (size_t)st.st_size : t->memLen);
-    pthread_mutex_unlock(&t->mu);
+    pthread_mutex_unlock(&g_xferMu);
     while (!ended) {
         if (in)
             n = fread(buf, 1, sizeof buf, in);
@@ -132,10 +150,10 @@ static uint16_t xfer_copy(xfer_t *t)
             code = TERR_FILE_IO;
             break;
         }
-        pthread_mutex_lock(&t->mu);
+        pthread_mutex_lock(&g_xferMu);
         t->cur += (uint32_t)n;
         ended = t->ended;
-        pthread_mutex_unlock(&t->mu);
+        pthread_mutex_unlock(&g_xferMu);
     }
     if (in && ferror(in))
         code = TERR_FILE_IO;
@@ -149,25 +167,22 @@ static uint16_t xfer_copy(xfer_t *t)
 }
 
 /* The stopped callback comes after the copy, unless the transfer was ended before; the thread
- * frees the transfer if it was ended while it ran (so End may be called from the callback). */
+ * ends with it (so End may be called from the callback, and Wait waits for it). */
 static void *xfer_run(void *arg)
 {
     xfer_t *t = arg;
     uint16_t code = xfer_copy(t);
     int ended;
-    pthread_mutex_lock(&t->mu);
-    t->done = 1;
-    pthread_cond_broadcast(&t->cv);
+    pthread_mutex_lock(&g_xferMu);
     ended = t->ended;
-    pthread_mutex_unlock(&t->mu);
+    pthread_mutex_unlock(&g_xferMu);
     if (!ended && t->stopped)
         t->stopped(t, code);
-    pthread_mutex_lock(&t->mu);
+    pthread_mutex_lock(&g_xferMu);
     t->finished = 1;
-    ended = t->ended;
-    pthread_mutex_unlock(&t->mu);
-    if (ended)
-        xfer_free(t);
+    pthread_cond_broadcast(&g_xferCv);
+    xfer_release(t);
+    pthread_mutex_unlock(&g_xferMu);
     return NULL;
 }
 
@@ -176,56 +191,59 @@ static int xfer_start(void **fp, char *src, char *dst, char *mem, size_t memLen,
 {
     xfer_t *t = calloc(1, sizeof *t);
     pthread_t th;
-    pthread_mutex_init(&t->mu, NULL);
-    pthread_cond_init(&t->cv, NULL);
     t->src = src;
     t->dst = dst;
     t->mem = mem;
     t->memLen = memLen;
     t->stopped = fn;
+    pthread_mutex_lock(&g_xferMu);
+    t->next = g_xfers;
+    g_xfers = t;
     *fp = t;
     if (pthread_create(&th, NULL, xfer_run, t) != 0) {
         *fp = NULL;
-        xfer_free(t);
+        t->ended = t->finished = 1;
+        xfer_release(t);
+        pthread_mutex_unlock(&g_xferMu);
         return TERR_UNKNOWN;
     }
+    pthread_mutex_unlock(&g_xferMu);
     pthread_detach(th);
     return OCK_OK;
 }
 
 static int xfer_end(xfer_t *t)
 {
-    int finished;
-    if (!t)
-        return TERR_INVALID_PARAMETER;
-    pthread_mutex_lock(&t->mu);
-    t->ended = 1;
-    finished = t->finished;
-    pthread_mutex_unlock(&t->mu);
-    if (finished)
-        xfer_free(t);
-    return OCK_OK;
+    int live;
+    pthread_mutex_lock(&g_xferMu);
+    if ((live = xfer_live(t))) {
+        t->ended = 1;
+        xfer_release(t);
+    }
+    pthread_mutex_unlock(&g_xferMu);
+    return live ? OCK_OK : TERR_INVALID_PARAMETER;
 }
 
+/* Waits for the transfer's thread to end, its stopped callback included. */
 static int xfer_wait(xfer_t *t)
 {
-    if (!t)
-        return TERR_INVALID_PARAMETER;
-    pthread_mutex_lock(&t->mu);
-    while (!t->done)
-        pthread_cond_wait(&t->cv, &t->mu);
-    pthread_mutex_unlock(&t->mu);
-    return OCK_OK;
+    int live;
+    pthread_mutex_lock(&g_xferMu);
+    live = xfer_live(t);
+    while (xfer_live(t) && !t->finished)
+        pthread_cond_wait(&g_xferCv, &g_xferMu);
+    pthread_mutex_unlock(&g_xferMu);
+    return live ? OCK_OK : TERR_INVALID_PARAMETER;
 }
 
 static int xfer_progress(xfer_t *t, uint32_t *size, int total)
 {
-    if (!t)
-        return TERR_INVALID_PARAMETER;
-    pthread_mutex_lock(&t->mu);
-    *size = total ? t->total : t->cur;
-    pthread_mutex_unlock(&t->mu);
-    return OCK_OK;
+    int live;
+    pthread_mutex_lock(&g_xferMu);
+    if ((live = xfer_live(t)))
+        *size = total ? t->total : t->cur;
+    pthread_mutex_unlock(&g_xferMu);
+    return live ? OCK_OK : TERR_INVALID_PARAMETER;
 }
 
 /* Starts a copy between this machine's file and the controller's (send: to the controller). */

@@ -68,6 +68,14 @@ namespace Calleno.OpenCNC.Tests
 				Assert.True(text.Modified);
 				text.SaveFile(null);
 				Assert.Equal("O1000\nN10 G00 X10 Y20\nN20 G01 X35 F100\n" + end, File.ReadAllText(file));
+
+				// A file that loads in Monitor mode after a failed load clears the failure.
+				Assert.Throws<FileNotFoundException>(() => text.LoadFile(file + ".none"));
+				text.OpMode = OCText.EOpMode.Monitor;
+				File.WriteAllText(file, "G00\n\nM30");
+				text.FileName = file;
+				Assert.Equal(OCText.EFileStatus.Normal, text.FileStatus);
+				Assert.Equal("", text.LineText[1]);
 			}
 			File.Delete(file);
 		}
@@ -136,8 +144,16 @@ namespace Calleno.OpenCNC.Tests
 			OCFenuBar bar = new OCFenuBar();
 			Assert.False(bar.IsHandleCreated);
 			bar.BackColor = Color.Red;
-			using (ShowOnForm(bar))
+			Assert.False(bar.IsHandleCreated);
+			Assert.False(new OCLadder().IsHandleCreated);
+			using (Form form = ShowOnForm(bar))
+			{
 				Assert.Equal(0x0000FF, StubWidget(bar.Handle, "backcolor", 0, 0, null));
+				// A null font goes back to the form's.
+				bar.Font = new Font(FontFamily.GenericMonospace, 20);
+				bar.Font = null;
+				Assert.Equal(form.Font, bar.Font);
+			}
 		}
 
 		[Fact]

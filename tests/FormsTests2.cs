@@ -66,12 +66,18 @@ namespace Calleno.OpenCNC.Tests
 			{
 				edit.NewCycleFile(file);
 				Assert.Equal(0, edit.Length);
+				// A cycle goes after the line given; undo takes back the newest action.
 				edit.InsertCycle(0, "Drill");
+				edit.InsertCycle(0, "Tap");
 				edit.InsertCycle(1, "Pocket");
-				Assert.Equal(2, edit.Length);
-				Assert.Equal(1, edit.LineNo);
+				Assert.Equal(3, edit.Length);
+				Assert.Equal(2, edit.LineNo);
 				Assert.True(edit.Modify);
 
+				edit.DeleteCycle(0);
+				edit.Undo();
+				Assert.Equal(new[] { "<Drill/>", "<Tap/>", "<Pocket/>" }, new[] { edit.LineXml[0], edit.LineXml[1], edit.LineXml[2] });
+				edit.Undo();
 				edit.Undo();
 				Assert.Equal(1, edit.Length);
 				Assert.Equal("<Drill/>", edit.LineXml[0]);

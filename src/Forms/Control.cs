@@ -75,7 +75,7 @@ namespace Calleno.OpenCNC.Forms
 					return;
 
 				m_dwStyle = value;
-				if( Handle != IntPtr.Zero )
+				if( IsHandleCreated )
 					SetWindowStyle( Handle, m_dwStyle );
 			}
 		}
@@ -116,7 +116,7 @@ namespace Calleno.OpenCNC.Forms
 					m_dwExStyle |= WinApi.WS_EX_CLIENTEDGE;
 				}
 
-				if( Handle.Equals(IntPtr.Zero) )
+				if( !IsHandleCreated )
 					return;
 
 				SetBorderStyle( Handle, m_BorderStyle );
@@ -174,7 +174,7 @@ namespace Calleno.OpenCNC.Forms
 					// when there is no window yet.
 					Msg_PutColor(OCM_PUTBACKCOLOR, value);
 
-					if( Handle.Equals(IntPtr.Zero) )
+					if( !IsHandleCreated )
 						return;
 
                     // The frame is redrawn so the non-client area picks up the new background
@@ -208,10 +208,10 @@ namespace Calleno.OpenCNC.Forms
 			}
 			set
 			{
-				if( !value.Equals(base.Font) )
+				if( !base.Font.Equals(value) )
 				{
 					base.Font = value;
-					Msg_PutFont(OCM_PUTFONT, value);
+					Msg_PutFont(OCM_PUTFONT, base.Font);
 				}
 			}
 		}
@@ -220,8 +220,8 @@ namespace Calleno.OpenCNC.Forms
 		{
 			base.OnHandleCreated (e);
 
-			// Colours and font set before the handle existed were not sent, because every Msg_
-			// helper returns early without a handle; they are sent once here.
+			// Colours and font set before the handle existed were not sent, because their put
+			// helpers return early until the handle is created; they are sent once here.
 			Msg_PutColor(OCM_PUTBACKCOLOR, BackColor);
 			Msg_PutColor(OCM_PUTFORECOLOR, ForeColor);
 			Msg_PutFont(OCM_PUTFONT, Font);
@@ -495,7 +495,7 @@ namespace Calleno.OpenCNC.Forms
 
 		protected void Msg_PutColor( int Msg, Color NewColor )
 		{
-			if( Handle.Equals( IntPtr.Zero ) )
+			if( !IsHandleCreated )
 				return;
 
 			WinApi.SendMessage(Handle, Msg, IntPtr.Zero, new IntPtr(JMarshal.ColorToCOLORREF( NewColor )));
@@ -503,7 +503,7 @@ namespace Calleno.OpenCNC.Forms
 
 		protected void Msg_PutFont( int Msg, Font NewFont )
 		{
-			if( Handle.Equals( IntPtr.Zero ) )
+			if( !IsHandleCreated )
 				return;
 
 			if (NewFont == null)

@@ -265,6 +265,7 @@ namespace Calleno.OpenCNC.Forms
             Msg_PutColor(OCBRM_PUTCARETCOLOR, m_CaretColor);
             Msg_PutInt32(OCBRM_PUTOPMODE, (int)m_nOpMode);
             Msg_PutInt32(OCBRM_PUTREQUESTEDITMODE, m_nRequestEditMode);
+            Msg_PutBoolean(OCBRM_PUTREFRESHENABLED, m_RefreshEnabled);
             // Stretch crosses the boundary as a truncated integer percent. For example, 1.25 is
             // sent as 125 and 0.999 as 99.
             Msg_PutInt32(OCBRM_PUTHSTRETCH, (int)(m_HStretch * 100.0));

@@ -257,6 +257,7 @@ namespace Calleno.OpenCNC.Forms
             base.OnHandleCreated(e);
 
             Msg_PutColor(OCBRM_PUTCARETCOLOR, m_CaretColor);
+            Msg_PutBoolean(OCBRM_PUTREFRESHENABLED, m_RefreshEnabled);
             // Stretch factors travel as whole percentages, so 1.25 is sent as 125 and anything
             // finer than 0.01 is truncated.
             Msg_PutInt32(OCBRM_PUTHSTRETCH, (int)(m_HStretch * 100));
@@ -983,8 +984,9 @@ namespace Calleno.OpenCNC.Forms
         }
         /// <summary>
         /// Reverses only the newest record. A deleted line is restored by inserting the current
-        /// cycle name and then overwriting the line with its saved content; an insert is undone by
-        /// deleting that line. The record is removed in every case.
+        /// cycle name after the line before it and then overwriting the line with its saved
+        /// content; an insert is undone by deleting the line after the one it was given. The
+        /// record is removed in every case.
         /// </summary>
         public void Undo()
         {
@@ -995,12 +997,12 @@ namespace Calleno.OpenCNC.Forms
                 {
                     case UserAction.DeleteLine:
                         m_isRecoverAction = true;
-                        InsertCycle(LastAction.LineNo, m_CycleName);
+                        InsertCycle(LastAction.LineNo - 1, m_CycleName);
                         LineXml[LastAction.LineNo] = LastAction.preLineXML;
                         break;
                     case UserAction.InsertLine:
                         m_isRecoverAction = true;
-                        DeleteCycle(LastAction.LineNo);
+                        DeleteCycle(LastAction.LineNo + 1);
                         break;
                     case UserAction.Modify:
                         LineXml[LastAction.LineNo] = LastAction.preLineXML;
@@ -1017,6 +1019,8 @@ namespace Calleno.OpenCNC.Forms
         /// </summary>
         public void ShowMarkHeader()
         {
+            m_ForeColor = ForeColor.R.ToString() + ", " + ForeColor.G.ToString() + ", " + ForeColor.B.ToString();
+            m_cursorColor = m_CaretColor.R.ToString() + ", " + m_CaretColor.G.ToString() + ", " + m_CaretColor.B.ToString();
             ComponentProperty["L" + (LineNo - TopLine) + "_LineHeader.BackColor"] = m_cursorColor;
             ComponentProperty["L" + (LineNo - TopLine) + "_LineHeader.ForeColor"] = m_ForeColor;
         }

@@ -215,7 +215,7 @@ namespace Calleno.OpenCNC.Forms
         {
             IntPtr pKey = JMarshal.StringToHGlobal(Key);
 
-            return (WinApi.SendMessage
+            int Result = (WinApi.SendMessage
                 (
                     Handle,
                     OCLDM_FIND,
@@ -223,6 +223,8 @@ namespace Calleno.OpenCNC.Forms
                     pKey
 
                 )).ToInt32();
+            JMarshal.FreeHGlobal(pKey);
+            return Result;
 
         }
 
@@ -272,7 +274,7 @@ namespace Calleno.OpenCNC.Forms
         {
             IntPtr pFilePath = JMarshal.StringToHGlobal(LadderFilePath);
 
-            return (WinApi.SendMessage
+            int Result = (WinApi.SendMessage
                 (
                     Handle,
                     OCLDM_RELOADLADDERFILE,
@@ -280,6 +282,8 @@ namespace Calleno.OpenCNC.Forms
                     pFilePath
 
                 )).ToInt32();
+            JMarshal.FreeHGlobal(pFilePath);
+            return Result;
 
         }
         //在目前focus的cell上取得comment
@@ -294,6 +298,7 @@ namespace Calleno.OpenCNC.Forms
                      new IntPtr(128),
                      pCellName
                     );
+            JMarshal.FreeHGlobal(pCellName);
             string strCellLongComment = Marshal.PtrToStringUni(pResult);
             // PtrToStringUni returns null for a zero pointer, so a missing comment becomes an
             // empty string.

@@ -228,6 +228,7 @@ protected override void OnHandleCreated(EventArgs e)
 	Msg_PutBoolean(OCPSM_PUTGRIDVISIBLE, m_GridVisible);
 	Msg_PutBoolean(OCPSM_PUTAUTOMARGIN, m_AutoMargin);
 	Msg_PutInt32(OCPSM_PUTGRIDUNITMODE, (int)m_GridUnitMode);
+	Msg_PutBoolean(OCPSM_PUTREFRESHENABLED, m_RefreshEnabled);
 }
 
 #region Window Event

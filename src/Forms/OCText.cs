@@ -92,12 +92,13 @@ namespace Calleno.OpenCNC.Forms
                     if (m_Host.Handle == IntPtr.Zero)
                         return null;
                     // Buffer for 161 characters. The first 16-bit word holds the capacity of 160,
-                    // which the line-copy message reads before it writes into the buffer. Lines
-                    // longer than 160 characters come back cut short.
+                    // which the line-copy message reads before it writes into the buffer. It
+                    // writes no terminator and returns the count copied. Lines longer than 160
+                    // characters come back cut short.
                     IntPtr Buffer = JMarshal.AllocHGlobal(sizeof(char) * 161);
                     Marshal.WriteInt16(Buffer, 160);
-                    WinApi.SendMessage(m_Host.Handle, 0x00C4, new IntPtr(LineNo), Buffer);
-                    string RetString = Marshal.PtrToStringUni(Buffer);
+                    int Length = WinApi.SendMessage(m_Host.Handle, 0x00C4, new IntPtr(LineNo), Buffer).ToInt32();
+                    string RetString = Marshal.PtrToStringUni(Buffer, Length);
                     JMarshal.FreeHGlobal(Buffer);
                     return RetString;
                 }
@@ -508,6 +509,7 @@ namespace Calleno.OpenCNC.Forms
                 if (Ptr != IntPtr.Zero)
                 {
                     m_FileName = value;
+                    m_FileStatus = EFileStatus.Normal;
                     // Resetting to -1 makes sure the next LineNo assignment is sent to the window
                     // even if its value matches the old cached line.
                     m_LineNo = -1;
@@ -687,13 +689,11 @@ namespace Calleno.OpenCNC.Forms
 
             Marshal.StructureToPtr(findex.chrg, lParam, false);
             IntPtr pStr = JMarshal.StringToHGlobal(findex.lpstrText);
-            // Only 32 bits of the pointer are written, and the found range is read back through a
-            // 32-bit address.
-            Marshal.WriteInt32(lParam, ptrChrgText, pStr.ToInt32());
+            Marshal.WriteIntPtr(lParam, ptrChrgText, pStr);
 
             IntPtr retLong = WinApi.SendMessage(Handle, 0x047C, wParam, lParam);
 
-            findex.chrgText = (CHARRANGE)Marshal.PtrToStructure(new IntPtr(lParam.ToInt32() + ptrStr), typeof(CHARRANGE));
+            findex.chrgText = (CHARRANGE)Marshal.PtrToStructure(new IntPtr(lParam.ToInt64() + ptrStr), typeof(CHARRANGE));
 
             JMarshal.FreeHGlobal(pStr);
             JMarshal.FreeHGlobal(lParam);

@@ -725,7 +725,8 @@ static int cycle_page(widget_t *w, browser_t *b, int dir)
     return moved;
 }
 
-/* The cycle editor's commands ("InsertCycle 2,Drill"); -1 for an action that is none of them. */
+/* The cycle editor's commands ("InsertCycle 2,Drill" puts a Drill cycle after line 2); -1 for an
+ * action that is none of them. */
 static int cycle_command(browser_t *b, const uint16_t *action)
 {
     const uint16_t *arg = action;
@@ -750,7 +751,7 @@ static int cycle_command(browser_t *b, const uint16_t *action)
         wb_a(&x, "<");
         wb_n(&x, *arg ? arg + 1 : arg, wstr_len(*arg ? arg + 1 : arg));
         wb_a(&x, "/>");
-        no = no < 0 ? 0 : no > b->nlines ? b->nlines : no;
+        no = no < 0 ? 0 : no >= b->nlines ? b->nlines : no + 1;
         line_insert(b, no, x.p);
         b->curLine = no;
         b->modified = 1;

@@ -208,14 +208,14 @@ static intptr_t text_message(widget_t *w, int msg, intptr_t wp, intptr_t lp)
     case EM_GETLINECOUNT:
         return line_of(t, (int)t->len) + 1;
     case EM_GETLINE:
-        /* The first word gives the room in characters; the buffer is one character more (OCText). */
+        /* The first word gives the room in characters; as in an edit control, the line is copied
+         * with no terminating NUL and the count copied is returned. */
         cap = *(uint16_t *)lp;
         if ((start = line_start(t, (int)wp)) < 0)
             return 0;
         end = line_end(t, start);
         n = (size_t)(end - start) < cap ? (size_t)(end - start) : cap;
         memcpy((uint16_t *)lp, t->text + start, n * 2);
-        ((uint16_t *)lp)[n] = 0;
         return (intptr_t)n;
     case OCTXM_PUTLINENO:
         if ((start = line_start(t, (int)lp)) >= 0)

@@ -816,9 +816,8 @@ namespace Calleno.OpenCNC
 				{
 					TToolOffset[] tempTool=CKrnlAPI.NcGetToolCompensation(index,1);
 
-					// Returns null when the kernel gives back no record. A null array would throw
-					// here.
-					if (tempTool.Length > 0)
+					// Returns null when the read fails or the kernel gives back no record.
+					if ((tempTool != null) && (tempTool.Length > 0))
 					{
 						TMillTool toolData = new TMillTool();
 

@@ -178,6 +178,7 @@ namespace Calleno.OpenCNC.Tests
 			Assert.Equal(-0.2, m.LengthWear);
 			Cnc.ToolTable.Mill.PutMillTool(new Cnc.TMillTool { LengthWear = 0.3 }, 15, Cnc.ToolCompenstation.MillLengthWear);
 			Assert.Equal(0.3, Cnc.ToolTable.Mill[15].LengthWear);
+			Assert.Null(Cnc.ToolTable.Mill[-1]);
 
 			Cnc.TLatheTool t = new Cnc.TLatheTool { ToolNose = 3, ToolAngle = 55, RadiusGeometry = 0.8 };
 			t.LengthGeometry[1] = 12;

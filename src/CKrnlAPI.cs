@@ -33,30 +33,30 @@ namespace Calleno.OpenCNC
         /// </summary>
         private static bool FAILED(Int32 hr)
         {
-            bool isFalse = false;
+            bool bFailed = false;
             switch (hr)
             {
-                case (Int32)(SOK):
+                case SOK:
                     {
-                        isFalse = false;
+                        bFailed = false;
                         break;
                     }
-                case (Int32)(MemoryErr):
+                case MemoryErr:
                     {
-                        isFalse = true;
+                        bFailed = true;
                         break;
                     }
-                case (Int32)(ParamErr):
+                case ParamErr:
                     {
-                        isFalse = true;
+                        bFailed = true;
                         break;
                     }
                 default:
-                    isFalse = true;
+                    bFailed = true;
                     break;
             }
 
-            return isFalse;
+            return bFailed;
         }
 
         #region Param
@@ -441,7 +441,7 @@ namespace Calleno.OpenCNC
         {
             // Commands without arguments still need a ref slot for the input. The input size
             // passed is 0, so nParam only fills that slot.
-            Int32 nParam = (Int32)(0);
+            Int32 nParam = 0;
 
             Out_OCK_NcCycleStartParams _Out_OCK_NcCycleStartParams;
             _Out_OCK_NcCycleStartParams = new Out_OCK_NcCycleStartParams();
@@ -794,7 +794,7 @@ namespace Calleno.OpenCNC
 
         public static void NcFeedhold()
         {
-            Int32 nParam = (Int32)(0);
+            Int32 nParam = 0;
 
             Out_OCK_NcFeedholdParams _Out_OCK_NcFeedholdParams;
             _Out_OCK_NcFeedholdParams = new Out_OCK_NcFeedholdParams();
@@ -817,7 +817,7 @@ namespace Calleno.OpenCNC
 
         public static void NcReset()
         {
-            Int32 nParam = (Int32)(0);
+            Int32 nParam = 0;
 
             Out_OCK_NcResetParams _Out_OCK_NcResetParams;
             _Out_OCK_NcResetParams = new Out_OCK_NcResetParams();
@@ -964,7 +964,7 @@ namespace Calleno.OpenCNC
 
         public static void NcClearHint()
         {
-            Int32 nParam = (Int32)(0);
+            Int32 nParam = 0;
 
             Out_OCK_NcClearHintParams _Out_OCK_NcClearHintParams;
             _Out_OCK_NcClearHintParams = new Out_OCK_NcClearHintParams();
@@ -985,7 +985,7 @@ namespace Calleno.OpenCNC
 
         public static void NcClearHistory()
         {
-            Int32 nParam = (Int32)(0);
+            Int32 nParam = 0;
 
             Out_OCK_NcClearHistoryParams _Out_OCK_NcClearHistoryParams;
             _Out_OCK_NcClearHistoryParams = new Out_OCK_NcClearHistoryParams();
@@ -1179,7 +1179,7 @@ namespace Calleno.OpenCNC
 
         public static Int32 UT_getStatus()
         {
-            Int32 nParam = (Int32)(0);
+            Int32 nParam = 0;
 
             Out_OCK_UT_getStatusParams _Out_OCK_UT_getStatusParams;
             _Out_OCK_UT_getStatusParams = new Out_OCK_UT_getStatusParams();
@@ -1227,7 +1227,7 @@ namespace Calleno.OpenCNC
 
         public static Int32 UT_getTimeStart()
         {
-            Int32 nParam = (Int32)(0);
+            Int32 nParam = 0;
 
             Out_OCK_UT_getTimeStartParams _Out_OCK_UT_getTimeStartParams;
             _Out_OCK_UT_getTimeStartParams = new Out_OCK_UT_getTimeStartParams();
@@ -1250,7 +1250,7 @@ namespace Calleno.OpenCNC
 
         public static Int32 UT_getTimeSet()
         {
-            Int32 nParam = (Int32)(0);
+            Int32 nParam = 0;
 
             Out_OCK_UT_getTimeSetParams _Out_OCK_UT_getTimeSetParams;
             _Out_OCK_UT_getTimeSetParams = new Out_OCK_UT_getTimeSetParams();
@@ -1273,7 +1273,7 @@ namespace Calleno.OpenCNC
 
         public static Int32 UT_getTimeRemain()
         {
-            Int32 nParam = (Int32)(0);
+            Int32 nParam = 0;
 
             Out_OCK_UT_getTimeRemainParams _Out_OCK_UT_getTimeRemainParams;
             _Out_OCK_UT_getTimeRemainParams = new Out_OCK_UT_getTimeRemainParams();
@@ -1463,7 +1463,7 @@ namespace Calleno.OpenCNC
 
         public static Int32 HW_GetCPUTemperature()
         {
-            Int32 nParam = (Int32)(0);
+            Int32 nParam = 0;
 
             Out_OCK_HW_GetCPUTemperatureParams _Out_OCK_HW_GetCPUTemperatureParams;
             _Out_OCK_HW_GetCPUTemperatureParams = new Out_OCK_HW_GetCPUTemperatureParams();
@@ -1486,7 +1486,7 @@ namespace Calleno.OpenCNC
 
         public static Int32 HW_GetSystemTemperature()
         {
-            Int32 nParam = (Int32)(0);
+            Int32 nParam = 0;
 
             Out_OCK_HW_GetSystemTemperatureParams _Out_OCK_HW_GetSystemTemperatureParams;
             _Out_OCK_HW_GetSystemTemperatureParams = new Out_OCK_HW_GetSystemTemperatureParams();
@@ -1509,7 +1509,7 @@ namespace Calleno.OpenCNC
 
         public static void HW_OnPanelBacklight()
         {
-            Int32 nParam = (Int32)(0);
+            Int32 nParam = 0;
 
             Out_OCK_HW_OnPanelBacklightParams _Out_OCK_HW_OnPanelBacklightParams;
             _Out_OCK_HW_OnPanelBacklightParams = new Out_OCK_HW_OnPanelBacklightParams();
@@ -1532,7 +1532,7 @@ namespace Calleno.OpenCNC
 
         public static void HW_OffPanelBacklight()
         {
-            Int32 nParam = (Int32)(0);
+            Int32 nParam = 0;
 
             Out_OCK_HW_OffPanelBacklightParams _Out_OCK_HW_OffPanelBacklightParams;
             _Out_OCK_HW_OffPanelBacklightParams = new Out_OCK_HW_OffPanelBacklightParams();
@@ -1555,7 +1555,7 @@ namespace Calleno.OpenCNC
 
         public static Int32 SWOP_getStatus()
         {
-            Int32 nParam = (Int32)(0);
+            Int32 nParam = 0;
 
             Out_OCK_SWOP_getStatusParams _Out_OCK_SWOP_getStatusParams;
             _Out_OCK_SWOP_getStatusParams = new Out_OCK_SWOP_getStatusParams();
@@ -1578,7 +1578,7 @@ namespace Calleno.OpenCNC
 
         public static Int32 SWOP_getTimeRemain()
         {
-            Int32 nParam = (Int32)(0);
+            Int32 nParam = 0;
 
             Out_OCK_SWOP_getTimeRemainParams _Out_OCK_SWOP_getTimeRemainParams;
             _Out_OCK_SWOP_getTimeRemainParams = new Out_OCK_SWOP_getTimeRemainParams();
@@ -1901,7 +1901,7 @@ namespace Calleno.OpenCNC
 
         public static void NcRestoreQuickParamDefault()
         {
-            Int32 nParam = (Int32)(0);
+            Int32 nParam = 0;
 
             Out_OCK_NcRestoreQuickParamDefault _Out_OCK_NcRestoreQuickParamDefault;
             _Out_OCK_NcRestoreQuickParamDefault = new Out_OCK_NcRestoreQuickParamDefault();
@@ -1984,7 +1984,7 @@ namespace Calleno.OpenCNC
 
         public static void NcRestorePrecisionParamDefault()
         {
-            Int32 nParam = (Int32)(0);
+            Int32 nParam = 0;
 
             Out_OCK_NcRestorePrecisionParamDefault _Out_OCK_NcRestorePrecisionParamDefault;
             _Out_OCK_NcRestorePrecisionParamDefault = new Out_OCK_NcRestorePrecisionParamDefault();
@@ -2059,7 +2059,7 @@ namespace Calleno.OpenCNC
         /// </summary>
         public static Int32 NcCheckRegisterMaxCount()
         {
-            Int32 nParam = (Int32)(0);
+            Int32 nParam = 0;
 
             Out_OCK_NcCheckRegisterMaxCount _Out_OCK_NcCheckRegisterMaxCount;
             _Out_OCK_NcCheckRegisterMaxCount = new Out_OCK_NcCheckRegisterMaxCount();
@@ -2282,7 +2282,7 @@ namespace Calleno.OpenCNC
 
         public static Int32 DQ_IsBusy()
         {
-            Int32 nParam = (Int32)(0);
+            Int32 nParam = 0;
 
             Out_OCK_DQ_IsBusyParams _Out_OCK_DQ_IsBusy;
             _Out_OCK_DQ_IsBusy = new Out_OCK_DQ_IsBusyParams();
@@ -2309,7 +2309,7 @@ namespace Calleno.OpenCNC
 
         public static Int32 DQ_GetProgressPercentage()
         {
-            Int32 nParam = (Int32)(0);
+            Int32 nParam = 0;
 
             Out_OCK_DQ_GetProgressPercentageParams _Out_OCK_DQ_GetProgressPercentage;
             _Out_OCK_DQ_GetProgressPercentage = new Out_OCK_DQ_GetProgressPercentageParams();
@@ -2337,7 +2337,7 @@ namespace Calleno.OpenCNC
 
         public static Int32 DQ_GetTimeBase()
         {
-            Int32 nParam = (Int32)(0);
+            Int32 nParam = 0;
 
             Out_OCK_DQ_GetTimeBaseParams _Out_OCK_DQ_GetTimeBase;
             _Out_OCK_DQ_GetTimeBase = new Out_OCK_DQ_GetTimeBaseParams();
@@ -2365,7 +2365,7 @@ namespace Calleno.OpenCNC
         public static void DQ_Start()
         {
 
-            Int32 nParam = (Int32)(0);
+            Int32 nParam = 0;
 
             Out_OCK_DQ_StartParams _Out_OCK_DQ_Start;
             _Out_OCK_DQ_Start = new Out_OCK_DQ_StartParams();
@@ -2392,7 +2392,7 @@ namespace Calleno.OpenCNC
 
         public static void DQ_Abort()
         {
-            Int32 nParam = (Int32)(0);
+            Int32 nParam = 0;
 
             Out_OCK_DQ_AbortParams _Out_OCK_DQ_Abort;
             _Out_OCK_DQ_Abort = new Out_OCK_DQ_AbortParams();
@@ -2857,7 +2857,7 @@ namespace Calleno.OpenCNC
 
         public static int DNC_GetBufferSize()
         {
-            Int32 nParam = (Int32)(0);
+            Int32 nParam = 0;
 
             Out_OCK_DNC_GetBufferSizeParams _Out_OCK_DNC_GetBufferSize;
             _Out_OCK_DNC_GetBufferSize = new Out_OCK_DNC_GetBufferSizeParams();
@@ -2918,7 +2918,7 @@ namespace Calleno.OpenCNC
 
         public static Boolean DNC_IsStreamEmpty()
         {
-            Int32 nParam = (Int32)(0);
+            Int32 nParam = 0;
 
             Out_OCK_DNC_IsStreamEmptyParams _Out_OCK_DNC_IsStreamEmpty;
             _Out_OCK_DNC_IsStreamEmpty = new Out_OCK_DNC_IsStreamEmptyParams();
@@ -2941,7 +2941,7 @@ namespace Calleno.OpenCNC
 
         public static void DNC_Reset()
         {
-            Int32 nParam = (Int32)(0);
+            Int32 nParam = 0;
 
             Out_OCK_DNC_ResetParams _Out_OCK_DNC_Reset;
             _Out_OCK_DNC_Reset = new Out_OCK_DNC_ResetParams();
@@ -2964,7 +2964,7 @@ namespace Calleno.OpenCNC
 
         public static Boolean DNC_IsStreamReady()
         {
-            Int32 nParam = (Int32)(0);
+            Int32 nParam = 0;
 
             Out_OCK_DNC_IsStreamReadyParams _Out_OCK_DNC_IsStreamReady;
             _Out_OCK_DNC_IsStreamReady = new Out_OCK_DNC_IsStreamReadyParams();
@@ -2988,7 +2988,7 @@ namespace Calleno.OpenCNC
 
         public static Int32 DNC_MaxCmdSizeInChar()
         {
-            Int32 nParam = (Int32)(0);
+            Int32 nParam = 0;
 
             Out_OCK_DNC_MaxCmdSizeInCharParams _Out_OCK_DNC_MaxCmdSizeInChar;
             _Out_OCK_DNC_MaxCmdSizeInChar = new Out_OCK_DNC_MaxCmdSizeInCharParams();
@@ -3029,7 +3029,7 @@ namespace Calleno.OpenCNC
         /// </summary> 
         public static Int32 ETMgr_CreateDevice()
         {
-            Int32 nParam = (Int32)(0);
+            Int32 nParam = 0;
 
             Out_OCK_ETMgr_CreateDeviceParams _Out_OCK_ETMgr_CreateDevice;
             _Out_OCK_ETMgr_CreateDevice = new Out_OCK_ETMgr_CreateDeviceParams();
@@ -3512,7 +3512,7 @@ namespace Calleno.OpenCNC
 
         public static Int32 MultiTCPSWOP_getEnabledAxes(IntPtr lpLinkHandle)
         {
-            Int32 nParam = (Int32)(0);
+            Int32 nParam = 0;
 
             Out_OCK_SWOP_getEnabledAxesParams _Out_OCK_SWOP_getEnabledAxes;
             _Out_OCK_SWOP_getEnabledAxes = new Out_OCK_SWOP_getEnabledAxesParams();
@@ -3588,9 +3588,9 @@ namespace Calleno.OpenCNC
                 return null;
             }
 
-            Calleno.OpenCNC.TVersionInfo[] FuncRefParam = null;
+            TVersionInfo[] VersionInfo = null;
 
-            hr = JMarshal.PtrToOCK_CncVersion(MyIntPtr, ref FuncRefParam, nCapacity);
+            hr = JMarshal.PtrToOCK_CncVersion(MyIntPtr, ref VersionInfo, nCapacity);
 
             if (FAILED(hr))
             {
@@ -3601,7 +3601,7 @@ namespace Calleno.OpenCNC
 
             JMarshal.FreeHGlobal(MyIntPtr);
 
-            return FuncRefParam;
+            return VersionInfo;
         }
 
         public static String MultiTCPSWOP_getSerialNo(IntPtr lpLinkHandle, int nLength)
@@ -3633,7 +3633,7 @@ namespace Calleno.OpenCNC
         /// </summary> 
         public static Int32 MultiTCPNcStateGetCapacity(IntPtr lpLinkHandle)
         {
-            Int32 nParam = (Int32)(0);
+            Int32 nParam = 0;
 
             Out_OCK_NcStateGetCapacityParams _Out_OCK_NcStateGetCapacityParams;
             _Out_OCK_NcStateGetCapacityParams = new Out_OCK_NcStateGetCapacityParams();
@@ -3815,7 +3815,7 @@ namespace Calleno.OpenCNC
         /// </summary> 
         public static Int32 MultiTCPParamGetCapacity(IntPtr lpLinkHandle)
         {
-            Int32 nParam = (Int32)(0);
+            Int32 nParam = 0;
 
             Out_OCK_ParamGetCapacityParams _Out_OCK_CncParamGetCapacity;
             _Out_OCK_CncParamGetCapacity = new Out_OCK_ParamGetCapacityParams();
@@ -3999,7 +3999,7 @@ namespace Calleno.OpenCNC
         /// </summary> 
         public static int MultiTCPNcDebugGetCapacity(IntPtr lpLinkHandle)
         {
-            Int32 nParam = (Int32)(0);
+            Int32 nParam = 0;
 
             Out_OCK_NcDebugGetCapacityParams _Out_OCK_NcDebugGetCapacityParams;
             _Out_OCK_NcDebugGetCapacityParams = new Out_OCK_NcDebugGetCapacityParams();
@@ -4465,27 +4465,27 @@ namespace Calleno.OpenCNC
         /// </summary> 
         public static int MultiTCPLgcGetRRegister(IntPtr lpLinkHandle, int nIndex)
         {
-            In_OCK_LgcGetRRegisterParams _In_OCK_LgcGetCounter;
-            _In_OCK_LgcGetCounter = new In_OCK_LgcGetRRegisterParams();
-            Out_OCK_LgcGetRRegisterParams _Out_OCK_LgcGetCounter;
-            _Out_OCK_LgcGetCounter = new Out_OCK_LgcGetRRegisterParams();
-            _In_OCK_LgcGetCounter.nNo = nIndex;
+            In_OCK_LgcGetRRegisterParams _In_OCK_LgcGetRRegister;
+            _In_OCK_LgcGetRRegister = new In_OCK_LgcGetRRegisterParams();
+            Out_OCK_LgcGetRRegisterParams _Out_OCK_LgcGetRRegister;
+            _Out_OCK_LgcGetRRegister = new Out_OCK_LgcGetRRegisterParams();
+            _In_OCK_LgcGetRRegister.nNo = nIndex;
 
-            Int32 hr = OcApi.MultiTCPKrnlAPI(lpLinkHandle, OCK_CODE.PlcGetRRegister, ref _In_OCK_LgcGetCounter
-                                    , Marshal.SizeOf(_In_OCK_LgcGetCounter)
-                                    , ref _Out_OCK_LgcGetCounter
-                                    , Marshal.SizeOf(_Out_OCK_LgcGetCounter));
+            Int32 hr = OcApi.MultiTCPKrnlAPI(lpLinkHandle, OCK_CODE.PlcGetRRegister, ref _In_OCK_LgcGetRRegister
+                                    , Marshal.SizeOf(_In_OCK_LgcGetRRegister)
+                                    , ref _Out_OCK_LgcGetRRegister
+                                    , Marshal.SizeOf(_Out_OCK_LgcGetRRegister));
             if (FAILED(hr))
             {
                 return 0;
             }
 
-            if (FAILED(_Out_OCK_LgcGetCounter.hr))
+            if (FAILED(_Out_OCK_LgcGetRRegister.hr))
             {
                 return 0;
             }
 
-            return _Out_OCK_LgcGetCounter.nValue;
+            return _Out_OCK_LgcGetRRegister.nValue;
         }
 
         /// <summary>
@@ -4493,24 +4493,24 @@ namespace Calleno.OpenCNC
         /// </summary> 
         public static int MultiTCPLgcPutRRegister(IntPtr lpLinkHandle, int nIndex, int newValue)
         {
-            In_OCK_LgcPutRRegisterParams _In_OCK_LgcPutCounter;
-            _In_OCK_LgcPutCounter = new In_OCK_LgcPutRRegisterParams();
-            Out_OCK_LgcPutRRegisterParams _Out_OCK_LgcPutCounter;
-            _Out_OCK_LgcPutCounter = new Out_OCK_LgcPutRRegisterParams();
-            _In_OCK_LgcPutCounter.nNo = nIndex;
-            _In_OCK_LgcPutCounter.newVal = newValue;
+            In_OCK_LgcPutRRegisterParams _In_OCK_LgcPutRRegister;
+            _In_OCK_LgcPutRRegister = new In_OCK_LgcPutRRegisterParams();
+            Out_OCK_LgcPutRRegisterParams _Out_OCK_LgcPutRRegister;
+            _Out_OCK_LgcPutRRegister = new Out_OCK_LgcPutRRegisterParams();
+            _In_OCK_LgcPutRRegister.nNo = nIndex;
+            _In_OCK_LgcPutRRegister.newVal = newValue;
 
-            Int32 hr = OcApi.MultiTCPKrnlAPI(lpLinkHandle, OCK_CODE.PlcPutRRegister, ref _In_OCK_LgcPutCounter
-                                    , Marshal.SizeOf(_In_OCK_LgcPutCounter)
-                                    , ref _Out_OCK_LgcPutCounter
-                                    , Marshal.SizeOf(_Out_OCK_LgcPutCounter));
+            Int32 hr = OcApi.MultiTCPKrnlAPI(lpLinkHandle, OCK_CODE.PlcPutRRegister, ref _In_OCK_LgcPutRRegister
+                                    , Marshal.SizeOf(_In_OCK_LgcPutRRegister)
+                                    , ref _Out_OCK_LgcPutRRegister
+                                    , Marshal.SizeOf(_Out_OCK_LgcPutRRegister));
             // Same return rule as MultiTCPLgcPutIBit: 0 means the register was written.
             if (FAILED(hr))
             {
                 return hr;
             }
 
-            return _Out_OCK_LgcPutCounter.hr;
+            return _Out_OCK_LgcPutRRegister.hr;
         }
 
         /// <summary>
@@ -4577,7 +4577,7 @@ namespace Calleno.OpenCNC
         /// </summary> 
         public static TPlcCapacity MultiTCPLgcGetCapacity(IntPtr lpLinkHandle)
         {
-            Int32 nParam = (Int32)(0);
+            Int32 nParam = 0;
 
             Out_OCK_LgcGetCapacityParams _Out_OCK_LgcGetCapacity;
             _Out_OCK_LgcGetCapacity = new Out_OCK_LgcGetCapacityParams();
@@ -4739,7 +4739,7 @@ namespace Calleno.OpenCNC
         /// </summary> 
         public static int MultiTCPNcGlobalGetCapacity(IntPtr lpLinkHandle)
         {
-            Int32 nParam = (Int32)(0);
+            Int32 nParam = 0;
 
             Out_OCK_NcGlobalGetCapacityParams _Out_OCK_NcGetGloableCapacity;
             _Out_OCK_NcGetGloableCapacity = new Out_OCK_NcGlobalGetCapacityParams();
@@ -4961,7 +4961,7 @@ namespace Calleno.OpenCNC
 
         public static Int32 MultiTCPRegistryGetVersion(IntPtr lpLinkHandle)
         {
-            Int32 nParam = (Int32)(0);
+            Int32 nParam = 0;
 
             Out_OCK_RegistryGetVersionParams _Out_OCK_RegistryGetVersion;
             _Out_OCK_RegistryGetVersion = new Out_OCK_RegistryGetVersionParams();
@@ -5083,7 +5083,7 @@ namespace Calleno.OpenCNC
         /// </summary> 
         public static Int32 MultiTCPNcGetPendingAlarmSize(IntPtr lpLinkHandle)
         {
-            Int32 nParam = (Int32)(0);
+            Int32 nParam = 0;
 
             Out_OCK_NcGetPendingAlarmSizeParams _out_OCK_NcGetPendingAlarmSize;
             _out_OCK_NcGetPendingAlarmSize = new Out_OCK_NcGetPendingAlarmSizeParams();
@@ -5262,7 +5262,7 @@ namespace Calleno.OpenCNC
                 return null;
             }
 
-            Int32 nParam = (Int32)(0);
+            Int32 nParam = 0;
 
             // There is no input, so a zero-size slot is passed. The frame is written straight into
             // the unmanaged buffer.
@@ -5299,7 +5299,7 @@ namespace Calleno.OpenCNC
         /// </summary> 
         public static Int32 MultiTCPNcGetWorkpieceTableSize(IntPtr lpLinkHandle)
         {
-            Int32 nParam = (Int32)(0);
+            Int32 nParam = 0;
 
             Out_OCK_NcGetWorkpieceTableSizeParams _Out_OCK_NcGetWorkpieceTableSize;
             _Out_OCK_NcGetWorkpieceTableSize = new Out_OCK_NcGetWorkpieceTableSizeParams();
@@ -5500,7 +5500,7 @@ namespace Calleno.OpenCNC
 
         public static Boolean MultiTCPOPLogFlush(IntPtr lpLinkHandle)
         {
-            Int32 nParam = (Int32)(0);
+            Int32 nParam = 0;
 
             Out_OCK_OPLogFlush _Out_OCK_OPLogFlush;
             _Out_OCK_OPLogFlush = new Out_OCK_OPLogFlush();
@@ -5687,8 +5687,8 @@ namespace Calleno.OpenCNC
                 return null;
             }
 
-            TMyFileInfo[] s = null;
-            hr = JMarshal.PtrToOut_OCK_NcGetDirFilesInfo(MyIntPtr, nLength, ref s);
+            TMyFileInfo[] DirFilesInfo = null;
+            hr = JMarshal.PtrToOut_OCK_NcGetDirFilesInfo(MyIntPtr, nLength, ref DirFilesInfo);
             if (FAILED(hr))
             {
                 JMarshal.FreeHGlobal(MyIntPtr);
@@ -5697,14 +5697,14 @@ namespace Calleno.OpenCNC
 
             JMarshal.FreeHGlobal(MyIntPtr);
 
-            return s;
+            return DirFilesInfo;
         }
         ////////////////////////////////////
         //In_OCK_NcGetFreeSpace
 
         public static Int64 MultiTCPNcGetFreeSpace(IntPtr lpLinkHandle)
         {
-            Int32 nParam = (Int32)(0);
+            Int32 nParam = 0;
 
             Out_OCK_NcGetFreeSpace _Out_OCK_NcGetFreeSpace;
             _Out_OCK_NcGetFreeSpace = new Out_OCK_NcGetFreeSpace();

@@ -163,13 +163,13 @@ namespace Calleno.OpenCNC
                     int value = buf[s] + buf[s + 1] * 256 + buf[s + 2] * 256 * 256 + buf[s + 3] * 256 * 256 * 256;
                     switch(nDest)
                     {
-                        case 0:
+                        case (int)eOperateSrc.OPERATE_REGISTRY:
                             CKrnlAPI.RegistryPutValue(addr, value);
                             break;
-                        case 1:
+                        case (int)eOperateSrc.OPERATE_MACRO:
                             Cnc.GlobalVar[addr] = value;
                             break;
-                        case 2:
+                        case (int)eOperateSrc.OPERATE_KERNEL:
                             CKrnlAPI.LgcPutRRegister(addr, value);
                             break;
                     }                    
@@ -182,13 +182,13 @@ namespace Calleno.OpenCNC
                         continue;
                     switch(nDest)
                     {
-                        case 0:
+                        case (int)eOperateSrc.OPERATE_REGISTRY:
                             CKrnlAPI.RegistryPutValue(addr + 1, 0);
                             break;
-                        case 1:
+                        case (int)eOperateSrc.OPERATE_MACRO:
                             Cnc.GlobalVar[addr + 1] = 0;
                             break;
-                        case 2:
+                        case (int)eOperateSrc.OPERATE_KERNEL:
                             CKrnlAPI.LgcPutRRegister(addr + 1, 0);
                             break;
                     }
@@ -197,17 +197,17 @@ namespace Calleno.OpenCNC
                 {
                     // Three bytes are left, so the top byte stays zero and acts as the terminator.
                     // For example, "ABC" gives 0x434241 = 4407873.
-                    int num1 = buf[s] + buf[s + 1] * 256 + buf[s + 2] * 256 * 256;
+                    int value = buf[s] + buf[s + 1] * 256 + buf[s + 2] * 256 * 256;
                     switch(nDest)
                     {
-                        case 0:
-                            CKrnlAPI.RegistryPutValue(addr, num1);
+                        case (int)eOperateSrc.OPERATE_REGISTRY:
+                            CKrnlAPI.RegistryPutValue(addr, value);
                             break;
-                        case 1:
-                            Cnc.GlobalVar[addr] = num1;
+                        case (int)eOperateSrc.OPERATE_MACRO:
+                            Cnc.GlobalVar[addr] = value;
                             break;
-                        case 2:
-                            CKrnlAPI.LgcPutRRegister(addr, num1);
+                        case (int)eOperateSrc.OPERATE_KERNEL:
+                            CKrnlAPI.LgcPutRRegister(addr, value);
                             break;
                     }
                 }
@@ -218,13 +218,13 @@ namespace Calleno.OpenCNC
                     int value = buf[s] + buf[s + 1] * 256;
                     switch(nDest)
                     {
-                        case 0:
+                        case (int)eOperateSrc.OPERATE_REGISTRY:
                             CKrnlAPI.RegistryPutValue(addr, value);
                             break;
-                        case 1:
+                        case (int)eOperateSrc.OPERATE_MACRO:
                             Cnc.GlobalVar[addr] = value;
                             break;
-                        case 2:
+                        case (int)eOperateSrc.OPERATE_KERNEL:
                             CKrnlAPI.LgcPutRRegister(addr, value);
                             break;
                     }
@@ -236,13 +236,13 @@ namespace Calleno.OpenCNC
                     int value = buf[s];
                     switch(nDest)
                     {
-                        case 0:
+                        case (int)eOperateSrc.OPERATE_REGISTRY:
                             CKrnlAPI.RegistryPutValue(addr, value);
                             break;
-                        case 1:
+                        case (int)eOperateSrc.OPERATE_MACRO:
                             Cnc.GlobalVar[addr] = value;
                             break;
-                        case 2:
+                        case (int)eOperateSrc.OPERATE_KERNEL:
                             CKrnlAPI.LgcPutRRegister(addr, value);
                             break;
                     }
@@ -261,7 +261,7 @@ namespace Calleno.OpenCNC
         static public string CncLoadStringExt(int nSrc, int nNo)
         {
             List<Byte> buf = new List<Byte>();
-            byte[] count = new byte[4] { 0, 0, 0, 0 };
+            byte[] slotBytes = new byte[4] { 0, 0, 0, 0 };
             bool done = false;
             Int32 res = 0;
 
@@ -269,32 +269,32 @@ namespace Calleno.OpenCNC
             {
                 switch (nSrc)
                 {
-                    case 0:
+                    case (int)eOperateSrc.OPERATE_REGISTRY:
                         res = CKrnlAPI.RegistryGetValue(nNo);
                         break;
-                    case 1:
+                    case (int)eOperateSrc.OPERATE_MACRO:
                         // Convert.ToInt32 rounds a fractional global variable value to the nearest
                         // integer before its bytes are taken apart.
                         res = Convert.ToInt32(Cnc.GlobalVar[nNo]);
                         break;
-                    case 2:
+                    case (int)eOperateSrc.OPERATE_KERNEL:
                         res = CKrnlAPI.LgcGetRRegister(nNo);
                         break;
                 }
                 // Splits res into its four bytes, low byte first, matching the packing order in
                 // CncSaveStringExt.
-                count[0] = ((byte)(res & 0xFF));
-                count[1] = ((byte)((res & 0xFF00) / 256));
-                count[2] = ((byte)((res & 0xFF0000) / 256 / 256));
-                count[3] = ((byte)((res & 0xFF000000) / 256 / 256 / 256));
+                slotBytes[0] = ((byte)(res & 0xFF));
+                slotBytes[1] = ((byte)((res & 0xFF00) / 256));
+                slotBytes[2] = ((byte)((res & 0xFF0000) / 256 / 256));
+                slotBytes[3] = ((byte)((res & 0xFF000000) / 256 / 256 / 256));
                 // Bytes are taken in order up to the first zero byte. That zero byte sets done, so
                 // bytes after it in the same slot are dropped and no more slots are read. A slot
                 // whose low byte is zero gives an empty string when it is the first slot read.
                 for (byte ir = 0x0; ir < 4; ++ir)
                 {
-                    if (count[ir] != 0)
+                    if (slotBytes[ir] != 0)
                     {
-                        buf.Add(count[ir]);
+                        buf.Add(slotBytes[ir]);
                         continue;
                     }
                     done = true;

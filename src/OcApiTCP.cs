@@ -177,7 +177,7 @@ namespace Calleno.OpenCNC
 		/// </summary>
 		protected internal static void OnTCPRetrying(IntPtr lpSender, TErrorCode uErrorNO, IntPtr lpFunctionName, ref int bCancel)
 		{
-			bool b = (bCancel == 0) ? false : true;
+			bool bCancelRetry = (bCancel == 0) ? false : true;
 			if( m_TCPRetrying != null )
 			{
 				// Handler exceptions are caught and shown here so they never unwind into the
@@ -185,14 +185,14 @@ namespace Calleno.OpenCNC
 				// set before throwing.
 				try
 				{
-					m_TCPRetrying( uErrorNO, Marshal.PtrToStringUni(lpFunctionName), ref b);
+					m_TCPRetrying( uErrorNO, Marshal.PtrToStringUni(lpFunctionName), ref bCancelRetry);
 				}
 				catch (Exception ex)
 				{
 					MessageBox.Show(String.Format("Unhandled exception caugth by TCPRetrying\n\nSource: {0}\n\nMessage: {1}", ex.StackTrace, ex.Message), "Error");
 				}
 			}
-			bCancel = (b == true) ? 1 : 0;
+			bCancel = (bCancelRetry == true) ? 1 : 0;
 		}
 
 		/// <summary>
@@ -352,13 +352,13 @@ namespace Calleno.OpenCNC
 		public static bool IsTCPMode(ref string Address)
 		{
 			int nFlag = 0;
-			int nResult = 0;
+			int nLengthRead = 0;
 
 			// create a string buffer 256 characters long
 			StringBuilder sbAddress = new StringBuilder(256);
 
 			// get the TCP connection ip address
-			OCAPIIsTCPMode(ref nFlag, sbAddress, sbAddress.Capacity, ref nResult);
+			OCAPIIsTCPMode(ref nFlag, sbAddress, sbAddress.Capacity, ref nLengthRead);
 
 			// build up our return value
 			Address = sbAddress.ToString();
@@ -367,13 +367,13 @@ namespace Calleno.OpenCNC
 		public static  bool IsTCPMode()
 		{
 			int nFlag = 0;
-			int nResult = 0;
+			int nLengthRead = 0;
 
 			// create a string buffer 256 characters long
 			StringBuilder sbAddress = new StringBuilder(256);
 
 			// get the TCP connection ip address
-			OCAPIIsTCPMode(ref nFlag, sbAddress, sbAddress.Capacity, ref nResult);
+			OCAPIIsTCPMode(ref nFlag, sbAddress, sbAddress.Capacity, ref nLengthRead);
 
 			return (nFlag == 1);
 		}

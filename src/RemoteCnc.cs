@@ -359,15 +359,15 @@ namespace Calleno.OpenCNC
             internal TPlcRRegisterZone() { }
             public int Length(IntPtr lpLinkHandle)
             {
-                // The timer, counter and register capacities are cast to int. Capacities beyond
-                // int range would wrap around to negative values.
-                return (int)CKrnlAPI.MultiTCPLgcGetCapacity(lpLinkHandle).RRegister;
+                // The timer, counter and register capacities are int fields and are returned
+                // unchanged.
+                return CKrnlAPI.MultiTCPLgcGetCapacity(lpLinkHandle).RRegister;
             }
             public String GetString(IntPtr lpLinkHandle, int nNo)
             {
                 // Loads a string by number through channel 2 of the extended string loader,
                 // returning whatever that call produces.
-                return RemoteOcApi.MultiTCPCncLoadStringExt(lpLinkHandle, 2, nNo);
+                return RemoteOcApi.MultiTCPCncLoadStringExt(lpLinkHandle, (int)eOperateSrc.OPERATE_KERNEL, nNo);
             }
             public int[] Dump(IntPtr lpLinkHandle, int nFirst, int nLengthToRead)
             {
@@ -388,7 +388,7 @@ namespace Calleno.OpenCNC
             internal TPlcTimerZone() { }
             public int Length(IntPtr lpLinkHandle)
             {
-                return (int)CKrnlAPI.MultiTCPLgcGetCapacity(lpLinkHandle).Timer;
+                return CKrnlAPI.MultiTCPLgcGetCapacity(lpLinkHandle).Timer;
             }
             public TPlcTimer[] Dump(IntPtr lpLinkHandle, int nFirst, int nLengthToRead)
             {
@@ -405,7 +405,7 @@ namespace Calleno.OpenCNC
             internal TPlcCounterZone() { }
             public int Length(IntPtr lpLinkHandle)
             {
-                return (int)CKrnlAPI.MultiTCPLgcGetCapacity(lpLinkHandle).Counter;
+                return CKrnlAPI.MultiTCPLgcGetCapacity(lpLinkHandle).Counter;
             }
             public TPlcCounter[] Dump(IntPtr lpLinkHandle, int nFirst, int nLengthToRead)
             {
@@ -511,11 +511,11 @@ namespace Calleno.OpenCNC
             }
             public int GetValue(IntPtr lpLinkHandle, int index)
             {
-                Int32 newVal = 0;
+                Int32 nValue = 0;
                 // The result of the call is ignored, so a failed read returns 0, which looks the
                 // same as a real value of 0.
-                CKrnlAPI.MultiTCPParamGetValue(lpLinkHandle, index, ref newVal);
-                return newVal;
+                CKrnlAPI.MultiTCPParamGetValue(lpLinkHandle, index, ref nValue);
+                return nValue;
             }
             public int PutValue(IntPtr lpLinkHandle, int index, int newVal)
             {
@@ -632,7 +632,7 @@ namespace Calleno.OpenCNC
                 // 2 = 0x0502. Tool numbers above 255 lose their upper bits in the ushort cast, so
                 // the same event data can appear for different tools.
                 ushort evtSubData = (ushort)((ToolNo << 8) | (ushort)ToolComType);
-                RemoteCnc.OPLogPost(lpLinkHandle, (ushort)50, evtSubData);
+                RemoteCnc.OPLogPost(lpLinkHandle, 50, evtSubData);
             }
         }
 
@@ -778,7 +778,7 @@ namespace Calleno.OpenCNC
                 // number, the axis value and the type all share one ushort, so large values
                 // overlap each other's fields.
                 ushort evtSubData = (ushort)((ToolNo << 8) | (ushort)(AxisNo << 4) | (ushort)ToolComType);
-                RemoteCnc.OPLogPost(lpLinkHandle, (ushort)50, evtSubData);
+                RemoteCnc.OPLogPost(lpLinkHandle, 50, evtSubData);
             }
         }
         public class OPLogReader : Cnc.OPLogReader
@@ -819,9 +819,9 @@ namespace Calleno.OpenCNC
                     // the data in the low 16 bits, the reverse of OPLogPost. The ushort casts keep
                     // exactly 16 bits each, so going through int causes no loss. For example,
                     // 0x00320502 gives ID 0x32 and Data 0x0502.
-                    int lg = (int)logBuffer[i];
-                    retval[i].ID = (ushort)(lg >> 16);
-                    retval[i].Data = (ushort)(lg & 0x0000FFFF);
+                    int logWord = (int)logBuffer[i];
+                    retval[i].ID = (ushort)(logWord >> 16);
+                    retval[i].Data = (ushort)(logWord & 0x0000FFFF);
                 }
                 return retval;
             }
@@ -829,15 +829,15 @@ namespace Calleno.OpenCNC
             protected override Int32 EstimateRemaininfCountOnly()
             {
                 uint count = 0;
-                uint ldh = 0;
+                uint dumpHandle = 0;
                 // A null buffer with a count of 0 and the first-read flag only queries how many
                 // entries remain. It uses a throwaway handle, so the reader's own dump position is
                 // not disturbed.
-                Int32 lefts = CKrnlAPI.MultiTCPOPLogDump(_lpLinkHandle, ref ldh, null, ref count, 1);
+                Int32 remaining = CKrnlAPI.MultiTCPOPLogDump(_lpLinkHandle, ref dumpHandle, null, ref count, 1);
                 // A failed estimate is reported as 0 instead of -1, so a new reader never starts
                 // out in the stopped state that ReadNext checks for.
-                if (lefts == -1) lefts = 0;
-                return lefts;
+                if (remaining == -1) remaining = 0;
+                return remaining;
             }
         }
     }

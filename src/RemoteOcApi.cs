@@ -45,8 +45,8 @@ namespace Calleno.OpenCNC
         // HELPER FUNCTION: Reads a string packed four bytes per value from consecutive registers
         public static string MultiTCPCncLoadStringExt(IntPtr lpLinkHandle, int nSrc, int nNo)
         {
-            var pvecStr = new System.Collections.Generic.List<byte>();
-            var szTmp = new byte[4];
+            var bytes = new System.Collections.Generic.List<byte>();
+            var valueBytes = new byte[4];
             bool eol = false;
             int nVal = 0;
 
@@ -72,20 +72,20 @@ namespace Calleno.OpenCNC
                 }
 
                 // String end with char(0)
-                szTmp[0] = (byte)(nVal & (0xFF));
-                szTmp[1] = (byte)((nVal & (0xFF00)) / (0x100));
-                szTmp[2] = (byte)((nVal & (0xFF0000)) / (0x100) / (0x100));
+                valueBytes[0] = (byte)(nVal & (0xFF));
+                valueBytes[1] = (byte)((nVal & (0xFF00)) / (0x100));
+                valueBytes[2] = (byte)((nVal & (0xFF0000)) / (0x100) / (0x100));
                 // The mask 0xFF000000 is a uint, so nVal is widened and the division keeps the top
                 // byte positive even when the register value is negative.
-                szTmp[3] = (byte)((nVal & (0xFF000000)) / (0x100) / (0x100) / (0x100));
+                valueBytes[3] = (byte)((nVal & (0xFF000000)) / (0x100) / (0x100) / (0x100));
 
                 for (int j = 0; j < 4; j++)
                 {
                     // The first zero byte ends the string and the remaining bytes of that value
                     // are ignored; a zero in the lowest byte of the first value returns an empty
                     // string.
-                    if (szTmp[j] != 0)
-                        pvecStr.Add(szTmp[j]);
+                    if (valueBytes[j] != 0)
+                        bytes.Add(valueBytes[j]);
                     else
                     {
                         eol = true;
@@ -98,17 +98,17 @@ namespace Calleno.OpenCNC
                 nNo++;
             }
 
-            byte[] a = new byte[pvecStr.Count];
-            pvecStr.CopyTo(a);
+            byte[] utf8Bytes = new byte[bytes.Count];
+            bytes.CopyTo(utf8Bytes);
 
             // The bytes are treated as UTF-8 and re-encoded as UTF-16, so multibyte characters
             // split across registers rejoin correctly because the whole byte list is converted at
             // once.
-            byte[] utf8Bytes = Encoding.Convert(Encoding.UTF8, Encoding.Unicode, a);
+            byte[] utf16Bytes = Encoding.Convert(Encoding.UTF8, Encoding.Unicode, utf8Bytes);
 
-            int charCount = Encoding.Unicode.GetCharCount(utf8Bytes, 0, utf8Bytes.Length);
+            int charCount = Encoding.Unicode.GetCharCount(utf16Bytes, 0, utf16Bytes.Length);
             char[] decoded_chars = new char[charCount];
-            Encoding.Unicode.GetChars(utf8Bytes, 0, utf8Bytes.Length, decoded_chars, 0);
+            Encoding.Unicode.GetChars(utf16Bytes, 0, utf16Bytes.Length, decoded_chars, 0);
 
             return new string(decoded_chars);
         }

@@ -331,7 +331,7 @@ namespace Calleno.OpenCNC
 		}
 
 		/// <summary>
-		/// Only stored and returned here. The shown code passes this value to no native call.
+		/// Passed to OCAPIInitEx when the library starts; a value set later is only stored.
 		/// </summary>
 		public static uint RetriedTime
 		{

@@ -127,27 +127,27 @@ namespace Calleno.OpenCNC.Forms
 		{
 			// The current window styles are read back so that only the border bits change and all
 			// other bits are kept.
-			uint dwExStyle = (uint)WinApi.GetWindowLong(hWnd, (int)WinApi.GWL_EXSTYLE);
-			uint dwStyle = (uint)WinApi.GetWindowLong(hWnd, (int)WinApi.GWL_STYLE);
+			uint dwExStyle = (uint)WinApi.GetWindowLong(hWnd, WinApi.GWL_EXSTYLE);
+			uint dwStyle = (uint)WinApi.GetWindowLong(hWnd, WinApi.GWL_STYLE);
 
 			if( BorderStyle == BorderStyle.None )
 			{
-				dwStyle &= (~(uint)WinApi.WS_BORDER);
-				dwExStyle &= (~(uint)WinApi.WS_EX_CLIENTEDGE);
+				dwStyle &= (~WinApi.WS_BORDER);
+				dwExStyle &= (~WinApi.WS_EX_CLIENTEDGE);
 			}
 			else if( BorderStyle == BorderStyle.FixedSingle )
 			{
-				dwStyle |= (uint)WinApi.WS_BORDER;
-				dwExStyle &= (~(uint)WinApi.WS_EX_CLIENTEDGE);
+				dwStyle |= WinApi.WS_BORDER;
+				dwExStyle &= (~WinApi.WS_EX_CLIENTEDGE);
 			}
 			else if( BorderStyle == BorderStyle.Fixed3D )
 			{
-				dwStyle &= (~(uint)WinApi.WS_BORDER);
-				dwExStyle |= (uint)WinApi.WS_EX_CLIENTEDGE;
+				dwStyle &= (~WinApi.WS_BORDER);
+				dwExStyle |= WinApi.WS_EX_CLIENTEDGE;
 			}
 
-			WinApi.SetWindowLong(hWnd, (int)WinApi.GWL_STYLE, (int)dwStyle);
-			WinApi.SetWindowLong(hWnd, (int)WinApi.GWL_EXSTYLE, (int)dwExStyle);
+			WinApi.SetWindowLong(hWnd, WinApi.GWL_STYLE, (int)dwStyle);
+			WinApi.SetWindowLong(hWnd, WinApi.GWL_EXSTYLE, (int)dwExStyle);
 			// SWP_FRAMECHANGED makes Windows recalculate and redraw the frame after the style
 			// change.
 			WinApi.SetWindowPos(hWnd, IntPtr.Zero, 0, 0, 0, 0, WinApi.SWP_NOMOVE|WinApi.SWP_NOSIZE|WinApi.SWP_NOZORDER|WinApi.SWP_FRAMECHANGED);
@@ -155,7 +155,7 @@ namespace Calleno.OpenCNC.Forms
 
 		private static void SetWindowStyle( IntPtr hWnd, uint WindowStyle )
 		{
-			WinApi.SetWindowLong( hWnd, (int)WinApi.GWL_STYLE, (int)WindowStyle );
+			WinApi.SetWindowLong( hWnd, WinApi.GWL_STYLE, (int)WindowStyle );
 			WinApi.SetWindowPos(hWnd, IntPtr.Zero, 0, 0, 0, 0, WinApi.SWP_NOMOVE|WinApi.SWP_NOSIZE|WinApi.SWP_NOZORDER|WinApi.SWP_FRAMECHANGED);
 		}
 
@@ -309,13 +309,13 @@ namespace Calleno.OpenCNC.Forms
 		{
 			// Only the last decimal digit chooses the button: for example 21 gives 1, which is
 			// Left, and 0 or 4 to 9 give None.
-			long lowWord = param%10;
+			long lastDigit = param%10;
 
-			if( lowWord == 1 )
+			if( lastDigit == 1 )
 				return MouseButtons.Left;
-			else if( lowWord == 2 )
+			else if( lastDigit == 2 )
 				return MouseButtons.Right;
-			else if( lowWord == 3 )
+			else if( lastDigit == 3 )
 				return MouseButtons.Middle;
 
 			return MouseButtons.None;

@@ -596,8 +596,7 @@ namespace Calleno.OpenCNC.Forms
 				{ 
 					// Color.FromArgb(0) gives a fully transparent black, which is the fallback
 					// when the native window gives no answer.
-					Color ForeClr = m_Host.Msg_GetNamedColor(OCFBM_GETBUTTONFORECOLOR, m_ButtonName, Color.FromArgb(0));
-					return ForeClr;
+					return m_Host.Msg_GetNamedColor(OCFBM_GETBUTTONFORECOLOR, m_ButtonName, Color.FromArgb(0));
 				}
 				set { m_Host.Msg_PutNamedColor(OCFBM_PUTBUTTONFORECOLOR, m_ButtonName, value); }
 			}
@@ -609,8 +608,7 @@ namespace Calleno.OpenCNC.Forms
 			{
 				get 
 				{ 
-					Color BackClr = m_Host.Msg_GetNamedColor(OCFBM_GETBUTTONBACKCOLOR, m_ButtonName, Color.FromArgb(0));
-					return BackClr;
+					return m_Host.Msg_GetNamedColor(OCFBM_GETBUTTONBACKCOLOR, m_ButtonName, Color.FromArgb(0));
 				}
 				set { m_Host.Msg_PutNamedColor(OCFBM_PUTBUTTONBACKCOLOR, m_ButtonName, value); }
 			}
@@ -637,8 +635,7 @@ namespace Calleno.OpenCNC.Forms
 				{ 
 					// Picture, caption and link are limited to 64 characters; the actions text
 					// allows 2048.
-					string Picture = m_Host.Msg_GetNamedString(OCFBM_GETBUTTONPICTURE, m_ButtonName, 64);
-					return Picture;
+					return m_Host.Msg_GetNamedString(OCFBM_GETBUTTONPICTURE, m_ButtonName, 64);
 				}
 				set { m_Host.Msg_PutNamedString(OCFBM_PUTBUTTONPICTURE, m_ButtonName, value); }
 			}
@@ -683,8 +680,7 @@ namespace Calleno.OpenCNC.Forms
 			{
 				get
 				{
-					int UserLevel = m_Host.Msg_GetNamedInt32(OCFBM_GETBUTTONUSERLEVEL, m_ButtonName, 0);
-					return UserLevel;
+					return m_Host.Msg_GetNamedInt32(OCFBM_GETBUTTONUSERLEVEL, m_ButtonName, 0);
 				}
 				set { m_Host.Msg_PutNamedInt32(OCFBM_PUTBUTTONUSERLEVEL, m_ButtonName, value); }
 			}
@@ -696,8 +692,7 @@ namespace Calleno.OpenCNC.Forms
 			{
 				get 
 				{ 
-					string Actions = m_Host.Msg_GetNamedString(OCFBM_GETBUTTONACTIONS, m_ButtonName, 2048);
-					return Actions;
+					return m_Host.Msg_GetNamedString(OCFBM_GETBUTTONACTIONS, m_ButtonName, 2048);
 				}
 				set { m_Host.Msg_PutNamedString(OCFBM_PUTBUTTONACTIONS, m_ButtonName, value); }
 			}
@@ -709,8 +704,7 @@ namespace Calleno.OpenCNC.Forms
 			{
 				get 
 				{ 
-					string Action = m_Host.Msg_GetNamedString(OCFBM_GETBUTTONACTION, m_ButtonName, 2048);
-					return Action;
+					return m_Host.Msg_GetNamedString(OCFBM_GETBUTTONACTION, m_ButtonName, 2048);
 				}
 				set { m_Host.Msg_PutNamedString(OCFBM_PUTBUTTONACTION, m_ButtonName, value); }
 			}
@@ -722,8 +716,7 @@ namespace Calleno.OpenCNC.Forms
 			{
 				get 
 				{ 
-					string Link = m_Host.Msg_GetNamedString(OCFBM_GETBUTTONLINK, m_ButtonName, 64);
-					return Link;
+					return m_Host.Msg_GetNamedString(OCFBM_GETBUTTONLINK, m_ButtonName, 64);
 				}
 				set { m_Host.Msg_PutNamedString(OCFBM_PUTBUTTONLINK, m_ButtonName, value); }
 			}

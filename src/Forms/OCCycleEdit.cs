@@ -158,11 +158,11 @@ namespace Calleno.OpenCNC.Forms
             {
                 get
                 {
-                    System.Text.RegularExpressions.Regex L0_Char = new System.Text.RegularExpressions.Regex("^L[0-9]*_.*");
+                    System.Text.RegularExpressions.Regex TableFieldPattern = new System.Text.RegularExpressions.Regex("^L[0-9]*_.*");
                     if (m_Host.m_FocusField == null)
                         return false;
                     else
-                        return L0_Char.IsMatch(m_Host.m_FocusField);
+                        return TableFieldPattern.IsMatch(m_Host.m_FocusField);
                 }
             }
         }
@@ -337,11 +337,11 @@ namespace Calleno.OpenCNC.Forms
                             // string, then a handled flag. The handler's choice for the flag is
                             // written back into the second slot so the native side can read it.
                             int IntSize = Marshal.SizeOf(typeof(int));
-                            int LocationMessage = Marshal.ReadInt32(Param);
+                            int PtrErrorId = Marshal.ReadInt32(Param);
                             bool bHandled = (Marshal.ReadInt32(Param, IntSize) != 0);
                             // The pointer is read as 32 bits, so this decoding only holds for a
                             // 32-bit process.
-                            string ErrorId = Marshal.PtrToStringUni(new IntPtr(LocationMessage));
+                            string ErrorId = Marshal.PtrToStringUni(new IntPtr(PtrErrorId));
                             ErrorMessageEventArgs e = new ErrorMessageEventArgs(ErrorId, bHandled);
                             OnErrorMessage(this, e);
                             Marshal.WriteInt32(Param, IntSize, e.bHandled ? 1 : 0);
@@ -405,8 +405,8 @@ namespace Calleno.OpenCNC.Forms
 
                         if (OnFocusChanged != null)
                         {
-                            string CmpFocus = Marshal.PtrToStringUni(Param);
-                            OnFocusChanged(this, new BrowserEventArgs(CmpFocus));
+                            string ComponentName = Marshal.PtrToStringUni(Param);
+                            OnFocusChanged(this, new BrowserEventArgs(ComponentName));
                         }
                     }
                     break;
@@ -416,8 +416,8 @@ namespace Calleno.OpenCNC.Forms
                     {
                         if (OnValueChanged != null)
                         {
-                            string Cmp = Marshal.PtrToStringUni(Param);
-                            OnValueChanged(this, new BrowserEventArgs(Cmp));
+                            string ComponentName = Marshal.PtrToStringUni(Param);
+                            OnValueChanged(this, new BrowserEventArgs(ComponentName));
                         }
                     }
                     break;
@@ -634,8 +634,8 @@ namespace Calleno.OpenCNC.Forms
             // the cached mode unchanged.
             get
             {
-                string State = "CE_OpMode";
-                switch (ComponentProperty[State])
+                string PropertyName = "CE_OpMode";
+                switch (ComponentProperty[PropertyName])
                 {
                     case "0":
                         m_nOpMode = EOpMode.Edit;
@@ -654,19 +654,19 @@ namespace Calleno.OpenCNC.Forms
             set
             {
                 m_nOpMode = value;
-                string State = "CE_OpMode";
+                string PropertyName = "CE_OpMode";
                 switch (m_nOpMode)
                 {
                     case EOpMode.Edit:
-                        ComponentProperty[State] = "0";
+                        ComponentProperty[PropertyName] = "0";
                         tmr_300ms.Enabled = false;
                         break;
                     case EOpMode.Monitor:
-                        ComponentProperty[State] = "1";
+                        ComponentProperty[PropertyName] = "1";
                         tmr_300ms.Enabled = true;
                         break;
                     case EOpMode.Browser:
-                        ComponentProperty[State] = "2";
+                        ComponentProperty[PropertyName] = "2";
                         tmr_300ms.Enabled = false;
                         break;
                 }
@@ -857,8 +857,8 @@ namespace Calleno.OpenCNC.Forms
             // the setter is replaced on the next read.
             get
             {
-                string State = "CE_ExtendInputs";
-                m_bExtendInputs = ComponentProperty[State] == "1" ? true : false;
+                string PropertyName = "CE_ExtendInputs";
+                m_bExtendInputs = ComponentProperty[PropertyName] == "1" ? true : false;
                 return m_bExtendInputs;
             }
             set { m_bExtendInputs = value; }

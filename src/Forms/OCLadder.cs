@@ -27,8 +27,8 @@ namespace Calleno.OpenCNC.Forms
         /// Notification ids that the native ladder passes to OnWindowEvent; they must match the
         /// widget exactly.
         /// </summary>
-        const uint OCLDNM_ONFOCUSCHANGED = 4294964796u;
-        const uint OCLDNM_MOUSEMOVE = 4294964795u;
+        const uint OCLDNM_ONFOCUSCHANGED = OCLDNM_FIRST;
+        const uint OCLDNM_MOUSEMOVE = OCLDNM_FIRST - 1;
 
         /// <summary>
         /// Starts true, matching the native default; the setter only sends a message on a real

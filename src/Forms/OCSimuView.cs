@@ -422,7 +422,7 @@ public int LineNo
 	{
 		if (Handle == IntPtr.Zero)
 			return 0;
-		return (int)OcUser.OCPathSimu_GetLineNo(Handle);
+		return OcUser.OCPathSimu_GetLineNo(Handle);
 	}
 	// The line number is not stored locally, so it is not re-applied when the handle is created.
 	set { Msg_PutInt32(OCPSM_PUTLINENO, value); }
@@ -573,7 +573,7 @@ public int SequenceNo
 	{
 		if (Handle == IntPtr.Zero)
 			return 0;
-		return (int)OcUser.OCPathSimu_GetSequenceNo(Handle);
+		return OcUser.OCPathSimu_GetSequenceNo(Handle);
 	}
 }
 [Browsable(false)]
@@ -671,8 +671,7 @@ public class TSimuAlarmZone
 		if (lpParam != IntPtr.Zero)
 		{
 			TAlarmInfo[] AlarmList = null;
-			IntPtr	lResult = WinApi.SendMessage(m_Host.Handle, OCPSM_GETALARMLIST, new IntPtr(AlarmLimit), lpParam);
-			int	nAlarmCount = lResult.ToInt32();
+			int	nAlarmCount = WinApi.SendMessage(m_Host.Handle, OCPSM_GETALARMLIST, new IntPtr(AlarmLimit), lpParam).ToInt32();
 			// When the count is zero or negative, null is returned, not an empty array.
 			if (nAlarmCount > 0)
 			{

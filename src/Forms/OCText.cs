@@ -33,12 +33,12 @@ namespace Calleno.OpenCNC.Forms
         private const int OCTXM_CLEAR = 1232;
 
        // JHuge Notify
-        private const uint OCTXNM_SELCHANGED = 0xFFFFF704;
+        private const uint OCTXNM_SELCHANGED = OCTXNM_FIRST;
         /// <summary>
         /// Notification codes come in as unsigned values and are matched in OnWindowEvent. Mouse
         /// moves arrive with both coordinates packed into a single parameter.
         /// </summary>
-        private const uint OCTXNM_MOUSEMOVE = 0xFFFFF703;
+        private const uint OCTXNM_MOUSEMOVE = OCTXNM_FIRST - 1;
 
         //---------------------------------------------
         //      RTF
@@ -126,7 +126,7 @@ namespace Calleno.OpenCNC.Forms
         private EOpMode m_OpMode = EOpMode.Edit;
         private string m_FileName = null;
         private EFileStatus m_FileStatus = EFileStatus.Normal;
-        private EventHandler cn = null;
+        private EventHandler m_OnSelChanged = null;
         private int MAX_EditableLength = 8 * 1024 * 1024; // 8 MB,
 
         private int m_MaxLength = 32767;
@@ -140,7 +140,7 @@ namespace Calleno.OpenCNC.Forms
         public OCText() : base("WC_OCHUGEEDIT")
         {
             m_LineText = new TLineTextZone(this);
-            WindowStyle |= (uint)(0x00200000 | 0x00000100 | 0x00000080 | 0x00000040 | 0x00000004);
+            WindowStyle |= 0x00200000 | 0x00000100 | 0x00000080 | 0x00000040 | 0x00000004;
             this.BorderStyle = BorderStyle.Fixed3D;
             this.BackColor = Color.White;
             this.ForeColor = Color.Black;
@@ -168,12 +168,12 @@ namespace Calleno.OpenCNC.Forms
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                cn += value;
+                m_OnSelChanged += value;
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                cn -= value;
+                m_OnSelChanged -= value;
             }
         }
 
@@ -193,18 +193,18 @@ namespace Calleno.OpenCNC.Forms
                         (int)((long)Param % 10000) / 10, 0));
                     break;
                 case OCTXNM_SELCHANGED:
-                    if (cn != null)
-                        cn(this, EventArgs.Empty);
+                    if (m_OnSelChanged != null)
+                        m_OnSelChanged(this, EventArgs.Empty);
                     break;
             }
         }
 
         protected override void OnKeyPress(KeyPressEventArgs e)
         {
-            bool flag = false;
+            bool bEditingKey = false;
             // While the file status is NotFound or IsBinary, every key is swallowed, so a failed
             // load cannot be edited.
-            if (m_FileStatus != 0)
+            if (m_FileStatus != EFileStatus.Normal)
             {
                 e.Handled = true;
             }
@@ -214,11 +214,11 @@ namespace Calleno.OpenCNC.Forms
                 // editing keys. Only these are blocked when editing is turned off.
                 if ((e.KeyChar >= ' ') && (e.KeyChar <= 0xFF) || ((e.KeyChar == 8) || (e.KeyChar == '\r') || (e.KeyChar == 0x10)))
                 {
-                    flag = true;
+                    bEditingKey = true;
                 }
                 if (!m_isEditable)
                 {
-                    if (flag)
+                    if (bEditingKey)
                     {
                         e.Handled = true;
                         return;
@@ -396,19 +396,18 @@ namespace Calleno.OpenCNC.Forms
         {
             get
             {
-                IntPtr Ptr = this.Handle;
-                if (Ptr.Equals(IntPtr.Zero))
+                if (this.Handle.Equals(IntPtr.Zero))
                 {
                     return null;
                 }
                 // One extra character leaves room for the terminator the selection-text message
                 // writes. An empty selection still gets a one-character buffer.
                 int Length = this.SelectionLength + 1;
-                IntPtr allocHGlobal = JMarshal.AllocHGlobal((int)(Length * sizeof(char)));
-                WinApi.SendMessage(this.Handle, 0x43e, IntPtr.Zero, allocHGlobal);
-                string stringUni = Marshal.PtrToStringUni(allocHGlobal);
-                JMarshal.FreeHGlobal(allocHGlobal);
-                return stringUni;
+                IntPtr pBuffer = JMarshal.AllocHGlobal(Length * sizeof(char));
+                WinApi.SendMessage(this.Handle, 0x43e, IntPtr.Zero, pBuffer);
+                string SelText = Marshal.PtrToStringUni(pBuffer);
+                JMarshal.FreeHGlobal(pBuffer);
+                return SelText;
             }
             set
             {
@@ -416,10 +415,10 @@ namespace Calleno.OpenCNC.Forms
                 {
                     return;
                 }
-                IntPtr hGlobal = JMarshal.StringToHGlobal(value);
+                IntPtr pText = JMarshal.StringToHGlobal(value);
                 // The 1 in wParam marks the replacement so it can be undone.
-                WinApi.SendMessage(this.Handle, 0xc2, new IntPtr(1), hGlobal);
-                JMarshal.FreeHGlobal(hGlobal);
+                WinApi.SendMessage(this.Handle, 0xc2, new IntPtr(1), pText);
+                JMarshal.FreeHGlobal(pText);
             }
         }
 
@@ -505,8 +504,8 @@ namespace Calleno.OpenCNC.Forms
                 if (m_FileName == value)
                     return;
 
-                IntPtr Ptr = Msg_ExecuteAction(OCTXM_LOADFILE, value);
-                if (Ptr != IntPtr.Zero)
+                IntPtr OK = Msg_ExecuteAction(OCTXM_LOADFILE, value);
+                if (OK != IntPtr.Zero)
                 {
                     m_FileName = value;
                     m_FileStatus = EFileStatus.Normal;
@@ -525,10 +524,9 @@ namespace Calleno.OpenCNC.Forms
                 if (Handle == IntPtr.Zero)
                     return 0;
 
-                IntPtr Ptr = WinApi.SendMessage(Handle, OCTXM_GETLINENO, IntPtr.Zero, IntPtr.Zero);
                 // Reading refreshes the cached value, so the equality check in the setter compares
                 // against what the window last reported.
-                m_LineNo = Ptr.ToInt32();
+                m_LineNo = WinApi.SendMessage(Handle, OCTXM_GETLINENO, IntPtr.Zero, IntPtr.Zero).ToInt32();
                 return m_LineNo;
             }
             set
@@ -587,30 +585,30 @@ namespace Calleno.OpenCNC.Forms
         {
             // Saving is refused while the last load failed, so a cleared buffer cannot overwrite
             // the file.
-            if (m_FileStatus != 0)
+            if (m_FileStatus != EFileStatus.Normal)
                 return;
 
-            String File;
+            String SaveName;
             if (FileName != null)
-                File = FileName;
+                SaveName = FileName;
             else if (m_FileName != null)
             {
                 // With no name given, the current file is saved only when modified. A null name
                 // with no current file throws.
                 if (!this.Modified) return;
-                File = m_FileName;
+                SaveName = m_FileName;
             }
             else throw new ArgumentNullException();
 
             IntPtr OK;
 
-            OK = Msg_ExecuteAction(OCTXM_SAVEFILE, File);
+            OK = Msg_ExecuteAction(OCTXM_SAVEFILE, SaveName);
             // A failed native save is reported as DirectoryNotFoundException whatever the actual
             // cause.
             if (OK == IntPtr.Zero)
                 throw new DirectoryNotFoundException();
 
-            m_FileName = File;
+            m_FileName = SaveName;
         }
 
         public void LoadFile(string Filename)
@@ -677,36 +675,36 @@ namespace Calleno.OpenCNC.Forms
             // otherwise.
             UInt32 direction = (findex.chrg.cpMax > findex.chrg.cpMin) || (findex.chrg.cpMax == -1) ? 1u : 0u;
 
-            int size1 = Marshal.SizeOf(typeof(CHARRANGE));
-            int size2 = Marshal.SizeOf(typeof(System.IntPtr));
+            int nRangeSize = Marshal.SizeOf(typeof(CHARRANGE));
+            int nPtrSize = Marshal.SizeOf(typeof(System.IntPtr));
             // Offsets of the text pointer and the found range inside the hand-built structure:
             // CHARRANGE, then a pointer, then CHARRANGE.
-            int ptrChrgText = size1;
-            int ptrStr = size1 + size2;
+            int nTextPtrOffset = nRangeSize;
+            int nChrgTextOffset = nRangeSize + nPtrSize;
 
             IntPtr wParam = new IntPtr((Int64)direction);
-            IntPtr lParam = JMarshal.AllocHGlobal(size1 * 2 + size2);
+            IntPtr lParam = JMarshal.AllocHGlobal(nRangeSize * 2 + nPtrSize);
 
             Marshal.StructureToPtr(findex.chrg, lParam, false);
             IntPtr pStr = JMarshal.StringToHGlobal(findex.lpstrText);
-            Marshal.WriteIntPtr(lParam, ptrChrgText, pStr);
+            Marshal.WriteIntPtr(lParam, nTextPtrOffset, pStr);
 
-            IntPtr retLong = WinApi.SendMessage(Handle, 0x047C, wParam, lParam);
+            IntPtr lResult = WinApi.SendMessage(Handle, 0x047C, wParam, lParam);
 
-            findex.chrgText = (CHARRANGE)Marshal.PtrToStructure(new IntPtr(lParam.ToInt64() + ptrStr), typeof(CHARRANGE));
+            findex.chrgText = (CHARRANGE)Marshal.PtrToStructure(new IntPtr(lParam.ToInt64() + nChrgTextOffset), typeof(CHARRANGE));
 
             JMarshal.FreeHGlobal(pStr);
             JMarshal.FreeHGlobal(lParam);
 
             // A negative result means no match, and the selection is left unchanged. On a match
             // the found text is selected.
-            if (retLong.ToInt32() >= 0)
+            if (lResult.ToInt32() >= 0)
             {
                 this.SelectionStart = findex.chrgText.cpMin;
                 this.SelectionLength = findex.chrgText.cpMax - findex.chrgText.cpMin;
             }
 
-            return retLong.ToInt32();
+            return lResult.ToInt32();
         }
 
         public int FindNCode(int Index)
@@ -714,8 +712,7 @@ namespace Calleno.OpenCNC.Forms
             if (Handle == IntPtr.Zero) return -1;
 
             // The index goes in lParam and the result comes back as the return value.
-            IntPtr wParam = WinApi.SendMessage(Handle, 0x047D, IntPtr.Zero, new IntPtr(Index));
-            return wParam.ToInt32();
+            return WinApi.SendMessage(Handle, 0x047D, IntPtr.Zero, new IntPtr(Index)).ToInt32();
         }
 
         public void Clear()

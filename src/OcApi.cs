@@ -75,7 +75,7 @@ namespace Calleno.OpenCNC
 
         /// <summary>
         /// The single instance is created once, during static initialization of OcApi, and is never
-        /// replaced in the shown code.
+        /// replaced.
         /// </summary>
         static private OCAPIPowerLine m_OCAPIPowerLine = new OCAPIPowerLine();
 

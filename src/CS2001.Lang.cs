@@ -150,21 +150,21 @@ namespace Calleno.OpenCNC{
 			
 			// A null window asks for the DC of the whole screen. It is released right after the
 			// single query.
-			IntPtr hWindow = WinApi.GetDC(new IntPtr((int) 0));
-			double dblHeigth = (double) (dblPoint*Scale);
+			IntPtr hWindow = WinApi.GetDC(new IntPtr(0));
+			double dblHeigth = dblPoint*Scale;
 			// LOGPIXELSY定義獲取顯示器分辨率的高度,高分辨率 90
-			dblHeigth *= (double) (WinApi.GetDeviceCaps(hWindow,LOGPIXELSY));
-			WinApi.ReleaseDC(new IntPtr((int) 0),hWindow);
+			dblHeigth *= WinApi.GetDeviceCaps(hWindow,LOGPIXELSY);
+			WinApi.ReleaseDC(new IntPtr(0),hWindow);
 			// A 10 pt font at 96 DPI gives 10*10000*96 = 9,600,000. Adding 360,000 and dividing by
 			// 720,000 gives 13.
-			int i = (int) ((dblHeigth + HPSHalf)/HPSPerInch);
+			int nHeight = (int) ((dblHeigth + HPSHalf)/HPSPerInch);
 			// Tiny sizes still give at least a one-pixel height.
-			if (i<=0) i=1;
+			if (nHeight<=0) nHeight=1;
 
 			// In LOGFONT a negative height asks for the character height rather than the cell
 			// height, so 13 becomes -13.
-			i=-i;
-			return i;
+			nHeight=-nHeight;
+			return nHeight;
 		}
 
 		/// <summary>
@@ -314,7 +314,7 @@ namespace Calleno.OpenCNC{
 				// The new BSTR becomes owned by the VARIANT. FreeVariant releases it through
 				// VariantClear, so the block should not be freed with FreeHGlobal alone.
 				IntPtr p = WinApi.SysAllocString((string) source);
-				System.Runtime.InteropServices.Marshal.WriteInt32(destination, 8, (int) p.ToInt32());
+				System.Runtime.InteropServices.Marshal.WriteInt32(destination, 8, p.ToInt32());
 			}
 			else
 			{
@@ -612,13 +612,13 @@ namespace Calleno.OpenCNC{
 		{
 			int nInteger = System.Runtime.InteropServices.Marshal.SizeOf(typeof(Int32));
 			
-			System.Runtime.InteropServices.Marshal.WriteInt32(destination,(int) NumOfChannel);
+			System.Runtime.InteropServices.Marshal.WriteInt32(destination,NumOfChannel);
 			System.Runtime.InteropServices.Marshal.WriteInt32(destination,nInteger,nDataLength);
 			System.Runtime.InteropServices.Marshal.WriteInt32(destination,nInteger * 2,nSampleTime);
 			System.Runtime.InteropServices.Marshal.WriteInt32(destination,nInteger * 3,nBufferLength);
 			// The two arrays are not interleaved. With 3 channels, FuncIDs fill slots 4..6 and
 			// arguments fill slots 7..9. Both arrays need at least NumOfChannel entries.
-			for (int i=0;i<(int)NumOfChannel;i++)
+			for (int i=0;i<NumOfChannel;i++)
 			{
 				System.Runtime.InteropServices.Marshal.WriteInt32(destination,nInteger*(i+4),FuncID[i]);
 				System.Runtime.InteropServices.Marshal.WriteInt32(destination,nInteger*(i+NumOfChannel+4),nArgument[i]);
@@ -657,7 +657,7 @@ namespace Calleno.OpenCNC{
 		{
 			int nInteger = System.Runtime.InteropServices.Marshal.SizeOf(typeof(Int32));
 			int nShort = System.Runtime.InteropServices.Marshal.SizeOf(typeof(Int16));
-			int _MyOffset = System.Runtime.InteropServices.Marshal.SizeOf(typeof(Int16))*2+
+			int nRecordSize = System.Runtime.InteropServices.Marshal.SizeOf(typeof(Int16))*2+
 				System.Runtime.InteropServices.Marshal.SizeOf(typeof(Int32))*2;
 
 			int ret = System.Runtime.InteropServices.Marshal.ReadInt32(source);
@@ -674,11 +674,11 @@ namespace Calleno.OpenCNC{
 			{
 				lpRet[i] = new TPlcTimer();
 				// Record i starts at 8+12i: State at +0, Type at +2, Setting at +4, Elapse at +8.
-				lpRet[i].State = System.Runtime.InteropServices.Marshal.ReadInt16(source,_MyOffset*i+nInteger*2);
-				lpRet[i].Type = System.Runtime.InteropServices.Marshal.ReadInt16(source,_MyOffset*i+nInteger*2+nShort);
-				lpRet[i].Setting = System.Runtime.InteropServices.Marshal.ReadInt32(source,_MyOffset*i+nInteger*2+nShort*2);
+				lpRet[i].State = System.Runtime.InteropServices.Marshal.ReadInt16(source,nRecordSize*i+nInteger*2);
+				lpRet[i].Type = System.Runtime.InteropServices.Marshal.ReadInt16(source,nRecordSize*i+nInteger*2+nShort);
+				lpRet[i].Setting = System.Runtime.InteropServices.Marshal.ReadInt32(source,nRecordSize*i+nInteger*2+nShort*2);
 				// The offset nInteger*3+nShort*2 equals header 8 plus 8 within the record.
-				lpRet[i].Elapse = System.Runtime.InteropServices.Marshal.ReadInt32(source,_MyOffset*i+nInteger*3+nShort*2);
+				lpRet[i].Elapse = System.Runtime.InteropServices.Marshal.ReadInt32(source,nRecordSize*i+nInteger*3+nShort*2);
 			}
 
 			return ret;
@@ -694,7 +694,7 @@ namespace Calleno.OpenCNC{
 		{
 			int nInteger = System.Runtime.InteropServices.Marshal.SizeOf(typeof(Int32));
 			int nShort = System.Runtime.InteropServices.Marshal.SizeOf(typeof(Int16));
-			int _MyOffset = System.Runtime.InteropServices.Marshal.SizeOf(typeof(Int16))*2+
+			int nRecordSize = System.Runtime.InteropServices.Marshal.SizeOf(typeof(Int16))*2+
 				System.Runtime.InteropServices.Marshal.SizeOf(typeof(Int32))*2;
 
 			int ret = System.Runtime.InteropServices.Marshal.ReadInt32(source);
@@ -710,10 +710,10 @@ namespace Calleno.OpenCNC{
 			{
 				lpRet[i] = new TPlcCounter();
 				// The counter layout matches the timer's, with Count in the last int.
-				lpRet[i].State = System.Runtime.InteropServices.Marshal.ReadInt16(source,_MyOffset*i+nInteger*2);
-				lpRet[i].Type = System.Runtime.InteropServices.Marshal.ReadInt16(source,_MyOffset*i+nInteger*2+nShort);
-				lpRet[i].Setting = System.Runtime.InteropServices.Marshal.ReadInt32(source,_MyOffset*i+nInteger*2+nShort*2);
-				lpRet[i].Count = System.Runtime.InteropServices.Marshal.ReadInt32(source,_MyOffset*i+nInteger*3+nShort*2);
+				lpRet[i].State = System.Runtime.InteropServices.Marshal.ReadInt16(source,nRecordSize*i+nInteger*2);
+				lpRet[i].Type = System.Runtime.InteropServices.Marshal.ReadInt16(source,nRecordSize*i+nInteger*2+nShort);
+				lpRet[i].Setting = System.Runtime.InteropServices.Marshal.ReadInt32(source,nRecordSize*i+nInteger*2+nShort*2);
+				lpRet[i].Count = System.Runtime.InteropServices.Marshal.ReadInt32(source,nRecordSize*i+nInteger*3+nShort*2);
 			}
 
 			return ret;
@@ -741,8 +741,7 @@ namespace Calleno.OpenCNC{
             char[] ss = new char[n_Num];
 			
 			System.Runtime.InteropServices.Marshal.Copy(new IntPtr(source.ToInt32()+nInteger*2),ss,0,n_Num);
-			string str = new string(ss);
-			destination = str;
+			destination = new string(ss);
 			return ret;
 		}
 		public static int SizeOfOCK_TOcVariantArray(int nLength)
@@ -866,23 +865,23 @@ namespace Calleno.OpenCNC{
  
 		public static void PtrToParamSpec(IntPtr source,TParamSpec[] destination,int length)
 		{
-			int INTEGER_SIZE = SizeOfParamSpec;
+			int nRecordSize = SizeOfParamSpec;
 			int nInteger = System.Runtime.InteropServices.Marshal.SizeOf(typeof(Int32));
 
-			int v0 = nInteger;
+			int nTitleOffset = nInteger;
 			// UBound follows the title at byte 260, and LBound follows at 264.
-			int v1 = v0 + System.Runtime.InteropServices.Marshal.SystemDefaultCharSize*128;
-			int v2 = v1 + System.Runtime.InteropServices.Marshal.SizeOf(typeof(Int32));
+			int nUBoundOffset = nTitleOffset + System.Runtime.InteropServices.Marshal.SystemDefaultCharSize*128;
+			int nLBoundOffset = nUBoundOffset + System.Runtime.InteropServices.Marshal.SizeOf(typeof(Int32));
 
 			for (int i=0;i<length;i++)
 			{
 				destination[i] = new TParamSpec();
-				destination[i].No = System.Runtime.InteropServices.Marshal.ReadInt32(source,INTEGER_SIZE*i);
+				destination[i].No = System.Runtime.InteropServices.Marshal.ReadInt32(source,nRecordSize*i);
 				// The title is read up to its first zero. The field is assumed to be
 				// zero-terminated within its 128 characters.
-				destination[i].Title = System.Runtime.InteropServices.Marshal.PtrToStringUni(new IntPtr(source.ToInt32()+INTEGER_SIZE*i+v0));
-				destination[i].UBound = System.Runtime.InteropServices.Marshal.ReadInt32(source,INTEGER_SIZE*i+v1);
-				destination[i].LBound = System.Runtime.InteropServices.Marshal.ReadInt32(source,INTEGER_SIZE*i+v2);
+				destination[i].Title = System.Runtime.InteropServices.Marshal.PtrToStringUni(new IntPtr(source.ToInt32()+nRecordSize*i+nTitleOffset));
+				destination[i].UBound = System.Runtime.InteropServices.Marshal.ReadInt32(source,nRecordSize*i+nUBoundOffset);
+				destination[i].LBound = System.Runtime.InteropServices.Marshal.ReadInt32(source,nRecordSize*i+nLBoundOffset);
 			}
 		}
 
@@ -958,39 +957,39 @@ namespace Calleno.OpenCNC{
  
 		public static void PtrToPrecisionRecord(IntPtr source,TPrecisionRecord[] destination,int length)
 		{
-			int INTEGER_SIZE = SizeOfPrecisionRecord;
+			int nRecordSize = SizeOfPrecisionRecord;
 			int nInteger = System.Runtime.InteropServices.Marshal.SizeOf(typeof(Int32));
 
 			for (int i=0;i<length;i++)
 			{
 				destination[i] = new TPrecisionRecord();
-				destination[i].PostTA   = System.Runtime.InteropServices.Marshal.ReadInt32(source,INTEGER_SIZE*i+0);
-				destination[i].CornerFeedrate = System.Runtime.InteropServices.Marshal.ReadInt32(source,INTEGER_SIZE*i+nInteger*1);
-				destination[i].ArcRefFeedrate = System.Runtime.InteropServices.Marshal.ReadInt32(source,INTEGER_SIZE*i+nInteger*2);
-				destination[i].CuttingTA      = System.Runtime.InteropServices.Marshal.ReadInt32(source,INTEGER_SIZE*i+nInteger*3);
-				destination[i].BellShapeTA    = System.Runtime.InteropServices.Marshal.ReadInt32(source,INTEGER_SIZE*i+nInteger*4);
-				destination[i].CuttingTOL     = System.Runtime.InteropServices.Marshal.ReadInt32(source,INTEGER_SIZE*i+nInteger*5);
-				destination[i].RadialCmpsEnable   = System.Runtime.InteropServices.Marshal.ReadInt32(source,INTEGER_SIZE*i+nInteger*6);
-				destination[i].ChordErrTol = System.Runtime.InteropServices.Marshal.ReadInt32(source,INTEGER_SIZE*i+nInteger*7);
+				destination[i].PostTA   = System.Runtime.InteropServices.Marshal.ReadInt32(source,nRecordSize*i+0);
+				destination[i].CornerFeedrate = System.Runtime.InteropServices.Marshal.ReadInt32(source,nRecordSize*i+nInteger*1);
+				destination[i].ArcRefFeedrate = System.Runtime.InteropServices.Marshal.ReadInt32(source,nRecordSize*i+nInteger*2);
+				destination[i].CuttingTA      = System.Runtime.InteropServices.Marshal.ReadInt32(source,nRecordSize*i+nInteger*3);
+				destination[i].BellShapeTA    = System.Runtime.InteropServices.Marshal.ReadInt32(source,nRecordSize*i+nInteger*4);
+				destination[i].CuttingTOL     = System.Runtime.InteropServices.Marshal.ReadInt32(source,nRecordSize*i+nInteger*5);
+				destination[i].RadialCmpsEnable   = System.Runtime.InteropServices.Marshal.ReadInt32(source,nRecordSize*i+nInteger*6);
+				destination[i].ChordErrTol = System.Runtime.InteropServices.Marshal.ReadInt32(source,nRecordSize*i+nInteger*7);
 			}
 		}
 
 		public static void PrecisionRecordToPtr(TPrecisionRecord[] source,IntPtr destination,int length)
 		{
-			int INTEGER_SIZE = SizeOfPrecisionRecord;
+			int nRecordSize = SizeOfPrecisionRecord;
 			int nInteger = System.Runtime.InteropServices.Marshal.SizeOf(typeof(Int32));
 
 			for (int i=0;i<length;i++)
 			{
 			
-				System.Runtime.InteropServices.Marshal.WriteInt32(destination,INTEGER_SIZE*i+0,source[i].PostTA);
-				System.Runtime.InteropServices.Marshal.WriteInt32(destination,INTEGER_SIZE*i+nInteger*1,source[i].CornerFeedrate);
-				System.Runtime.InteropServices.Marshal.WriteInt32(destination,INTEGER_SIZE*i+nInteger*2,source[i].ArcRefFeedrate);
-				System.Runtime.InteropServices.Marshal.WriteInt32(destination,INTEGER_SIZE*i+nInteger*3,source[i].CuttingTA);
-				System.Runtime.InteropServices.Marshal.WriteInt32(destination,INTEGER_SIZE*i+nInteger*4,source[i].BellShapeTA);
-				System.Runtime.InteropServices.Marshal.WriteInt32(destination,INTEGER_SIZE*i+nInteger*5,source[i].CuttingTOL);
-				System.Runtime.InteropServices.Marshal.WriteInt32(destination,INTEGER_SIZE*i+nInteger*6,source[i].RadialCmpsEnable);
-				System.Runtime.InteropServices.Marshal.WriteInt32(destination,INTEGER_SIZE*i+nInteger*7,source[i].ChordErrTol);
+				System.Runtime.InteropServices.Marshal.WriteInt32(destination,nRecordSize*i+0,source[i].PostTA);
+				System.Runtime.InteropServices.Marshal.WriteInt32(destination,nRecordSize*i+nInteger*1,source[i].CornerFeedrate);
+				System.Runtime.InteropServices.Marshal.WriteInt32(destination,nRecordSize*i+nInteger*2,source[i].ArcRefFeedrate);
+				System.Runtime.InteropServices.Marshal.WriteInt32(destination,nRecordSize*i+nInteger*3,source[i].CuttingTA);
+				System.Runtime.InteropServices.Marshal.WriteInt32(destination,nRecordSize*i+nInteger*4,source[i].BellShapeTA);
+				System.Runtime.InteropServices.Marshal.WriteInt32(destination,nRecordSize*i+nInteger*5,source[i].CuttingTOL);
+				System.Runtime.InteropServices.Marshal.WriteInt32(destination,nRecordSize*i+nInteger*6,source[i].RadialCmpsEnable);
+				System.Runtime.InteropServices.Marshal.WriteInt32(destination,nRecordSize*i+nInteger*7,source[i].ChordErrTol);
 			}
 		}
 
@@ -1032,23 +1031,23 @@ namespace Calleno.OpenCNC{
 			// FileMinorPart (字符 2)
 			// FileBuildPart (字符 2)
 			// FilePrivatePart (字符 2)
-			int INTEGER_SIZE = SizeOfCncVersion;
+			int nRecordSize = SizeOfCncVersion;
 
 			// The four version parts start right after the 64-byte name, at 64, 66, 68 and 70.
-			int v1 = System.Runtime.InteropServices.Marshal.SizeOf(typeof(Int16))*32;
-			int v2 = System.Runtime.InteropServices.Marshal.SizeOf(typeof(Int16))*32+System.Runtime.InteropServices.Marshal.SizeOf(typeof(Int16));
-			int v3 = System.Runtime.InteropServices.Marshal.SizeOf(typeof(Int16))*32+System.Runtime.InteropServices.Marshal.SizeOf(typeof(Int16))*2;
-			int v4 = System.Runtime.InteropServices.Marshal.SizeOf(typeof(Int16))*32+System.Runtime.InteropServices.Marshal.SizeOf(typeof(Int16))*3;
+			int nMajorOffset = System.Runtime.InteropServices.Marshal.SizeOf(typeof(Int16))*32;
+			int nMinorOffset = System.Runtime.InteropServices.Marshal.SizeOf(typeof(Int16))*32+System.Runtime.InteropServices.Marshal.SizeOf(typeof(Int16));
+			int nBuildOffset = System.Runtime.InteropServices.Marshal.SizeOf(typeof(Int16))*32+System.Runtime.InteropServices.Marshal.SizeOf(typeof(Int16))*2;
+			int nPrivateOffset = System.Runtime.InteropServices.Marshal.SizeOf(typeof(Int16))*32+System.Runtime.InteropServices.Marshal.SizeOf(typeof(Int16))*3;
 
 			for (int i=0;i<length;i++)
 			{
 				destination[i] = new TVersionInfo();
 				// The name is read up to its first zero within the 64-byte field.
-				destination[i].strModuleName = System.Runtime.InteropServices.Marshal.PtrToStringUni(new IntPtr(source.ToInt32()+INTEGER_SIZE*i));
-				destination[i].nFileMajorPart = System.Runtime.InteropServices.Marshal.ReadInt16(source,INTEGER_SIZE*i+v1);
-				destination[i].nFileMinorPart = System.Runtime.InteropServices.Marshal.ReadInt16(source,INTEGER_SIZE*i+v2);
-				destination[i].nFileBuildPart = System.Runtime.InteropServices.Marshal.ReadInt16(source,INTEGER_SIZE*i+v3);
-				destination[i].nFilePrivatePart = System.Runtime.InteropServices.Marshal.ReadInt16(source,INTEGER_SIZE*i+v4);
+				destination[i].strModuleName = System.Runtime.InteropServices.Marshal.PtrToStringUni(new IntPtr(source.ToInt32()+nRecordSize*i));
+				destination[i].nFileMajorPart = System.Runtime.InteropServices.Marshal.ReadInt16(source,nRecordSize*i+nMajorOffset);
+				destination[i].nFileMinorPart = System.Runtime.InteropServices.Marshal.ReadInt16(source,nRecordSize*i+nMinorOffset);
+				destination[i].nFileBuildPart = System.Runtime.InteropServices.Marshal.ReadInt16(source,nRecordSize*i+nBuildOffset);
+				destination[i].nFilePrivatePart = System.Runtime.InteropServices.Marshal.ReadInt16(source,nRecordSize*i+nPrivateOffset);
 			}
 		}
 
@@ -1083,7 +1082,7 @@ namespace Calleno.OpenCNC{
 			int nMaxLength = 260;
 
 			// Record stride is 540 bytes, and record i starts at 8+540i.
-			int Myoffset = nUInt*3 + nInteger*2 +nMaxLength*System.Runtime.InteropServices.Marshal.SystemDefaultCharSize;
+			int nRecordSize = nUInt*3 + nInteger*2 +nMaxLength*System.Runtime.InteropServices.Marshal.SystemDefaultCharSize;
 			int ret = System.Runtime.InteropServices.Marshal.ReadInt32(source);
 
 			int n_Num = System.Runtime.InteropServices.Marshal.ReadInt32(source,nInteger);
@@ -1097,12 +1096,12 @@ namespace Calleno.OpenCNC{
 			{
 				// Inside a record, the attributes are at +0, the two time words at +4 and +8, the
 				// size high at +12, the size low at +16, and the name at +20.
-				lpRet[i].dwFileAttributes = (UInt32)System.Runtime.InteropServices.Marshal.ReadInt32(source,nInteger*2+Myoffset*i);
-				lpRet[i].ftLastWriteTime.dwLowDateTime = System.Runtime.InteropServices.Marshal.ReadInt32(source,nUInt+nInteger*2+Myoffset*i);
-				lpRet[i].ftLastWriteTime.dwHighDateTime = System.Runtime.InteropServices.Marshal.ReadInt32(source,nUInt+nInteger*3+Myoffset*i);
-				lpRet[i].nFileSizeHigh = (UInt32)System.Runtime.InteropServices.Marshal.ReadInt32(source,nUInt+nInteger*4+Myoffset*i);
-				lpRet[i].nFileSizeLow = (UInt32)System.Runtime.InteropServices.Marshal.ReadInt32(source,nUInt*2+nInteger*4+Myoffset*i);
-				lpRet[i].cFileName = System.Runtime.InteropServices.Marshal.PtrToStringUni(new IntPtr(source.ToInt32()+nUInt*3+nInteger*4+Myoffset*i));
+				lpRet[i].dwFileAttributes = (UInt32)System.Runtime.InteropServices.Marshal.ReadInt32(source,nInteger*2+nRecordSize*i);
+				lpRet[i].ftLastWriteTime.dwLowDateTime = System.Runtime.InteropServices.Marshal.ReadInt32(source,nUInt+nInteger*2+nRecordSize*i);
+				lpRet[i].ftLastWriteTime.dwHighDateTime = System.Runtime.InteropServices.Marshal.ReadInt32(source,nUInt+nInteger*3+nRecordSize*i);
+				lpRet[i].nFileSizeHigh = (UInt32)System.Runtime.InteropServices.Marshal.ReadInt32(source,nUInt+nInteger*4+nRecordSize*i);
+				lpRet[i].nFileSizeLow = (UInt32)System.Runtime.InteropServices.Marshal.ReadInt32(source,nUInt*2+nInteger*4+nRecordSize*i);
+				lpRet[i].cFileName = System.Runtime.InteropServices.Marshal.PtrToStringUni(new IntPtr(source.ToInt32()+nUInt*3+nInteger*4+nRecordSize*i));
 			}
 
 			return ret;
@@ -1121,12 +1120,12 @@ namespace Calleno.OpenCNC{
 
 		public static void PtrToWorkpieceFrame(IntPtr source,TWorkpieceFrame[] destination,int length)
 		{
-			int INTEGER_SIZE = SizeOfWorkpieceFrame;
+			int nRecordSize = SizeOfWorkpieceFrame;
 			
-			int v1 = System.Runtime.InteropServices.Marshal.SizeOf(typeof(Double))*16;
-			int v2 = System.Runtime.InteropServices.Marshal.SizeOf(typeof(Double))*16 + System.Runtime.InteropServices.Marshal.SizeOf(typeof(Int32))*16;
+			int nMirrorOffset = System.Runtime.InteropServices.Marshal.SizeOf(typeof(Double))*16;
+			int nAngleOffset = System.Runtime.InteropServices.Marshal.SizeOf(typeof(Double))*16 + System.Runtime.InteropServices.Marshal.SizeOf(typeof(Int32))*16;
 			// Mirror flags start at 128, Angle at 192, and Exchange at 320.
-			int v3 = System.Runtime.InteropServices.Marshal.SizeOf(typeof(Double))*16 + System.Runtime.InteropServices.Marshal.SizeOf(typeof(Int32))*16 + System.Runtime.InteropServices.Marshal.SizeOf(typeof(Double))*16;
+			int nExchangeOffset = System.Runtime.InteropServices.Marshal.SizeOf(typeof(Double))*16 + System.Runtime.InteropServices.Marshal.SizeOf(typeof(Int32))*16 + System.Runtime.InteropServices.Marshal.SizeOf(typeof(Double))*16;
 
 			int[] ints = new int[16];
 
@@ -1135,30 +1134,30 @@ namespace Calleno.OpenCNC{
 				destination[i] = new TWorkpieceFrame();
 				// The Origin, bMirror and Angle arrays on a new TWorkpieceFrame are filled in
 				// place, so they must already exist with 16 entries.
-				System.Runtime.InteropServices.Marshal.Copy(new IntPtr(source.ToInt32()+INTEGER_SIZE*i),destination[i].Origin,0,16);
-				System.Runtime.InteropServices.Marshal.Copy(new IntPtr(source.ToInt32()+INTEGER_SIZE*i+v1),ints,0,16);
+				System.Runtime.InteropServices.Marshal.Copy(new IntPtr(source.ToInt32()+nRecordSize*i),destination[i].Origin,0,16);
+				System.Runtime.InteropServices.Marshal.Copy(new IntPtr(source.ToInt32()+nRecordSize*i+nMirrorOffset),ints,0,16);
 				for (int j=0;j<16;j++)
 					destination[i].bMirror[j] = (ints[j]==0)?false:true;
-				System.Runtime.InteropServices.Marshal.Copy(new IntPtr(source.ToInt32()+INTEGER_SIZE*i+v2),destination[i].Angle,0,16);
-				destination[i].Exchange = System.Runtime.InteropServices.Marshal.ReadInt32(source,INTEGER_SIZE*i+v3);
+				System.Runtime.InteropServices.Marshal.Copy(new IntPtr(source.ToInt32()+nRecordSize*i+nAngleOffset),destination[i].Angle,0,16);
+				destination[i].Exchange = System.Runtime.InteropServices.Marshal.ReadInt32(source,nRecordSize*i+nExchangeOffset);
 			}
 		}
 		public static void WorkpieceFrameToPtr(TWorkpieceFrame[] source,IntPtr destination,int length)
 		{
 			// This has the same 328-byte stride as SizeOfWorkpieceFrame and must be kept equal to
 			// it.
-			int INTEGER_SIZE = System.Runtime.InteropServices.Marshal.SizeOf(typeof(Double))*16*2
+			int nRecordSize = System.Runtime.InteropServices.Marshal.SizeOf(typeof(Double))*16*2
 				+System.Runtime.InteropServices.Marshal.SizeOf(typeof(Int32))*18;
 			
-			int v1 = System.Runtime.InteropServices.Marshal.SizeOf(typeof(Double))*16;
-			int v2 = System.Runtime.InteropServices.Marshal.SizeOf(typeof(Double))*16 + System.Runtime.InteropServices.Marshal.SizeOf(typeof(Int32))*16;
-			int v3 = System.Runtime.InteropServices.Marshal.SizeOf(typeof(Double))*16 + System.Runtime.InteropServices.Marshal.SizeOf(typeof(Int32))*16 + System.Runtime.InteropServices.Marshal.SizeOf(typeof(Double))*16;
+			int nMirrorOffset = System.Runtime.InteropServices.Marshal.SizeOf(typeof(Double))*16;
+			int nAngleOffset = System.Runtime.InteropServices.Marshal.SizeOf(typeof(Double))*16 + System.Runtime.InteropServices.Marshal.SizeOf(typeof(Int32))*16;
+			int nExchangeOffset = System.Runtime.InteropServices.Marshal.SizeOf(typeof(Double))*16 + System.Runtime.InteropServices.Marshal.SizeOf(typeof(Int32))*16 + System.Runtime.InteropServices.Marshal.SizeOf(typeof(Double))*16;
 
 			int[] ints = new int[16];
 
 			for (int i=0;i<length;i++)
 			{
-				System.Runtime.InteropServices.Marshal.Copy(source[i].Origin,0,new IntPtr(destination.ToInt32()+INTEGER_SIZE*i),16);
+				System.Runtime.InteropServices.Marshal.Copy(source[i].Origin,0,new IntPtr(destination.ToInt32()+nRecordSize*i),16);
 				for (int j=0;j<16;j++)
 				{
 					if (source[i].bMirror[j])
@@ -1166,10 +1165,10 @@ namespace Calleno.OpenCNC{
 					else
 						ints[j] = 0;
 				}
-				System.Runtime.InteropServices.Marshal.Copy(ints,0,new IntPtr(destination.ToInt32()+INTEGER_SIZE*i+v1),16);
-				System.Runtime.InteropServices.Marshal.Copy(source[i].Angle,0,new IntPtr(destination.ToInt32()+INTEGER_SIZE*i+v2),16);
+				System.Runtime.InteropServices.Marshal.Copy(ints,0,new IntPtr(destination.ToInt32()+nRecordSize*i+nMirrorOffset),16);
+				System.Runtime.InteropServices.Marshal.Copy(source[i].Angle,0,new IntPtr(destination.ToInt32()+nRecordSize*i+nAngleOffset),16);
 				// The trailing int after Exchange is never written and stays as the block held it.
-				System.Runtime.InteropServices.Marshal.WriteInt32(destination,INTEGER_SIZE*i+v3,source[i].Exchange);
+				System.Runtime.InteropServices.Marshal.WriteInt32(destination,nRecordSize*i+nExchangeOffset,source[i].Exchange);
 			}
 		}
 
@@ -1186,17 +1185,17 @@ namespace Calleno.OpenCNC{
 		{
 			double[] dbls = new double[5];
 
-			int INTEGER_SIZE = 8 + System.Runtime.InteropServices.Marshal.SizeOf(typeof(Double))*5;
-			int v2 = 8;
+			int nRecordSize = 8 + System.Runtime.InteropServices.Marshal.SizeOf(typeof(Double))*5;
+			int nDoublesOffset = 8;
 			for (int i=0;i<length;i++)
 			{
 				destination[i] = new TToolOffset();
 
 				// Bytes 2..7 of the slot are skipped on read and left untouched on write.
-				destination[i].ToolNose = System.Runtime.InteropServices.Marshal.ReadInt16(new IntPtr(source.ToInt32()+INTEGER_SIZE*i));
+				destination[i].ToolNose = System.Runtime.InteropServices.Marshal.ReadInt16(new IntPtr(source.ToInt32()+nRecordSize*i));
 				// The five doubles at +8 are, in order, radius geometry, radius wear, length
 				// geometry, length wear and angle.
-				System.Runtime.InteropServices.Marshal.Copy(new IntPtr(source.ToInt32() + v2 + INTEGER_SIZE * i),dbls,0,5);
+				System.Runtime.InteropServices.Marshal.Copy(new IntPtr(source.ToInt32() + nDoublesOffset + nRecordSize * i),dbls,0,5);
 				destination[i].RadiusGeometry = dbls[0];
 				destination[i].RadiusWear     = dbls[1];
 				destination[i].LengthGeometry = dbls[2];
@@ -1207,18 +1206,18 @@ namespace Calleno.OpenCNC{
 		public static void ToolOffsetToPtr(TToolOffset[] source,IntPtr destination,int length)
 		{
 			double[] dbls = new double[5];
-			int INTEGER_SIZE = 8 + System.Runtime.InteropServices.Marshal.SizeOf(typeof(Double))*5;
-			int v2 = 8;
+			int nRecordSize = 8 + System.Runtime.InteropServices.Marshal.SizeOf(typeof(Double))*5;
+			int nDoublesOffset = 8;
 			for (int i=0;i<length;i++)
 			{
-				System.Runtime.InteropServices.Marshal.WriteInt16(new IntPtr(destination.ToInt32()+INTEGER_SIZE*i),source[i].ToolNose);
+				System.Runtime.InteropServices.Marshal.WriteInt16(new IntPtr(destination.ToInt32()+nRecordSize*i),source[i].ToolNose);
 
 				dbls[0] = source[i].RadiusGeometry;
 				dbls[1] = source[i].RadiusWear    ; 
 				dbls[2] = source[i].LengthGeometry;
 				dbls[3] = source[i].LengthWear    ;
 				dbls[4] = source[i].ToolAngle     ;
-				System.Runtime.InteropServices.Marshal.Copy(dbls,0,new IntPtr(destination.ToInt32() + v2 + INTEGER_SIZE * i),5);
+				System.Runtime.InteropServices.Marshal.Copy(dbls,0,new IntPtr(destination.ToInt32() + nDoublesOffset + nRecordSize * i),5);
 			}
 		}
 
@@ -1238,31 +1237,28 @@ namespace Calleno.OpenCNC{
 		public static void PtrToAlarmInfo(IntPtr source,TAlarmInfo[] destination,int length)
 		{
 			int nShort = System.Runtime.InteropServices.Marshal.SizeOf(typeof(Int16));
-			int INTEGER_SIZE = SizeOfAlarmInfo;
+			int nRecordSize = SizeOfAlarmInfo;
 			// The SYSTEMTIME sits at +6 and the hint text starts at +22.
-			int v2 = nShort*3+System.Runtime.InteropServices.Marshal.SizeOf(typeof(SYSTEMTIME));
-			long NameDate = 0;
+			int nHintOffset = nShort*3+System.Runtime.InteropServices.Marshal.SizeOf(typeof(SYSTEMTIME));
+			long nFileTime = 0;
 			for (int i=0;i<length;i++)
 			{
 				destination[i] = new TAlarmInfo();
 
-				short temp1 = System.Runtime.InteropServices.Marshal.ReadInt16(source,INTEGER_SIZE*i);
-				destination[i].ClassID = (EAlarmClassID) temp1;
+				destination[i].ClassID = (EAlarmClassID) System.Runtime.InteropServices.Marshal.ReadInt16(source,nRecordSize*i);
 
-				Int16 temp2 = System.Runtime.InteropServices.Marshal.ReadInt16(source,INTEGER_SIZE*i+nShort);
-				destination[i].ObjectID = temp2;
+				destination[i].ObjectID = System.Runtime.InteropServices.Marshal.ReadInt16(source,nRecordSize*i+nShort);
 
-				Int16 temp3 = System.Runtime.InteropServices.Marshal.ReadInt16(source,INTEGER_SIZE*i+nShort*2);
-				destination[i].AlarmID  = temp3;
+				destination[i].AlarmID  = System.Runtime.InteropServices.Marshal.ReadInt16(source,nRecordSize*i+nShort*2);
 
 				// The controller's SYSTEMTIME is converted to a FILETIME and treated as UTC, with
 				// no local-time shift.
-				WinApi.SystemTimeToFileTime(new IntPtr(source.ToInt32() + INTEGER_SIZE*i+nShort*3),ref NameDate);
-				destination[i].Time = DateTime.FromFileTimeUtc(NameDate);
+				WinApi.SystemTimeToFileTime(new IntPtr(source.ToInt32() + nRecordSize*i+nShort*3),ref nFileTime);
+				destination[i].Time = DateTime.FromFileTimeUtc(nFileTime);
 
 				// The hint text is read up to its first zero, which must fall within its 80
 				// characters.
-				destination[i].HintText = System.Runtime.InteropServices.Marshal.PtrToStringUni(new IntPtr(source.ToInt32() + INTEGER_SIZE*i+v2));
+				destination[i].HintText = System.Runtime.InteropServices.Marshal.PtrToStringUni(new IntPtr(source.ToInt32() + nRecordSize*i+nHintOffset));
 			}
 		}
 

@@ -16,12 +16,12 @@ namespace Calleno.OpenCNC
 			public string GetString(int nNo)
 			{
 				// Store 0 for the registry. The global zone uses 1 and the R registers use 2.
-				return OcApi.CncLoadStringExt(0, nNo);
+				return OcApi.CncLoadStringExt((int)eOperateSrc.OPERATE_REGISTRY, nNo);
 			}
 
 			public void PutString(int nNo, string newVal)
 			{
-				OcApi.CncSaveStringExt(0, nNo, newVal);
+				OcApi.CncSaveStringExt((int)eOperateSrc.OPERATE_REGISTRY, nNo, newVal);
 			}
 
 			public int RegistryVersion
@@ -60,12 +60,12 @@ namespace Calleno.OpenCNC
 
 			public string GetString(int nNo)
 			{
-				return OcApi.CncLoadStringExt(1, nNo);
+				return OcApi.CncLoadStringExt((int)eOperateSrc.OPERATE_MACRO, nNo);
 			}
 
 			public void PutString(int nNo, string newVal)
 			{
-				OcApi.CncSaveStringExt(1, nNo, newVal);
+				OcApi.CncSaveStringExt((int)eOperateSrc.OPERATE_MACRO, nNo, newVal);
 			}
 
 			private object GetValue(int nNo)
@@ -419,12 +419,12 @@ namespace Calleno.OpenCNC
 
 			public string GetString(int nNo)
 			{
-				return OcApi.CncLoadStringExt(2, nNo);
+				return OcApi.CncLoadStringExt((int)eOperateSrc.OPERATE_KERNEL, nNo);
 			}
 
 			public void PutString(int nNo, string newVal)
 			{
-				OcApi.CncSaveStringExt(2, nNo, newVal);
+				OcApi.CncSaveStringExt((int)eOperateSrc.OPERATE_KERNEL, nNo, newVal);
 			}
 
 			public int[] Dump(int nFirst, int nLengthToRead)
@@ -501,12 +501,12 @@ namespace Calleno.OpenCNC
 
 			public string CurrentMainProgram
 			{
-				get { return CKrnlAPI.NcGetExeMainProgramName(80); }
+				get { return CKrnlAPI.NcGetExeMainProgramName(CKrnlAPI.OC_STRING_80); }
 			}
 
 			public string CurrentProgram
 			{
-				get { return CKrnlAPI.NcGetExeSubProgramName(80); }
+				get { return CKrnlAPI.NcGetExeSubProgramName(CKrnlAPI.OC_STRING_80); }
 			}
 
 			private TCurrentProgramEx m_CurrentProgramEx = new TCurrentProgramEx();
@@ -518,7 +518,7 @@ namespace Calleno.OpenCNC
 			/// </summary>
 			public int CurrentLineno
 			{
-				get { return this[10]; }
+				get { return this[ECncStateInteger.CNCSTATEINT_L_CURLINE_NO]; }
 			}
 
 			public int CurrentSequenceNo
@@ -569,7 +569,7 @@ namespace Calleno.OpenCNC
 			public string this[int index]
 			{
 				//first spindle start from 1
-				get { return CKrnlAPI.NcGetExeSubProgramNameEx(index + 1, 80); }
+				get { return CKrnlAPI.NcGetExeSubProgramNameEx(index + 1, CKrnlAPI.OC_STRING_80); }
 			}
 		}
 
@@ -799,32 +799,32 @@ namespace Calleno.OpenCNC
 				{
 					// Mill tools use a single offset record, and nose and angle are always written
 					// as zero.
-					TToolOffset[] temp=new TToolOffset[1];
+					TToolOffset[] tOffsets=new TToolOffset[1];
 				
 					//----
-					temp[0].ToolNose=0;
-					temp[0].ToolAngle=0.0;
-					temp[0].LengthGeometry=value.LengthGeometry;
-					temp[0].LengthWear=value.LengthWear;
-					temp[0].RadiusGeometry=value.RadiusGeometry;
-					temp[0].RadiusWear=value.RadiusWear;
+					tOffsets[0].ToolNose=0;
+					tOffsets[0].ToolAngle=0.0;
+					tOffsets[0].LengthGeometry=value.LengthGeometry;
+					tOffsets[0].LengthWear=value.LengthWear;
+					tOffsets[0].RadiusGeometry=value.RadiusGeometry;
+					tOffsets[0].RadiusWear=value.RadiusWear;
 
-					CKrnlAPI.NcPutToolCompensation(index, temp, 1);
+					CKrnlAPI.NcPutToolCompensation(index, tOffsets, 1);
 				}
 
 				get 
 				{
-					TToolOffset[] tempTool=CKrnlAPI.NcGetToolCompensation(index,1);
+					TToolOffset[] tOffsets=CKrnlAPI.NcGetToolCompensation(index,1);
 
 					// Returns null when the read fails or the kernel gives back no record.
-					if ((tempTool != null) && (tempTool.Length > 0))
+					if ((tOffsets != null) && (tOffsets.Length > 0))
 					{
 						TMillTool toolData = new TMillTool();
 
-						toolData.LengthGeometry = tempTool[0].LengthGeometry;
-						toolData.LengthWear = tempTool[0].LengthWear;
-						toolData.RadiusGeometry = tempTool[0].RadiusGeometry;
-						toolData.RadiusWear = tempTool[0].RadiusWear;
+						toolData.LengthGeometry = tOffsets[0].LengthGeometry;
+						toolData.LengthWear = tOffsets[0].LengthWear;
+						toolData.RadiusGeometry = tOffsets[0].RadiusGeometry;
+						toolData.RadiusWear = tOffsets[0].RadiusWear;
 						return toolData;
 					}
 
@@ -834,17 +834,17 @@ namespace Calleno.OpenCNC
 
 			public void PutMillTool(TMillTool ToolData, int ToolNo, ToolCompenstation ToolComType)
 			{
-				TToolOffset[] temp = new TToolOffset[1];
+				TToolOffset[] tOffsets = new TToolOffset[1];
 				
 				//----
-				temp[0].ToolNose=0;
-				temp[0].ToolAngle=0.0;
-				temp[0].LengthGeometry=ToolData.LengthGeometry;
-				temp[0].LengthWear=ToolData.LengthWear;
-				temp[0].RadiusGeometry=ToolData.RadiusGeometry;
-				temp[0].RadiusWear=ToolData.RadiusWear;
+				tOffsets[0].ToolNose=0;
+				tOffsets[0].ToolAngle=0.0;
+				tOffsets[0].LengthGeometry=ToolData.LengthGeometry;
+				tOffsets[0].LengthWear=ToolData.LengthWear;
+				tOffsets[0].RadiusGeometry=ToolData.RadiusGeometry;
+				tOffsets[0].RadiusWear=ToolData.RadiusWear;
 
-				CKrnlAPI.NcPutToolCompensation(ToolNo, temp, 1);
+				CKrnlAPI.NcPutToolCompensation(ToolNo, tOffsets, 1);
 
 				// Packs the tool number into the high byte and the compensation type into the low
 				// byte. Tool 5 with MillLengthWear (5) gives 0x0505. Tool numbers from 256 up lose
@@ -880,93 +880,93 @@ namespace Calleno.OpenCNC
 					// Each lathe tool uses three consecutive slots starting at index*3-2, plus a
 					// second bank 400 slots higher. Tool 2 uses slots 4 to 6 and 404 to 406. Nose,
 					// angle and radius live only in the third slot of the first bank.
-					TToolOffset[] temp=new TToolOffset[3];
+					TToolOffset[] tOffsets=new TToolOffset[3];
 
 					//----------------------------------
-					temp[0].ToolNose=0;
-					temp[0].ToolAngle=0.0;
-					temp[0].LengthGeometry=value.LengthGeometry[0];
-					temp[0].LengthWear=value.LengthWear[0];
-					temp[0].RadiusGeometry=0.0;
-					temp[0].RadiusWear=0.0;
+					tOffsets[0].ToolNose=0;
+					tOffsets[0].ToolAngle=0.0;
+					tOffsets[0].LengthGeometry=value.LengthGeometry[0];
+					tOffsets[0].LengthWear=value.LengthWear[0];
+					tOffsets[0].RadiusGeometry=0.0;
+					tOffsets[0].RadiusWear=0.0;
 
-					temp[1].ToolNose=0;
-					temp[1].ToolAngle=0.0;
-					temp[1].LengthGeometry=value.LengthGeometry[1];
-					temp[1].LengthWear=value.LengthWear[1];
-					temp[1].RadiusGeometry=0.0;
-					temp[1].RadiusWear=0.0;
+					tOffsets[1].ToolNose=0;
+					tOffsets[1].ToolAngle=0.0;
+					tOffsets[1].LengthGeometry=value.LengthGeometry[1];
+					tOffsets[1].LengthWear=value.LengthWear[1];
+					tOffsets[1].RadiusGeometry=0.0;
+					tOffsets[1].RadiusWear=0.0;
 
-					temp[2].ToolNose=value.ToolNose;
-					temp[2].ToolAngle=value.ToolAngle;
-					temp[2].LengthGeometry=value.LengthGeometry[2];
-					temp[2].LengthWear=value.LengthWear[2];
-					temp[2].RadiusGeometry=value.RadiusGeometry;
-					temp[2].RadiusWear=value.RadiusWear;
+					tOffsets[2].ToolNose=value.ToolNose;
+					tOffsets[2].ToolAngle=value.ToolAngle;
+					tOffsets[2].LengthGeometry=value.LengthGeometry[2];
+					tOffsets[2].LengthWear=value.LengthWear[2];
+					tOffsets[2].RadiusGeometry=value.RadiusGeometry;
+					tOffsets[2].RadiusWear=value.RadiusWear;
 
 					// index*3-2 is only a valid slot for index 1 and above. Index 0 gives slot -2.
-					CKrnlAPI.NcPutToolCompensation(index*3-2, temp, 3);
+					CKrnlAPI.NcPutToolCompensation(index*3-2, tOffsets, 3);
 
 					//----------------------------------
-					temp[0].ToolNose=0;
-					temp[0].ToolAngle=0.0;
-					temp[0].LengthGeometry=value.LengthGeometry[3];
-					temp[0].LengthWear=value.LengthWear[3];
-					temp[0].RadiusGeometry=0.0;
-					temp[0].RadiusWear=0.0;
+					tOffsets[0].ToolNose=0;
+					tOffsets[0].ToolAngle=0.0;
+					tOffsets[0].LengthGeometry=value.LengthGeometry[3];
+					tOffsets[0].LengthWear=value.LengthWear[3];
+					tOffsets[0].RadiusGeometry=0.0;
+					tOffsets[0].RadiusWear=0.0;
 
-					temp[1].ToolNose=0;
-					temp[1].ToolAngle=0.0;
-					temp[1].LengthGeometry=value.LengthGeometry[4];
-					temp[1].LengthWear=value.LengthWear[4];
-					temp[1].RadiusGeometry=0.0;
-					temp[1].RadiusWear=0.0;
+					tOffsets[1].ToolNose=0;
+					tOffsets[1].ToolAngle=0.0;
+					tOffsets[1].LengthGeometry=value.LengthGeometry[4];
+					tOffsets[1].LengthWear=value.LengthWear[4];
+					tOffsets[1].RadiusGeometry=0.0;
+					tOffsets[1].RadiusWear=0.0;
 
-					temp[2].ToolNose=0;
-					temp[2].ToolAngle=0.0;
-					temp[2].LengthGeometry=value.LengthGeometry[5];
-					temp[2].LengthWear=value.LengthWear[5];
-					temp[2].RadiusGeometry=0.0;
-					temp[2].RadiusWear=0.0;
+					tOffsets[2].ToolNose=0;
+					tOffsets[2].ToolAngle=0.0;
+					tOffsets[2].LengthGeometry=value.LengthGeometry[5];
+					tOffsets[2].LengthWear=value.LengthWear[5];
+					tOffsets[2].RadiusGeometry=0.0;
+					tOffsets[2].RadiusWear=0.0;
 
-					CKrnlAPI.NcPutToolCompensation(index*3-2+400, temp, 3);
+					CKrnlAPI.NcPutToolCompensation(index*3-2+400, tOffsets, 3);
 				}
 
 				get 
 				{
-					TLatheTool temp = new TLatheTool();
+					TLatheTool toolData = new TLatheTool();
 
 				    	// The two banks are read separately. A bank that returns fewer than 3
 				    	// records leaves its fields at their default of zero.
-				    	TToolOffset[] tempTool = CKrnlAPI.NcGetToolCompensation(index * 3 - 2, 3);
+				    	TToolOffset[] tOffsets = CKrnlAPI.NcGetToolCompensation(index * 3 - 2, 3);
 
-					if ((tempTool != null) && (tempTool.Length >=3))
+					if ((tOffsets != null) && (tOffsets.Length >=3))
 					{
-						temp.LengthGeometry[0] = tempTool[0].LengthGeometry;
-						temp.LengthWear[0] = tempTool[0].LengthWear;
-						temp.LengthGeometry[1] = tempTool[1].LengthGeometry;
-						temp.LengthWear[1] = tempTool[1].LengthWear;
-						temp.ToolNose = tempTool[2].ToolNose;
-						temp.ToolAngle = tempTool[2].ToolAngle;
-						temp.LengthGeometry[2] = tempTool[2].LengthGeometry;
-						temp.LengthWear[2] = tempTool[2].LengthWear;
-						temp.RadiusGeometry = tempTool[2].RadiusGeometry;
-						temp.RadiusWear = tempTool[2].RadiusWear;
+						toolData.LengthGeometry[0] = tOffsets[0].LengthGeometry;
+						toolData.LengthWear[0] = tOffsets[0].LengthWear;
+						toolData.LengthGeometry[1] = tOffsets[1].LengthGeometry;
+						toolData.LengthWear[1] = tOffsets[1].LengthWear;
+						toolData.ToolNose = tOffsets[2].ToolNose;
+						toolData.ToolAngle = tOffsets[2].ToolAngle;
+						toolData.LengthGeometry[2] = tOffsets[2].LengthGeometry;
+						toolData.LengthWear[2] = tOffsets[2].LengthWear;
+						toolData.RadiusGeometry = tOffsets[2].RadiusGeometry;
+						toolData.RadiusWear = tOffsets[2].RadiusWear;
 					}
 
-					tempTool = CKrnlAPI.NcGetToolCompensation(index * 3 - 2 + 400, 3);
+					tOffsets = CKrnlAPI.NcGetToolCompensation(index * 3 - 2 + 400, 3);
 
-					if ((tempTool != null) && (tempTool.Length >= 3))
+					if ((tOffsets != null) && (tOffsets.Length >= 3))
 					{
-						temp.LengthGeometry[3] = tempTool[0].LengthGeometry;
-						temp.LengthWear[3] = tempTool[0].LengthWear;
-						temp.LengthGeometry[4] = tempTool[1].LengthGeometry;
-						temp.LengthWear[4] = tempTool[1].LengthWear;
-						temp.LengthGeometry[5] = tempTool[2].LengthGeometry;
-						temp.LengthWear[5] = tempTool[2].LengthWear;
+						toolData.LengthGeometry[3] = tOffsets[0].LengthGeometry;
+						toolData.LengthWear[3] = tOffsets[0].LengthWear;
+						toolData.LengthGeometry[4] = tOffsets[1].LengthGeometry;
+						toolData.LengthWear[4] = tOffsets[1].LengthWear;
+						toolData.LengthGeometry[5] = tOffsets[2].LengthGeometry;
+						toolData.LengthWear[5] = tOffsets[2].LengthWear;
 					}
 
-					return temp;
+					return toolData;
 				}
 			}
 
@@ -1162,7 +1162,7 @@ namespace Calleno.OpenCNC
 				uint dumpHandle = _DumpHandle;
 				uint[] logBuffer = new uint[count];
 				// this is intentionall asymetrical between in/out directions
-				_EstimateRemainingCount = (int)CKrnlAPI.OPLogDump(ref dumpHandle, logBuffer, ref count, ((_ReadCount == 0) ? (byte)1 : (byte)0));
+				_EstimateRemainingCount = CKrnlAPI.OPLogDump(ref dumpHandle, logBuffer, ref count, ((_ReadCount == 0) ? (byte)1 : (byte)0));
 				_DumpHandle = dumpHandle;
 
 				if (_EstimateRemainingCount == -1)
@@ -1187,7 +1187,7 @@ namespace Calleno.OpenCNC
 			{
 				uint sizeToRead = 0;
 				uint dumpHandle = 0;
-				int outcome = (int)CKrnlAPI.OPLogDump(ref dumpHandle, null, ref sizeToRead, 1);
+				int outcome = CKrnlAPI.OPLogDump(ref dumpHandle, null, ref sizeToRead, 1);
 
 				// -1 at this point means the log is empty, and is reported as 0 remaining rather
 				// than as the end of reading.

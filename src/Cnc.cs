@@ -214,21 +214,20 @@ namespace Calleno.OpenCNC
 		public static string MDIBlocks
 		{
 			// The kernel call is given 1024 as the capacity of the returned text.
-			get { return CKrnlAPI.NcGetMDIBlocks(1024); }
+			get { return CKrnlAPI.NcGetMDIBlocks(SIZE_DEF.MDIBLOCKS); }
 			set { CKrnlAPI.NcDownloadMDIBlocks(value); }
 		}
 		///////////////////////////////////////////////////////////////////////////////////////
 
 		public string MainProgram
 		{
-			get { return CKrnlAPI.NcGetMainProgramName(80); }
+			get { return CKrnlAPI.NcGetMainProgramName(CKrnlAPI.OC_STRING_80); }
 			set {
 				// Strips any directory part, whether separated by backslash or forward slash. For
 				// "D:\\NC\\O1000" this stores "O1000". With no separator LastIndexOfAny returns
 				// -1, so the whole string is kept. A null value throws.
-				int i = value.LastIndexOfAny("\\/".ToCharArray());
-				string s = value.Substring(i + 1);
-				CKrnlAPI.NcPutMainProgramName(s);
+				int nLastSeparator = value.LastIndexOfAny("\\/".ToCharArray());
+				CKrnlAPI.NcPutMainProgramName(value.Substring(nLastSeparator + 1));
 			}
 		}
 		////////////////////////////////////////////////////////////////////////////////////////
@@ -392,7 +391,7 @@ namespace Calleno.OpenCNC
 		public static string ParseMacro(string source, int NShift)
 		{
 			// 20480 is the capacity passed for the expanded macro text.
-			return CKrnlAPI.ParseMacro(source, 20480, NShift);
+			return CKrnlAPI.ParseMacro(source, SIZE_DEF.ParseBuffer, NShift);
 		}
 
 		public static byte[] DesFileToBuff(string FileName,string key,ref UInt64 Length)
@@ -473,17 +472,17 @@ namespace Calleno.OpenCNC
 
 		public static string GetCncCurBlock()
 		{
-			StringBuilder m_curProcIP = new StringBuilder(128);
-			StringBuilder m_curBlock = new StringBuilder(256);
+			StringBuilder sbCurProcIP = new StringBuilder(128);
+			StringBuilder sbCurBlock = new StringBuilder(256);
 			Int32 curLineNo = 0;
 			// Only the block text is returned. The process IP and line number are filled in and
 			// then dropped. Failure gives "".
-			int nReturnValue = OcUser.MultiTCPGetCncCurBlock(System.IntPtr.Zero, m_curProcIP,
-					   m_curProcIP.Capacity, ref curLineNo, m_curBlock, m_curBlock.Capacity);
+			int nReturnValue = OcUser.MultiTCPGetCncCurBlock(System.IntPtr.Zero, sbCurProcIP,
+					   sbCurProcIP.Capacity, ref curLineNo, sbCurBlock, sbCurBlock.Capacity);
 			if (nReturnValue != 0)
 				return "";
 
-			return Convert.ToString(m_curBlock);
+			return Convert.ToString(sbCurBlock);
 		}
 
 		///////////////////////////////////////////////////////////////////////////////////
@@ -529,7 +528,7 @@ namespace Calleno.OpenCNC
 		///////////////////////////////////////////////////////////////////////////////////
 		public static bool GetOSInformation(out int MajorVersion, out int MinorVersion, out string OSName)
 		{
-			return CKrnlAPI.NcGetOSInfo(80, out MajorVersion, out MinorVersion, out OSName);
+			return CKrnlAPI.NcGetOSInfo(CKrnlAPI.OC_STRING_80, out MajorVersion, out MinorVersion, out OSName);
 		}
 		///////////////////////////////////////////////////////////////////////////////////
 		//restore to default values
@@ -556,20 +555,20 @@ namespace Calleno.OpenCNC
 			// The count is reset first, so CheckedRegister reports nothing while the array is
 			// being rebuilt.
 			m_CheckedRegisterSize = 0;
-			int i = CheckRegister.Length;
+			int nCount = CheckRegister.Length;
 
 			//篩入的容量過大
-			if (i > CheckRegisterMaxCount)
-				i = CheckRegisterMaxCount;
+			if (nCount > CheckRegisterMaxCount)
+				nCount = CheckRegisterMaxCount;
 
 			if (m_CheckedRegister != null)
 				m_CheckedRegister = null;
 
 			//創立新的暫存器
-			m_CheckedRegister = new int[i];
+			m_CheckedRegister = new int[nCount];
 
 			//填入暫存器
-			for (int j = 0; j < i; j++)
+			for (int j = 0; j < nCount; j++)
 			{
 				if ((CheckRegister[j] <= 39999) &&
 					(CheckRegister[j] >= 0))

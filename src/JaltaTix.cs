@@ -158,7 +158,7 @@ namespace Calleno.OpenCNC
 		{
 			// Cycle content uses a capacity of 128 * 64 = 8192; larger cycle data cannot be
 			// returned in full.
-			return CKrnlAPI.XMLDB_GetCycleData (CycleName, 128 * 64);
+			return CKrnlAPI.XMLDB_GetCycleData (CycleName, SIZE_DEF.CycleDataBuffer);
 		}
 
 		/// <summary>
@@ -168,7 +168,7 @@ namespace Calleno.OpenCNC
 		/// <returns>Cycle name of the put cycle xml data.</returns>
 		public static string putCycleData(string CycleXml) 
 		{
-			return CKrnlAPI.XMLDB_PutCycleData (CycleXml, 128);
+			return CKrnlAPI.XMLDB_PutCycleData (CycleXml, SIZE_DEF.XMLDB_PutCycleData);
 		}
 
 		/// <summary>
@@ -220,7 +220,7 @@ namespace Calleno.OpenCNC
 			get 
 			{
 				// Each device read uses a capacity of 128 * 128 = 16384.
-				return CKrnlAPI.XMLDB_GetXLDevice (index, 128 * 128);
+				return CKrnlAPI.XMLDB_GetXLDevice (index, SIZE_DEF.XMLDB_XLDevice);
 			}
 			set 
 			{
@@ -468,8 +468,7 @@ namespace Calleno.OpenCNC
 		{
 			// Requests buffer length times channel count values, e.g. 3 channels with a 1001
 			// buffer gives 3003.
-			int s = m_nBufferLength * m_nNumOfChannel; 
-			return CKrnlAPI.DQ_GetData(s);
+			return CKrnlAPI.DQ_GetData(m_nBufferLength * m_nNumOfChannel);
 		}
 
         /// <summary>
@@ -478,8 +477,7 @@ namespace Calleno.OpenCNC
         /// <returns>double data array</returns>
 		public double[] GetDataDouble()
 		{
-			int s = m_nBufferLength * m_nNumOfChannel;
-			return CKrnlAPI.DQ_GetDataDouble(s);
+			return CKrnlAPI.DQ_GetDataDouble(m_nBufferLength * m_nNumOfChannel);
 		}
 	}
 }

@@ -1006,7 +1006,7 @@ namespace Calleno.OpenCNC
     internal struct Out_OCK_HW_GetPlatformNameParams
     {
         public int hr;
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 80 /* CKrnlAPI.OC_STRING_80 */)]
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = CKrnlAPI.OC_STRING_80)]
         public string lpBuffer;
     }
 

@@ -20,7 +20,7 @@
 #define PLC_COUNTER_CAP 256
 #define PARAM_TITLE_LEN 128
 
-/* State table indexes that Cnc.2.cs reads. */
+/* State table indexes that Cnc.Zones.cs reads. */
 #define STATE_STATUS 4
 #define STATE_MODE 5
 #define STATE_LINE 10

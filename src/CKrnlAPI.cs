@@ -5563,7 +5563,7 @@ namespace Calleno.OpenCNC
 
             // Writes back the handle, the count and the result code, and fills lpLogData from the
             // unmanaged buffer. ret stays 0 unless this step succeeds.
-            hr = JMarshal.PrtToOut_OCK_OPLogDump(MyIntPtr, ref hDumpHandle, ref nLogDataCount, ref ret, ref lpLogData);
+            hr = JMarshal.PtrToOut_OCK_OPLogDump(MyIntPtr, ref hDumpHandle, ref nLogDataCount, ref ret, ref lpLogData);
             if (FAILED(hr))
             {
                 hDumpHandle = 0;

@@ -468,7 +468,7 @@ namespace Calleno.OpenCNC{
 			// Four header ints (return, handle, count, rest) precede the log words.
 			return System.Runtime.InteropServices.Marshal.SizeOf(typeof(Int32))*((Int32) nLength+4);
 		}
-		public static int PrtToOut_OCK_OPLogDump(IntPtr  source,ref uint hDumpHandle,ref uint nLogDataCount,ref int nRestCount,ref uint[] lpLogData)
+		public static int PtrToOut_OCK_OPLogDump(IntPtr  source,ref uint hDumpHandle,ref uint nLogDataCount,ref int nRestCount,ref uint[] lpLogData)
 		{
 			int nInteger = System.Runtime.InteropServices.Marshal.SizeOf(typeof(Int32));
 

@@ -1844,7 +1844,7 @@ namespace Calleno.OpenCNC
     }
 
     /// <summary>
-    /// OPLogDump: the output is a raw block read by JMarshal.PrtToOut_OCK_OPLogDump.
+    /// OPLogDump: the output is a raw block read by JMarshal.PtrToOut_OCK_OPLogDump.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
     internal struct In_OCK_OPLogDump

@@ -1329,7 +1329,7 @@ typedef struct {
     int32_t hr;
 } Out_OCK_OPLogFlush;
 
-/* OPLogDump: the output is a raw block read by JMarshal.PrtToOut_OCK_OPLogDump. */
+/* OPLogDump: the output is a raw block read by JMarshal.PtrToOut_OCK_OPLogDump. */
 typedef struct {
     uint32_t hDumpHandle;
     uint32_t nLogDataCount;
@@ -1514,7 +1514,7 @@ typedef struct {
  *     exactly n units are taken (no NUL search). sizeOut = 8 + nLength*CH, so under Mono at
  *     most nLength/2 units fit although the reader accepts n up to nLength.
  *
- * OCK_OPLogDump out (PrtToOut_OCK_OPLogDump): +0 int hr, +4 uint hDumpHandle, +8 uint
+ * OCK_OPLogDump out (PtrToOut_OCK_OPLogDump): +0 int hr, +4 uint hDumpHandle, +8 uint
  *     nLogDataCount (entries written), +12 int nRestCount (what OPLogDump returns; -1 means
  *     the log is empty), +16 uint log[nLogDataCount]. sizeOut = 4*(In.nLogDataCount + 4).
  *     Callers that only ask for the rest count pass In.nLogDataCount = 0 and no array:
